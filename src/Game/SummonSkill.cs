@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using TyBase;
+
+
+namespace Game
+{
+    /// <summary>
+    /// 召唤技能信息
+    /// </summary>
+    public class TySummonSkill
+    {
+        public int Index;
+        public byte LevelLimit;
+
+        public ushort SkillID;
+    }
+
+    public static class SummonSkills
+    {
+        private static Dictionary<int, TySummonSkill> summonSkills = new Dictionary<int, TySummonSkill>();
+
+        /// <summary>
+        /// 增加召唤技能到召唤技能表中
+        /// </summary>
+        /// <param name="skill"></param>
+        /// <returns></returns>
+        public static bool AddSummonSkill(TySummonSkill skill)
+        {
+            if (!summonSkills.ContainsKey(skill.Index))
+            {
+                summonSkills.Add(skill.Index, skill);
+                return true;
+            }
+
+            Debug.LogWarning("SummonSkill is exists. Index:" + skill.Index);
+            return false;
+        }
+
+        /// <summary>
+        /// 根据技能索引查找召唤技能
+        /// </summary>
+        /// <param name="index"></param>
+        /// <returns></returns>
+        public static TySummonSkill FindSummonSkill(int index)
+        {
+            TySummonSkill skill = null;
+            summonSkills.TryGetValue(index, out skill);
+            return skill;
+        }
+
+        /// <summary>
+        /// 得到召唤技能的图标ID
+        /// </summary>
+        /// <param name="index"></param>
+        /// <returns></returns>
+        public static ushort GetSummonSkillIconID(byte index)
+        {
+            TySummonSkill skill = null;
+            summonSkills.TryGetValue((int)index, out skill);
+            if (skill != null)
+            {
+                return skill.SkillID;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// 得到召唤技能的集合
+        /// </summary>
+        /// <returns></returns>
+        public static System.Collections.Generic.ICollection<TySummonSkill> GetSummonSkills()
+        {
+            // A live view of the table, so it reflects later additions and must not be enumerated
+            // while the table is being changed.
+            return summonSkills.Values;
+        }
+
+        #region 读取CSV文件
+        public static void PrepareLoadFromFile(string FileName)
+        {
+            FileLoader.PrepareLoadFile(FileName, LoadFromString);
+        }
+
+        /// <summary>
+        /// The table is not cleared first, so loading twice throws on the first repeated index.
+        /// </summary>
+        public static void LoadFromString(string Src)
+        {
+            string[][] table = CSVUtil.SplitCSV(Src);
+
+            TySummonSkill summonSkill = null;
+
+            int i;
+            // Row 0 is the header. Columns are index, level limit, skill ID.
+            for (int row = 1; row < table.Length; row++)
+            {
+                try
+                {
+                    i = 0;
+                    summonSkill = new TySummonSkill();
+                    summonSkill.Index = int.Parse(table[row][i++]);
+
+                    summonSkill.LevelLimit = byte.Parse(table[row][i++]);
+                    summonSkill.SkillID = ushort.Parse(table[row][i++]);
+
+                    // Unlike AddSummonSkill, this throws on a duplicate index. With no catch, any
+                    // bad row stops the load, and rows already read stay in the table.
+                    summonSkills.Add(summonSkill.Index, summonSkill);
+                }
+                finally
+                {
+                }
+            }
+        }
+        #endregion
+    }
+}
