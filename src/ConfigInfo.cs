@@ -1,5 +1,5 @@
 using UnityEngine;
-using BeldeTo;
+using TyBase;
 
 //configserver 解析出来以后
 public class ConfigInfo

@@ -1,0 +1,4 @@
+namespace TyBase
+{
+    public delegate void IntEvent(int value);
+}
