@@ -495,7 +495,7 @@ namespace Game
             GameGloble.IsPause = true;
             if (GameGloble.MainActor != null)
             {
-                GameGloble.MainActor.CancelAction();
+                GameGloble.MainActor.CancelAction(true);
             }
             UIGlobal.GameSetSuspendNotice(GameGloble.IsPause);
             UIWatchGlobal.UpdatePauseOrStartIcon(GameGloble.IsPause);
