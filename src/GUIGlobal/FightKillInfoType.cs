@@ -1,0 +1,8 @@
+namespace GUIGlobal
+{
+    // Kinds of line in the fight's kill list.
+    public enum FightKillInfoType
+    {
+        Fight_SingleHeroKillInfo,
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace GUIGlobal
+{
+    // The main menu of the fight screen.
+    public class FightingMainMenu : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace GUIGlobal
+{
+    // Progress of the guide for new players.
+    public enum GuiderProgress
+    {
+        Begin,
+    }
+}

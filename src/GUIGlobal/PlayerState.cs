@@ -1,0 +1,9 @@
+namespace GUIGlobal
+{
+    // Where the local player is.
+    public enum PlayerState
+    {
+        Game,
+        Room,
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+
+namespace GUIGlobal
+{
+    // Guild and world chat of the hall.
+    public static class UIChatGlobal
+    {
+        public static List<TalkInfo> ChatGuildList = new List<TalkInfo>();
+        public static List<TalkInfo> ChatWorldList = new List<TalkInfo>();
+        public static bool GuildChatIsOpen;
+        public static bool WorldChatIsOpen;
+        public static bool isShowGuildChatTip;
+        public static bool isShowWorldChatTip;
+
+        public static Action<SocialType> OnUpdateChatInfo;
+        public static void UPdateChatInfo(SocialType type)
+        {
+            if (OnUpdateChatInfo != null)
+                OnUpdateChatInfo(type);
+        }
+
+        // The red point shows on a channel that holds messages; other channels have none.
+        public static bool IfShowRedPoint(SocialType type)
+        {
+            if (type == SocialType.Hall_Guild)
+                return ChatGuildList.Count > 0;
+            if (type == SocialType.Hall_World)
+                return ChatWorldList.Count > 0;
+            return false;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace GUIGlobal
+{
+    // The guide for new players.
+    public static class UIGuiderGlobal
+    {
+        public static GuiderProgress Progress;
+    }
+}

@@ -1,0 +1,10 @@
+namespace Game
+{
+    /// <summary>
+    /// The local player's world data in a battle.
+    /// </summary>
+    public class ActorData
+    {
+        public byte Camp;
+    }
+}

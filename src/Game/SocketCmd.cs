@@ -1,0 +1,11 @@
+namespace Game
+{
+    /// <summary>
+    /// Client to server message ids sent through this enum.
+    /// </summary>
+    public enum SocketCmd
+    {
+        PLAYER_USETITLE = 160,          // PktByte: title id
+        PLAYER_READYGLOBAL = 1200,      // ready again after a reconnect in battle
+    }
+}

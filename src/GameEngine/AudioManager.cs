@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace GameEngine
+{
+    /// <summary>
+    /// The game's sounds: the audio players of the actors and the sound effects.
+    /// </summary>
+    public static class AudioManager
+    {
+        // Template of an actor's voice player: a GameObject with an AudioSource.
+        public static GameObject AudioPrefab;
+        public static List<AudioSource> AudioPlayers = new List<AudioSource>();
+
+        public static void AddAudioPlayers(AudioSource source)
+        {
+            AudioPlayers.Add(source);
+        }
+
+        public static void StopAllAudio()
+        {
+            throw new NotImplementedException();
+        }
+
+        // Plays a sound effect from an object.
+        public static void PlaySE(bool isMainActor, int seID, GameObject owner)
+        {
+            throw new NotImplementedException();
+        }
+
+        // Plays a sound effect at a place.
+        public static void PlaySE(bool isMainActor, int seID, Vector3 position)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace MyNetwork
+{
+    public delegate void OnDisconnected(bool showAround);
+}

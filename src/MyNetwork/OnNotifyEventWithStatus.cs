@@ -1,0 +1,4 @@
+namespace MyNetwork
+{
+    public delegate void OnNotifyEventWithStatus(bool isViewMsg);
+}

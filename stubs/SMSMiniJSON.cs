@@ -1,0 +1,48 @@
+// Stand-in for the SMS SDK's SMSMiniJSON: hands on to LitJson; objects become Hashtable, arrays ArrayList.
+using System.Collections;
+using LitJson;
+
+public static class SMSMiniJSON
+{
+    public static string jsonEncode(object json)
+    {
+        return JsonMapper.ToJson(json);
+    }
+
+    public static object jsonDecode(string json)
+    {
+        return ToPlain(JsonMapper.ToObject(json));
+    }
+
+    private static object ToPlain(JsonData data)
+    {
+        if (data == null)
+            return null;
+
+        switch (data.GetJsonType())
+        {
+            case JsonType.Object:
+                Hashtable table = new Hashtable();
+                foreach (string key in data.Keys)
+                    table[key] = ToPlain(data[key]);
+                return table;
+            case JsonType.Array:
+                ArrayList list = new ArrayList();
+                for (int i = 0; i < data.Count; ++i)
+                    list.Add(ToPlain(data[i]));
+                return list;
+            case JsonType.String:
+                return (string)data;
+            case JsonType.Int:
+                return (int)data;
+            case JsonType.Long:
+                return (long)data;
+            case JsonType.Double:
+                return (double)data;
+            case JsonType.Boolean:
+                return (bool)data;
+            default:
+                return null;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: the kind of device.
+namespace UnityEngine
+{
+    public enum DeviceType
+    {
+        Desktop = 3
+    }
+}

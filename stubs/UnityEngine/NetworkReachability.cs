@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: how the device reaches the network.
+namespace UnityEngine
+{
+    public enum NetworkReachability
+    {
+        ReachableViaLocalAreaNetwork = 2
+    }
+}
