@@ -1,0 +1,64 @@
+using Game;
+using TyBase;
+using UnityEngine;
+using Xunit;
+
+namespace Client.Tests
+{
+    public class TableTests
+    {
+        [Fact]
+        public void GameTablesLoadFromDataAndAnswerLookups()
+        {
+            TestData.StartEngine();
+            bool finished = false;
+            SkillDesList.PrepareLoadFromFile("skills.csv");
+            SummonSkills.PrepareLoadFromFile("summonskills.csv");
+            GameTalents.PrepareLoadFromFile("talents.csv");
+            TaskDesList.PrepareLoadFromFile("tasks.csv");
+            FileLoader.StartLoad(() => finished = true);
+            Assert.True(finished);
+
+            Assert.Equal("Dash", SkillDesList.GetSkillName(1021));
+            // An empty name, text or format falls back to the base level.
+            Assert.Equal("Slash", SkillDesList.GetSkillName(1012));
+            Assert.Equal("Cuts the enemies in front.", SkillDesList.GetDescribe(1012));
+            Assert.Equal("Moves {0} m and stuns for {1} s.", SkillDesList.GetFormatDescribe(1022));
+            Assert.Equal(string.Empty, SkillDesList.GetFormatDescribe(1013));
+
+            Assert.Equal(3021, SummonSkills.GetSummonSkillIconID(2));
+            Assert.Equal(0, SummonSkills.GetSummonSkillIconID(9));
+
+            TyTalent talent = GameTalents.FindTalent(101);
+            talent.TalentDescribe = "Armour +{0}";
+            Assert.Equal("Armour +10", talent.GetTalentDescribe(2));
+            Assert.Equal(string.Empty, talent.GetTalentDescribe(4));
+
+            Assert.Equal("Kill 10 heroes", TaskDesList.FindTask(2).TaskDes);
+            Assert.Null(TaskDesList.FindTask(9));
+        }
+
+        [Fact]
+        public void LanguageSelectionSwitchesTheLanguageOnceStarted()
+        {
+            TestData.StartEngine();
+            Localization.language = "English";
+            GameObject gameObject = new GameObject("Language");
+            gameObject.AddComponent<LanguageSelection>();
+            UIPopupList list = gameObject.GetComponent<UIPopupList>();
+
+            Assert.Equal(Localization.knownLanguages, list.items.ToArray());
+            Assert.Equal("English", list.value);
+
+            // Before Start nothing listens to the list.
+            list.value = "Chinese";
+            Assert.Equal("English", Localization.language);
+
+            Engine.Frame(0.02f);
+            list.value = "English";
+            list.value = "Chinese";
+            Assert.Equal("Chinese", Localization.language);
+            Localization.language = "English";
+        }
+    }
+}
