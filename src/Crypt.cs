@@ -17,6 +17,11 @@ public class Crypt
         return result;
     }
 
+    public string EncryptLocalString(string text)
+    {
+        return Convert.ToBase64String(Decrypt(Encoding.UTF8.GetBytes(text)));
+    }
+
     public string DecryptLocalString(string encrypted)
     {
         return Encoding.UTF8.GetString(Decrypt(Convert.FromBase64String(encrypted)));

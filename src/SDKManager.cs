@@ -14,22 +14,24 @@ public static class SDKManager
 
     public static bool NotThirdPlatform()
     {
-        throw new NotImplementedException();
+        return GetPlatform() == 0;
     }
 
+    // 0: the game's own accounts; this build has no third-party platform SDK.
     public static byte GetPlatform()
     {
-        throw new NotImplementedException();
+        return 0;
     }
 
     public static byte GetChannel()
     {
-        throw new NotImplementedException();
+        return 0;
     }
 
+    // The last login that the server reports, for the platform SDK.
     public static void SetSDKLoginInfo(string loginInfo)
     {
-        throw new NotImplementedException();
+        ShowDebug("SDKManager", "LastLogin", loginInfo);
     }
 
     public static void ShowDebug(string tag, string key, string value)

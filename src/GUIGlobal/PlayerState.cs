@@ -5,5 +5,6 @@ namespace GUIGlobal
     {
         Game,
         Room,
+        Hall,
     }
 }

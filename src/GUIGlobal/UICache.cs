@@ -9,6 +9,7 @@ namespace GUIGlobal
         public static class BindPhoneCache
         {
             public static bool IsDoingBind;
+            public static bool HasBindPhone;
             public static bool RequsetVerifyCodeCount;
             public static bool RequestChangePassword;
 
@@ -24,7 +25,7 @@ namespace GUIGlobal
 
             public static void HandleServerBindFlag(bool hasBindPhone)
             {
-                throw new NotImplementedException();
+                HasBindPhone = hasBindPhone;
             }
         }
     }

@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
+using TyBase;
 
 namespace GUIGlobal
 {
-    // Guild and world chat of the hall.
+    // Guild and world chat of the hall, private chat and the lobby room's chat.
     public static class UIChatGlobal
     {
         public static List<TalkInfo> ChatGuildList = new List<TalkInfo>();
         public static List<TalkInfo> ChatWorldList = new List<TalkInfo>();
+        // Private chat with any player, and the lobby room's chat.
+        public static List<TalkInfo> ChatPrivateList = new List<TalkInfo>();
+        public static List<TalkInfo> ChatRoomList = new List<TalkInfo>();
         public static bool GuildChatIsOpen;
         public static bool WorldChatIsOpen;
         public static bool isShowGuildChatTip;
@@ -18,6 +22,13 @@ namespace GUIGlobal
         {
             if (OnUpdateChatInfo != null)
                 OnUpdateChatInfo(type);
+        }
+
+        public static NormalEvent OnUpdatePrivateChatInfo;
+        public static void UpdatePrivateChatInfo()
+        {
+            if (OnUpdatePrivateChatInfo != null)
+                OnUpdatePrivateChatInfo();
         }
 
         // The red point shows on a channel that holds messages; other channels have none.

@@ -46,6 +46,10 @@ namespace GUIGlobal
         public static short[] LeagueTimeLimite = new short[2];
         public static bool[] LeagueWeekLimite = new bool[7];
 
+        // Hall: a bit a feature that is closed (bit 0 is feature 0), and the official activity's text.
+        public static int HallCloseFlag;
+        public static string HallActivityInfo = string.Empty;
+
         // Screens set these while they are open.
         public static UIFm uiFm;
         public static MapUI mapUI;
@@ -97,6 +101,20 @@ namespace GUIGlobal
             Debug.Log(message);
             if (OnShowmessageBarInfo != null)
                 OnShowmessageBarInfo(type, message, onReturn);
+        }
+
+        public static NormalEvent OnUpdateHallCloseFlag;
+        public static void UpdateHallCloseFlag()
+        {
+            if (OnUpdateHallCloseFlag != null)
+                OnUpdateHallCloseFlag();
+        }
+
+        public static NormalEvent OnShowHallActivityInfo;
+        public static void ShowHallActivityInfo()
+        {
+            if (OnShowHallActivityInfo != null)
+                OnShowHallActivityInfo();
         }
 
         public static NormalEvent OnCloseRoundLoad;

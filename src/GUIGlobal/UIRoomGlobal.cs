@@ -21,6 +21,16 @@ namespace GUIGlobal
         public static int RoomButtonType;
         public static RoomMapInfo roomMapinfo = new RoomMapInfo();
         public static int RandomHeroMoney;
+        // The room's owner, the locked room waiting for a password, seconds left to choose.
+        public static string RoomOwner;
+        public static ushort PasswordRoomID;
+        public static byte ReadyTime;
+        // Heroes the room offers; skins and weapons owned; seconds left of rented heroes and skins.
+        public static List<byte> RoomHeroList = new List<byte>();
+        public static List<ushort> BuySkins = new List<ushort>();
+        public static List<ushort> BuyWeapons = new List<ushort>();
+        public static Dictionary<byte, int> HeroLifes = new Dictionary<byte, int>();
+        public static Dictionary<ushort, int> SkinLifes = new Dictionary<ushort, int>();
 
         public static List<int> TotalAllHeroList = new List<int>();
         public static List<int> AllHeroList = new List<int>();
@@ -123,6 +133,41 @@ namespace GUIGlobal
         {
             if (OnRefreshRoomPlayersInfo != null)
                 OnRefreshRoomPlayersInfo();
+        }
+
+        public static NormalEvent OnShowRoomPassword;
+        public static void GameShowRoomPassword()
+        {
+            if (OnShowRoomPassword != null)
+                OnShowRoomPassword();
+        }
+
+        public static NormalEvent OnCloseRoom;
+        public static void GameCloseRoom()
+        {
+            if (OnCloseRoom != null)
+                OnCloseRoom();
+        }
+
+        public static NormalEvent OnUpdateReadyTime;
+        public static void GameUpdateReadyTime()
+        {
+            if (OnUpdateReadyTime != null)
+                OnUpdateReadyTime();
+        }
+
+        public static NormalEvent OnUpdateRandomHeroMoney;
+        public static void GameUpdateRandomHeroMoney()
+        {
+            if (OnUpdateRandomHeroMoney != null)
+                OnUpdateRandomHeroMoney();
+        }
+
+        public static NormalEvent OnUpdateWeapons;
+        public static void GameUpdateWeapons()
+        {
+            if (OnUpdateWeapons != null)
+                OnUpdateWeapons();
         }
     }
 }

@@ -106,9 +106,11 @@ namespace GUIGlobal
             return text.Substring(0, length);
         }
 
+        public static NormalEvent OnLoadRoom;
         public static void LoadRoom()
         {
-            throw new NotImplementedException();
+            if (OnLoadRoom != null)
+                OnLoadRoom();
         }
 
         public static Action<theMessageType, string> OnShowLocalMessage;

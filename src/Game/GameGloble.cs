@@ -11,7 +11,7 @@ namespace Game
     public static class GameGloble
     {
         public static GameNetwork myNetwork;
-        public static UDPTestServer myUDPTest = new UDPTestServer();
+        public static UDPTestServer myUDPTest;
         public static Crypt crypt;
         public static CapsTest capsTest;
         public static LocalMessageLoop localMessageLoop;

@@ -1,5 +1,9 @@
-using System;
+using System.Collections;
+using System.IO;
 using UnityEngine;
+using TyBase;
+using GUIGlobal;
+using UDPTest;
 
 namespace Game
 {
@@ -18,27 +22,64 @@ namespace Game
 
         void Awake()
         {
-            throw new NotImplementedException();
+            gamemain = this;
+            shared = this;
         }
 
+        // Loads the texts, the tables, the server list and the config from data/, then starts the
+        // network and the line test.
         void Start()
         {
-            throw new NotImplementedException();
+            UIGlobal.PrepareLoadFromFile("messages.csv");
+            UIService.PrepareLoadFromFile("uitext.csv");
+            HeroList.PrepareLoadFromFile("heroes.csv");
+            RoleList.PrepareLoadFromFile("roles.csv");
+            MapList.PrepareLoadFromFile("maps.csv");
+            ItemList.PrepareLoadFromFile("items.csv");
+            DBATitle.PrepareLoadFromFile("titles.csv");
+            DBAchievements.PrepareLoadFromFile("achievements.csv");
+            SkillDesList.PrepareLoadFromFile("skills.csv");
+            SummonSkills.PrepareLoadFromFile("summonskills.csv");
+            GameTalents.PrepareLoadFromFile("talents.csv");
+            TaskDesList.PrepareLoadFromFile("tasks.csv");
+            PingServer.PrepareLoadFromFile("serverlist.csv");
+            MyConfig.LoadFromFile("config.csv", OnLoaded);
+        }
+
+        void OnLoaded()
+        {
+            GameGloble.myNetwork = new GameNetwork();
+            GameGloble.myUDPTest = new UDPTestServer();
+            // The first group of the server list.
+            foreach (int groupID in PingServer.ServerGroups.Keys)
+            {
+                PingServer.SelectServerGroup(groupID);
+                break;
+            }
+            PingServer.FindFastSever(MyConfig.Info.ServerHost, MyConfig.Info.ServerPort);
         }
 
         void Update()
         {
-            throw new NotImplementedException();
+            if (GameGloble.myNetwork != null)
+                GameGloble.myNetwork.Update();
         }
 
+        // Keeps the account, still encrypted, for the next start.
         public void SaveAccount()
         {
-            throw new NotImplementedException();
+            File.WriteAllLines(Path.Combine(Application.persistentDataPath, "account.csv"), new string[] { UILoginGlobal.GUIID, UILoginGlobal.GUIPWD });
         }
 
-        public void DelayCall(Action call, float delay)
+        public void DelayCall(NormalEvent call, float delay)
         {
-            throw new NotImplementedException();
+            StartCoroutine(Delayed(call, delay));
+        }
+
+        IEnumerator Delayed(NormalEvent call, float delay)
+        {
+            yield return new WaitForSeconds(delay);
+            call();
         }
     }
 }

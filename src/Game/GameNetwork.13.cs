@@ -13,24 +13,34 @@ namespace Game
     {
         #region Matching
 
+        // @4 matching type: the answer to SendMatchingGame, this client now waits in the queue.
         private void HandleRequestMatching()
         {
-            throw new NotImplementedException();
+            UIMatchGlobal.MatchingType = netMessage.GetInt8(4);
+            UIGlobal.IsMatching = true;
+            UIMatchGlobal.GameUpdateMatching();
         }
 
+        // No payload: the answer to SendCancelMatching.
         private void HandleCancelMatching()
         {
-            throw new NotImplementedException();
+            UIGlobal.IsMatching = false;
+            UIMatchGlobal.MatchingCount = 0;
+            UIMatchGlobal.GameUpdateMatching();
         }
 
+        // Same payload as MSG_ROOM_DATA; the room shows the mode of the matching type.
         private void HandleEnterMatchingRoom()
         {
-            throw new NotImplementedException();
+            HandleRoomData();
+            UIRoomGlobal.roomMapinfo.mapType = UIService.GetGameModeTxt(UIMatchGlobal.MatchingType, UIGlobal.MapID);
         }
 
+        // @4 number of players gathered for the match.
         private void HandleMatchingCount()
         {
-            throw new NotImplementedException();
+            UIMatchGlobal.MatchingCount = netMessage.GetInt8(4);
+            UIMatchGlobal.GameUpdateMatching();
         }
         #endregion
     }

@@ -13,49 +13,86 @@ namespace Game
     {
         #region Currency and item bag
 
+        // @4 i32 gold the player got.
         private void HandlePlayerAddGold()
         {
-            throw new NotImplementedException();
+            GameGloble.PlayerInfo.Gold += netMessage.GetInt32(4);
+            UIPlayerGlobal.UpdatePlayerGold();
         }
 
+        // @4 i32 gold the player spent.
         private void HandlePlayerDecGold()
         {
-            throw new NotImplementedException();
+            GameGloble.PlayerInfo.Gold -= netMessage.GetInt32(4);
+            UIPlayerGlobal.UpdatePlayerGold();
         }
 
+        // @4 u8 count, then count records of u16 item id and u16 count: the whole bag.
         private void HandlePlayerBagItems()
         {
-            throw new NotImplementedException();
+            int offset = 4;
+            byte count = netMessage.GetInt8(offset++);
+            UIPlayerGlobal.BagItems.Clear();
+            for (int i = 0; i < count; i++)
+            {
+                UIPlayerGlobal.BagItems[(ushort)netMessage.GetInt16(offset)] = (ushort)netMessage.GetInt16(offset + 2);
+                offset += 4;
+            }
+            UIPlayerGlobal.UpdateBag();
         }
 
+        // @4 u16 item id, @6 u16 count added.
         private void HandlePlayerItemAdd()
         {
-            throw new NotImplementedException();
+            ushort itemID = (ushort)netMessage.GetInt16(4);
+            int count;
+            UIPlayerGlobal.BagItems.TryGetValue(itemID, out count);
+            UIPlayerGlobal.BagItems[itemID] = count + (ushort)netMessage.GetInt16(6);
+            UIPlayerGlobal.UpdateBag();
         }
 
+        // @4 u16 id of the item that leaves the bag.
         private void HandlePlayerItemDec()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.BagItems.Remove((ushort)netMessage.GetInt16(4));
+            UIPlayerGlobal.UpdateBag();
         }
 
+        // @4 u16 item id, @6 u16 its new count.
         private void HandlePlayerItemUpdate()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.BagItems[(ushort)netMessage.GetInt16(4)] = (ushort)netMessage.GetInt16(6);
+            UIPlayerGlobal.UpdateBag();
         }
 
+        // @4 u8 count, then count records of u16 item id and u16 count added.
         private void HandlePlayerItemAddMulti()
         {
-            throw new NotImplementedException();
+            int offset = 4;
+            byte count = netMessage.GetInt8(offset++);
+            for (int i = 0; i < count; i++)
+            {
+                ushort itemID = (ushort)netMessage.GetInt16(offset);
+                int itemCount;
+                UIPlayerGlobal.BagItems.TryGetValue(itemID, out itemCount);
+                UIPlayerGlobal.BagItems[itemID] = itemCount + (ushort)netMessage.GetInt16(offset + 2);
+                offset += 4;
+            }
+            UIPlayerGlobal.UpdateBag();
         }
 
+        // @4 u32 flags: bit N is set once one-time item or feature N is used.
         private void HandlePlayerOnceItemFlags()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.OnceItemFlags = (uint)netMessage.GetInt32(4);
+            UIPlayerGlobal.UpdateBag();
         }
 
+        // @4 u8 N: one-time item or feature N is now used.
         private void HandlePlayerOnceItemFlag()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.OnceItemFlags |= 1u << netMessage.GetInt8(4);
+            UIPlayerGlobal.UpdateBag();
         }
         #endregion
     }

@@ -13,19 +13,30 @@ namespace Game
     {
         #region Lottery
 
+        // @4 u16 item id of the prize drawn.
         private void HandlePlayerLotteryAward()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.LotteryAward = (ushort)netMessage.GetInt16(4);
+            UIPlayerGlobal.ShowLotteryAward();
         }
 
+        // @4 count byte, then a u16 item id a prize.
         private void HandlePlayerLotteryAwards()
         {
-            throw new NotImplementedException();
+            int count = netMessage.GetInt8(4);
+            UIPlayerGlobal.LotteryItems.Clear();
+            for (int i = 0; i < count; i++)
+            {
+                UIPlayerGlobal.LotteryItems.Add((ushort)netMessage.GetInt16(5 + i * 2));
+            }
+            UIPlayerGlobal.UpdateLottery();
         }
 
+        // @4 i32 draws the player holds.
         private void HandleUpdateLotteryCount()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.LotteryCount = netMessage.GetInt32(4);
+            UIPlayerGlobal.UpdateLottery();
         }
         #endregion
     }

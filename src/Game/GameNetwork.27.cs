@@ -13,49 +13,67 @@ namespace Game
     {
         #region VIP, recharge and boosts
 
+        // @4 i32 monthly gift money.
         private void HandlePlayerAwardMonthsValue()
         {
-            throw new NotImplementedException();
+            UIPayGlobal.AwardMonthsValue = netMessage.GetInt32(4);
+            UIPayGlobal.UpdateVipInfo();
         }
 
+        // @4 i32 total recharged.
         private void HandlePlayerPayAwardValue()
         {
-            throw new NotImplementedException();
+            UIPayGlobal.PayAwardValue = netMessage.GetInt32(4);
+            UIPayGlobal.UpdateVipInfo();
         }
 
+        // @4 i32 seconds of double gold left.
         private void HandlePlayerDoubleGoldTime()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.DoubleGoldTime = netMessage.GetInt32(4);
+            UIPlayerGlobal.UpdateBoosts();
         }
 
+        // @4 i32 games of double gold left.
         private void HandlePlayerDoubleGoldCount()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.DoubleGoldCount = netMessage.GetInt32(4);
+            UIPlayerGlobal.UpdateBoosts();
         }
 
+        // @4 i32 seconds of double exp left.
         private void HandlePlayerDoubleExpTime()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.DoubleExpTime = netMessage.GetInt32(4);
+            UIPlayerGlobal.UpdateBoosts();
         }
 
+        // @4 i32 games of double exp left.
         private void HandlePlayerDoubleExpCount()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.DoubleExpCount = netMessage.GetInt32(4);
+            UIPlayerGlobal.UpdateBoosts();
         }
 
+        // @4 i32 minutes until the first-win bonus is back.
         private void HandlePlayerFirstWinMinute()
         {
-            throw new NotImplementedException();
+            UIPlayerGlobal.FirstWinMinute = netMessage.GetInt32(4);
+            UIPlayerGlobal.UpdateBoosts();
         }
 
+        // @4 i32 days left on the month card.
         private void HandlePlayerMonthCardValue()
         {
-            throw new NotImplementedException();
+            UIPayGlobal.MonthCardValue = netMessage.GetInt32(4);
+            UIPayGlobal.UpdateVipInfo();
         }
 
+        // @4 VIP level byte.
         private void HandlePlayerVIPLevel()
         {
-            throw new NotImplementedException();
+            GameGloble.PlayerInfo.VIPLevel = netMessage.GetInt8(4);
+            UIPayGlobal.UpdateVipInfo();
         }
         #endregion
     }

@@ -34,14 +34,18 @@ namespace Game
 
         #region Hall misc: feedback and feature switches
 
+        // @4 result byte: 0 feedback received, else refused.
         private void HandleHallFeedback()
         {
-            throw new NotImplementedException();
+            byte result = netMessage.GetInt8(4);
+            UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(result == 0 ? 3305 : 3306), null);
         }
 
+        // @4 i32 mask: bit n is set while hall feature n is closed.
         private void HandleCloseFlag()
         {
-            throw new NotImplementedException();
+            UIGlobal.HallCloseFlag = netMessage.GetInt32(4);
+            UIGlobal.UpdateHallCloseFlag();
         }
         #endregion
     }

@@ -9,6 +9,7 @@ namespace Game
         public string NickName;
         public string ClientToken;
         public string ServerToken;
+        public int Gold;
 
         public int LeagueTotalCount;
         public int LeagueTotalWin;
@@ -30,5 +31,7 @@ namespace Game
 
         // One slot a game of the running series: 1 win, 2 loss, 0 not played.
         public byte[] PromotedGames = new byte[5];
+
+        public byte VIPLevel;
     }
 }

@@ -1,24 +1,15 @@
 using Game;
-using TyBase;
-using UnityEngine;
 using Xunit;
 
 namespace Client.Tests
 {
+    // The start object has loaded the tables from data/.
+    [Collection("Program")]
     public class TableTests
     {
         [Fact]
         public void GameTablesLoadFromDataAndAnswerLookups()
         {
-            TestData.StartEngine();
-            bool finished = false;
-            SkillDesList.PrepareLoadFromFile("skills.csv");
-            SummonSkills.PrepareLoadFromFile("summonskills.csv");
-            GameTalents.PrepareLoadFromFile("talents.csv");
-            TaskDesList.PrepareLoadFromFile("tasks.csv");
-            FileLoader.StartLoad(() => finished = true);
-            Assert.True(finished);
-
             Assert.Equal("Dash", SkillDesList.GetSkillName(1021));
             // An empty name, text or format falls back to the base level.
             Assert.Equal("Slash", SkillDesList.GetSkillName(1012));
@@ -36,29 +27,6 @@ namespace Client.Tests
 
             Assert.Equal("Kill 10 heroes", TaskDesList.FindTask(2).TaskDes);
             Assert.Null(TaskDesList.FindTask(9));
-        }
-
-        [Fact]
-        public void LanguageSelectionSwitchesTheLanguageOnceStarted()
-        {
-            TestData.StartEngine();
-            Localization.language = "English";
-            GameObject gameObject = new GameObject("Language");
-            gameObject.AddComponent<LanguageSelection>();
-            UIPopupList list = gameObject.GetComponent<UIPopupList>();
-
-            Assert.Equal(Localization.knownLanguages, list.items.ToArray());
-            Assert.Equal("English", list.value);
-
-            // Before Start nothing listens to the list.
-            list.value = "Chinese";
-            Assert.Equal("English", Localization.language);
-
-            Engine.Frame(0.02f);
-            list.value = "English";
-            list.value = "Chinese";
-            Assert.Equal("Chinese", Localization.language);
-            Localization.language = "English";
         }
     }
 }

@@ -7,6 +7,7 @@ using Game;
 using GameUI;
 using MyNetwork;
 using UnityEditor.XCodeEditor;
+using UnityEngine;
 using Xunit;
 
 namespace Client.Tests
@@ -114,6 +115,29 @@ namespace Client.Tests
             // A top level of another kind gives null.
             Assert.Null("[1]".hashtableFromJson());
             Assert.Null("{\"a\":1}".arrayListFromJson());
+        }
+
+        [Fact]
+        public void LanguageSelectionSwitchesTheLanguageOnceStarted()
+        {
+            TestData.StartEngine();
+            Localization.language = "English";
+            GameObject gameObject = new GameObject("Language");
+            gameObject.AddComponent<LanguageSelection>();
+            UIPopupList list = gameObject.GetComponent<UIPopupList>();
+
+            Assert.Equal(Localization.knownLanguages, list.items.ToArray());
+            Assert.Equal("English", list.value);
+
+            // Before Start nothing listens to the list.
+            list.value = "Chinese";
+            Assert.Equal("English", Localization.language);
+
+            Engine.Frame(0.02f);
+            list.value = "English";
+            list.value = "Chinese";
+            Assert.Equal("Chinese", Localization.language);
+            Localization.language = "English";
         }
     }
 }

@@ -1,0 +1,69 @@
+using Game;
+using Xunit;
+
+namespace Client.Tests
+{
+    [Collection("Program")]
+    public class LoginTests
+    {
+        private ProgramFixture program;
+
+        public LoginTests(ProgramFixture program)
+        {
+            this.program = program;
+        }
+
+        [Fact]
+        public void TheLineTestPointsTheClientAtTheServer()
+        {
+            Assert.Equal("127.0.0.1", MyConfig.Info.ServerHost);
+            Assert.Equal(program.Server.Port, MyConfig.Info.ServerPort);
+        }
+
+        [Fact]
+        public void AGoodPasswordPassesTheLoginAndSendsTheDeviceInfo()
+        {
+            int devices = program.Server.Received.FindAll(p => p[2] == 20).Count;
+            program.Net.pingValue = -1;
+            GameGloble.GameTime = 0;
+            try
+            {
+                Assert.True(program.Login("player1", "secret1"));
+                Assert.NotNull(program.Server.WaitFor(20, 3000, devices));
+                // The server's echo gives the ping, and its time sync round ends.
+                Assert.True(program.RunUntil(() => program.Net.pingValue >= 0 && GameGloble.GameTime > 0));
+            }
+            finally
+            {
+                program.Net.Disconnect(false);
+            }
+        }
+
+        [Fact]
+        public void AWrongPasswordShowsTheRefusalAndDisconnects()
+        {
+            Assert.False(program.Login("player1", "wrong"));
+            Assert.Equal("Wrong password.", program.LastMessage);
+            Assert.False(program.Login("nobody", "secret1"));
+            Assert.Equal("No such account.", program.LastMessage);
+        }
+
+        [Fact]
+        public void AConnectionTheServerClosesComesBackAndLogsInAgain()
+        {
+            try
+            {
+                Assert.True(program.Login("player2", "secret2"));
+                int logins = program.Server.Received.FindAll(p => p[2] == 21).Count;
+                program.Server.DropClients();
+                Assert.True(program.RunUntil(() => !program.Net.LoginPassed));
+                Assert.True(program.RunUntil(() => program.Net.LoginPassed));
+                Assert.NotNull(program.Server.WaitFor(21, 1000, logins));
+            }
+            finally
+            {
+                program.Net.Disconnect(false);
+            }
+        }
+    }
+}
