@@ -21,6 +21,8 @@ namespace GUIGlobal
         public byte TitleID;
         public int ObjID;
         public byte HeroLv;
+        // Loading progress of the battle in percent, while it loads.
+        public byte LoadProgress;
         public int DieNum;
         public int KillNum;
         public int HelpAttack;

@@ -34,34 +34,79 @@ namespace Game
         public static MainCamera mainCamera;
         public static Shader ActorShader;
 
+        // The battle starts afresh: the actors of an earlier battle go, nothing is selected or paused.
         public static void Initialize()
         {
-            throw new NotImplementedException();
+            foreach (GameObject actor in ActorManager.actorList)
+            {
+                GameObject.Destroy(actor);
+            }
+            ActorManager.actorList.Clear();
+            MainActor = null;
+            SelectedActor = null;
+            IsPause = false;
         }
 
+        // Enters the battle scene of the map once the fight UI is loaded: a fresh battle with its
+        // camera and the actors' voice player template, then the server is told the client is ready.
         public static void EnterGameScene(byte mapID)
         {
-            throw new NotImplementedException();
+            Debug.Log("EnterGameScene " + mapID + " " + MapList.GetMapName(mapID));
+            Initialize();
+            if (mainCamera == null)
+            {
+                mainCamera = new MainCamera();
+            }
+            if (AudioManager.AudioPrefab == null)
+            {
+                AudioManager.AudioPrefab = new GameObject("AudioPrefab");
+                AudioManager.AudioPrefab.AddComponent<AudioSource>();
+            }
+            myNetwork.SendBasePacket((ushort)SocketCmd.PLAYER_READYGLOBAL);
         }
 
+        // The actor of a server object, or null.
         public static ActorController FindActor(int objID)
         {
-            throw new NotImplementedException();
+            foreach (GameObject actorObject in ActorManager.actorList)
+            {
+                if (actorObject == null)
+                {
+                    continue;
+                }
+                ActorController actor = actorObject.GetComponent<ActorController>();
+                if (actor != null && actor.ObjectID == objID)
+                {
+                    return actor;
+                }
+            }
+            return null;
         }
 
+        // The actor leaves the battle; its object goes at the end of the frame.
         public static void RemoveActor(int objID)
         {
-            throw new NotImplementedException();
+            ActorController actor = FindActor(objID);
+            if (actor != null)
+            {
+                ActorManager.actorList.Remove(actor.gameObject);
+                GameObject.Destroy(actor.gameObject);
+            }
         }
 
+        // Back in a running battle after a reconnect: every actor stops its old orders until the
+        // server's state arrives.
         public static void RecoverActors()
         {
-            throw new NotImplementedException();
+            ActorManager.CanelAllActorAction();
         }
 
+        // The battle goes on after a reconnect.
         public static void StartGameAgain()
         {
-            throw new NotImplementedException();
+            gameState = GameState.GAME_BATTLEING;
+            IsPause = false;
+            myNetwork.EndConnectAgain();
         }
     }
 }

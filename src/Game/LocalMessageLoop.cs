@@ -1,15 +1,41 @@
-using System;
+using System.Collections.Generic;
+using UnityEngine;
 
 namespace Game
 {
     /// <summary>
-    /// Client-side messages (ids 50000 up) handled after a delay.
+    /// Client-side messages (ids 50000 up) handled after a delay, in the first frame they are due.
+    /// It lives on a GameObject of the scene: gameObject.AddComponent&lt;LocalMessageLoop&gt;().
     /// </summary>
-    public class LocalMessageLoop
+    public class LocalMessageLoop : MonoBehaviour
     {
+        // Message id and the game time it is due.
+        private List<KeyValuePair<int, float>> messages = new List<KeyValuePair<int, float>>();
+
         public void AddMessage(int messageID, float delay)
         {
-            throw new NotImplementedException();
+            messages.Add(new KeyValuePair<int, float>(messageID, Time.time + delay));
+        }
+
+        private void Update()
+        {
+            foreach (KeyValuePair<int, float> message in messages.ToArray())
+            {
+                if (message.Value > Time.time)
+                {
+                    continue;
+                }
+                messages.Remove(message);
+                switch (message.Key)
+                {
+                    case 50011: // a load was running: the fight UI is tried again
+                        GameGloble.myNetwork.ReadyLoadFightUI();
+                        break;
+                    default:
+                        Debug.LogWarning("Local message not handled: " + message.Key);
+                        break;
+                }
+            }
         }
     }
 }

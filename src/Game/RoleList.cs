@@ -18,6 +18,17 @@ namespace Game
             return role;
         }
 
+        // A role that uses the model, or null.
+        public static TyRole FindRoleByModel(string model)
+        {
+            foreach (TyRole role in roles.Values)
+            {
+                if (role.Model == model)
+                    return role;
+            }
+            return null;
+        }
+
         #region 读取CSV文件
         public static void PrepareLoadFromFile(string FileName)
         {

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -46,10 +45,38 @@ namespace GameEngine
             return null;
         }
 
-        // Creates the model of a role from its asset.
+        // Plain length in seconds of every clip of a model.
+        public static float ClipLength = 1.0f;
+
+        // Creates the model of a role from its asset. No art exists: the model is a blank GameObject
+        // named after the asset, with an Animation holding "stand", "run" and "die" and the clips
+        // its role names, each ClipLength long; stand, run and sleeping loop.
         public static GameObject NewRole(string model)
         {
-            throw new NotImplementedException();
+            GameObject newObject = new GameObject(model);
+            Animation animation = newObject.AddComponent<Animation>();
+            Game.TyRole role = Game.RoleList.FindRoleByModel(model);
+            List<string> clips = new List<string> { "stand", "run", "die" };
+            if (role != null)
+            {
+                clips.AddRange(new string[] { role.Attack, role.Attack2, role.AttackAction, role.AttackAction2,
+                    role.SleepingAction, role.BeginSleepAction, role.EndSleepAction, role.ThreatAction });
+            }
+            foreach (string clipName in clips)
+            {
+                if (clipName.Length == 0 || animation[clipName])
+                {
+                    continue;
+                }
+                AnimationClip clip = new AnimationClip();
+                clip.length = ClipLength;
+                if (clipName == "stand" || clipName == "run" || (role != null && clipName == role.SleepingAction))
+                {
+                    clip.wrapMode = WrapMode.Loop;
+                }
+                animation.AddClip(clip, clipName);
+            }
+            return newObject;
         }
 
         // The nearest hero within range on XZ, or null.

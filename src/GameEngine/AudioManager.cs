@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,6 +11,8 @@ namespace GameEngine
         // Template of an actor's voice player: a GameObject with an AudioSource.
         public static GameObject AudioPrefab;
         public static List<AudioSource> AudioPlayers = new List<AudioSource>();
+        // No sound exists: the sound effects played since the last StopAllAudio, by ID.
+        public static List<int> PlayingSE = new List<int>();
 
         public static void AddAudioPlayers(AudioSource source)
         {
@@ -20,19 +21,22 @@ namespace GameEngine
 
         public static void StopAllAudio()
         {
-            throw new NotImplementedException();
+            PlayingSE.Clear();
+            Debug.Log("StopAllAudio");
         }
 
         // Plays a sound effect from an object.
         public static void PlaySE(bool isMainActor, int seID, GameObject owner)
         {
-            throw new NotImplementedException();
+            PlayingSE.Add(seID);
+            Debug.Log("PlaySE " + seID + " from " + owner.name);
         }
 
         // Plays a sound effect at a place.
         public static void PlaySE(bool isMainActor, int seID, Vector3 position)
         {
-            throw new NotImplementedException();
+            PlayingSE.Add(seID);
+            Debug.Log("PlaySE " + seID + " at " + position);
         }
     }
 }

@@ -1,10 +1,10 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace GameEngine
 {
     /// <summary>
-    /// The voice lines of the heroes.
+    /// The voice lines of the heroes. No sound exists: a line spoken is logged and recorded.
     /// </summary>
     public static class HeroVoiceManager
     {
@@ -17,14 +17,29 @@ namespace GameEngine
             Skill4,
         }
 
+        // A hero's lines share one cooldown of this many seconds.
+        public static float VoiceCD = 2.0f;
+        // The lines spoken, as "heroID:type".
+        public static List<string> PlayedVoices = new List<string>();
+        // When each hero may speak again, by hero ID.
+        private static Dictionary<int, float> nextVoiceTime = new Dictionary<int, float>();
+
+        // A dead hero may speak again at once.
         public static void ResetHeroGroupsCD(int heroID)
         {
-            throw new NotImplementedException();
+            nextVoiceTime.Remove(heroID);
         }
 
         public static void PlayHeroVoice(int heroID, HeroVoiceType type, ActorController actor, AudioSource source)
         {
-            throw new NotImplementedException();
+            float nextTime;
+            if (nextVoiceTime.TryGetValue(heroID, out nextTime) && Time.time < nextTime)
+            {
+                return;
+            }
+            nextVoiceTime[heroID] = Time.time + VoiceCD;
+            PlayedVoices.Add(heroID + ":" + type);
+            Debug.Log("Hero " + heroID + " says " + type + " (" + actor.name + ")");
         }
     }
 }

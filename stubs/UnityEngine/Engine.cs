@@ -9,6 +9,8 @@ namespace UnityEngine
     {
         internal static List<GameObject> scene = new List<GameObject>();
         internal static List<Object> pendingDestroys = new List<Object>();
+        // Destroys with a delay: the object and the game time it goes.
+        internal static List<KeyValuePair<Object, float>> timedDestroys = new List<KeyValuePair<Object, float>>();
         internal static int frameCount;
 
         // An empty scene at time 0; the Application folders point at dataPath.
@@ -22,6 +24,7 @@ namespace UnityEngine
             }
             scene.Clear();
             pendingDestroys.Clear();
+            timedDestroys.Clear();
             frameCount = 0;
             Time.time = 0;
             Time.deltaTime = 0;
@@ -73,6 +76,14 @@ namespace UnityEngine
             {
                 if (!animation.destroyed && animation.enabled && animation.gameObject.activeInHierarchy)
                     animation.Advance(deltaTime);
+            }
+            foreach (KeyValuePair<Object, float> timed in timedDestroys.ToArray())
+            {
+                if (timed.Value <= Time.time)
+                {
+                    timedDestroys.Remove(timed);
+                    pendingDestroys.Add(timed.Key);
+                }
             }
             while (pendingDestroys.Count > 0)
             {

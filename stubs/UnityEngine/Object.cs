@@ -71,6 +71,13 @@ namespace UnityEngine
                 Engine.pendingDestroys.Add(obj);
         }
 
+        // Takes effect at the end of the first frame that is t seconds or more from now.
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj != null)
+                Engine.timedDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+        }
+
         internal Object CloneMember()
         {
             return (Object)MemberwiseClone();

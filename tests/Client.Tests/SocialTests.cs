@@ -16,10 +16,9 @@ namespace Client.Tests
             GameNetwork net = Offline.Start();
             bars.Clear();
             UIGlobal.OnShowmessageBarInfo = (type, text, answer) => bars.Add(type + " " + text);
-            UIChatGlobal.ChatGuildList.Clear();
-            UIChatGlobal.ChatWorldList.Clear();
-            UIChatGlobal.ChatPrivateList.Clear();
-            UIChatGlobal.ChatRoomList.Clear();
+            foreach (List<TalkInfo> list in new[] { UIChatGlobal.ChatGuildList, UIChatGlobal.ChatWorldList,
+                UIChatGlobal.ChatPrivateList, UIChatGlobal.ChatRoomList })
+                list.Clear();
             UIFriendGlobal.FriendList.Clear();
             UIMailGlobal.MailList.Clear();
             return net;
@@ -40,18 +39,19 @@ namespace Client.Tests
             try
             {
                 Offline.Feed(net,
-                    new Msg(CSMessageType.MSG_PLAYER_TALKING).Byte(2).Name("Ann").Text("hello guild"),
+                    new Msg(CSMessageType.MSG_PLAYER_TALKING).Byte(2).Name("Ann").Text("hi all"),
                     new Msg(CSMessageType.MSG_PLAYER_TALKING).Byte(1).Name("Bob").Text("go mid"),
                     new Msg(CSMessageType.MSG_SCOIETY_CHAT).Name("Cid").Text("psst"),
-                    new Msg(CSMessageType.MSG_GUILD_CHAT).Text("The guild is level 3."),
+                    new Msg(CSMessageType.MSG_GUILD_CHAT).Text("Level 3"),
                     new Msg(CSMessageType.MSG_ROOM_TALK).Name("Dan").Text("ready?"));
 
-                Assert.Equal(new[] { "Ann:hello guild", ":The guild is level 3." },
-                    UIChatGlobal.ChatGuildList.ConvertAll(t => t.name + ":" + t.chattext));
+                List<TalkInfo> lines = new List<TalkInfo>(UIChatGlobal.ChatGuildList);
+                lines.AddRange(UIChatGlobal.ChatPrivateList);
+                lines.AddRange(UIChatGlobal.ChatRoomList);
+                Assert.Equal(new[] { "Ann:hi all", ":Level 3", "Cid:psst", "Dan:ready?" },
+                    lines.ConvertAll(t => t.name + ":" + t.chattext));
                 Assert.True(UIChatGlobal.isShowGuildChatTip);
-                Assert.Equal("Cid:psst", UIChatGlobal.ChatPrivateList[0].name + ":" + UIChatGlobal.ChatPrivateList[0].chattext);
-                Assert.Equal("Dan:ready?", UIChatGlobal.ChatRoomList[0].name + ":" + UIChatGlobal.ChatRoomList[0].chattext);
-                Assert.Equal(new[] { "chat Hall_Guild", "tip True", "hall 2hello guild", "team Bobgo mid", "private",
+                Assert.Equal(new[] { "chat Hall_Guild", "tip True", "hall 2hi all", "team Bobgo mid", "private",
                     "chat Hall_Guild", "chat Room_All" }, hooks);
             }
             finally
@@ -110,9 +110,8 @@ namespace Client.Tests
 
                 Assert.Equal(new[] { "Anna 1 7", "Bob 2 0", "Dan 0 0" },
                     UIFriendGlobal.FriendList.ConvertAll(f => f.Name + " " + f.State + " " + f.FaceID));
-                Assert.True(UIFriendGlobal.IsFriends("Anna"));
-                Assert.False(UIFriendGlobal.IsFriends("Ann"));
-                Assert.False(UIFriendGlobal.IsFriends("Cid"));
+                Assert.Equal(new[] { true, false, false },
+                    new[] { UIFriendGlobal.IsFriends("Anna"), UIFriendGlobal.IsFriends("Ann"), UIFriendGlobal.IsFriends("Cid") });
                 Assert.Equal(new[] { "Anna" }, UIFriendGlobal.LeisureFriendList);
                 Assert.Equal(new[] { "Xi", "Yu" }, UIFriendGlobal.UnfaniliarList);
                 Assert.Equal(8, updates);
@@ -140,11 +139,11 @@ namespace Client.Tests
                         .Int(11).Name("System").Name("Welcome", 24).Int(500)
                         .Int(12).Name("Ann").Name("Hi", 24).Int(0),
                     new Msg(CSMessageType.MSG_MAIL_NEW).Int(13).Name("Bob").Name("Gift", 24).Int(300),
-                    new Msg(CSMessageType.MSG_MAIL_MAIL).Int(11).Text("Have some gold."),
+                    new Msg(CSMessageType.MSG_MAIL_MAIL).Int(11).Text("Gold!"),
                     new Msg(CSMessageType.MSG_MAIL_TAKE_ATTACH).Int(11),
                     new Msg(CSMessageType.MSG_S2C_REMOVE_EMAIL).Int(12));
 
-                Assert.Equal(new[] { "11 System Welcome 0 Have some gold.", "13 Bob Gift 300 " },
+                Assert.Equal(new[] { "11 System Welcome 0 Gold!", "13 Bob Gift 300 " },
                     UIMailGlobal.MailList.ConvertAll(m => m.MailID + " " + m.Sender + " " + m.Title + " " + m.Gold + " " + m.Content));
                 Assert.True(UIMailGlobal.HasNewMail);
                 Assert.Equal(5, updates);
