@@ -1,6 +1,7 @@
 // Stand-in for the game server: on loopback it answers the handshake, the login (checked against an
 // accounts file), the ping and the time sync over TCP, the line probe and the delay probe over UDP,
-// and logs every packet it receives by id. It plays no game rules.
+// and a purchase as the billing side: unpaid. It logs every packet it receives by id and plays no
+// game rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +21,8 @@ namespace GameServer
         public int UdpPort;
         // Every packet received, in order, as the client meant it (encrypted ones decrypted).
         public List<byte[]> Received = new List<byte[]>();
+        // A purchase is answered unpaid; only a test's own call sets this.
+        public bool Paid;
 
         private TcpListener listener;
         private UdpClient udp;
@@ -192,6 +195,7 @@ namespace GameServer
                             SendSync(client, syncKey, syncKey);
                         }
                     }
+                    else if (id == 24 || id == 26 || id == 28 || id == 41) packet = Decrypt(packet, key);
                     else if (id == 20)
                     {
                         // The device info comes XORed with 0xFF.
@@ -202,6 +206,18 @@ namespace GameServer
                         client.Send(packet);
                     else if (id == (ushort)CSMessageType.MSG_CT_T_SYC)
                         SendSync(client, syncKey, 0);
+                    else if (id == 10206)
+                    {
+                        // The purchase's keys: public key length, a random key as a Delphi string
+                        // of 5, then the public key.
+                        byte[] publicKey = Encoding.UTF8.GetBytes("stand-in-public-key");
+                        byte[] randomKey = new byte[6];
+                        randomKey[0] = 5;
+                        Encoding.Default.GetBytes(random.Next(10000, 99999).ToString()).CopyTo(randomKey, 1);
+                        Send(client, 10206, BitConverter.GetBytes((ushort)publicKey.Length), randomKey, publicKey);
+                    }
+                    else if (id == 10207 && packet[5] == 1)
+                        Send(client, 10207, BitConverter.GetBytes(Paid ? 0 : 1));
                     lock (Received)
                         Received.Add(packet);
                 }

@@ -190,30 +190,5 @@ namespace Client.Tests
                 net.Disconnect(true);
             }
         }
-
-        [Fact]
-        public void PurchaseKeepsKeysAndShowsUnpaid()
-        {
-            GameNetwork net = Start();
-            bool keys = false, closed = false;
-            UIPayGlobal.OnGetRandomKeyAndPublicResoult = () => keys = true;
-            UIGlobal.OnCloseRoundLoad = () => closed = true;
-            try
-            {
-                Offline.Feed(net,
-                    new Msg(MSG_S2C_PURCHASE_REQUEST).Word(6).Name("r4nd0", 5).Text("PUBKEY"),
-                    new Msg(MSG_S2C_PURCHASE).Int(1));
-
-                Assert.Equal("r4nd0", UIPayGlobal.RandomKey);
-                Assert.Equal("PUBKEY", UIPayGlobal.PublickKey);
-                Assert.True(keys);
-                Assert.True(closed);
-                Assert.Equal(new[] { "Purchase result: 1" }, bars);
-            }
-            finally
-            {
-                net.Disconnect(true);
-            }
-        }
     }
 }

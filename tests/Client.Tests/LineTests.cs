@@ -66,7 +66,7 @@ namespace Client.Tests
             try
             {
                 Assert.True(program.Login("player1", "secret1"));
-                int reports = program.Server.Received.FindAll(p => System.BitConverter.ToUInt16(p, 2) == 19998).Count;
+                int reports = program.Count(19998);
                 program.Net.AddMessage(new Msg(19998).Int(1200).Byte(1).Name("127.0.0.1", 16).Word(program.Server.UdpPort).ToArray());
                 Assert.True(program.RunUntil(() => program.Server.WaitFor(19998, 0, reports) != null));
                 byte[] report = program.Server.WaitFor(19998, 0, reports);

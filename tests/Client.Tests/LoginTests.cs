@@ -23,7 +23,7 @@ namespace Client.Tests
         [Fact]
         public void AGoodPasswordPassesTheLoginAndSendsTheDeviceInfo()
         {
-            int devices = program.Server.Received.FindAll(p => p[2] == 20).Count;
+            int devices = program.Count(20);
             program.Net.pingValue = -1;
             GameGloble.GameTime = 0;
             try
@@ -54,7 +54,7 @@ namespace Client.Tests
             try
             {
                 Assert.True(program.Login("player2", "secret2"));
-                int logins = program.Server.Received.FindAll(p => p[2] == 21).Count;
+                int logins = program.Count(21);
                 program.Server.DropClients();
                 Assert.True(program.RunUntil(() => !program.Net.LoginPassed));
                 Assert.True(program.RunUntil(() => program.Net.LoginPassed));

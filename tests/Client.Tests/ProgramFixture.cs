@@ -51,6 +51,21 @@ namespace Client.Tests
             return RunUntil(() => Net.LoginPassed || LastMessage != null) && Net.LoginPassed;
         }
 
+        // How many packets with that id the server has received.
+        public int Count(ushort id)
+        {
+            lock (Server.Received)
+                return Server.Received.FindAll(p => BitConverter.ToUInt16(p, 2) == id).Count;
+        }
+
+        // Sends through the client and gives the packet as the server receives it.
+        public byte[] Request(ushort id, Action send)
+        {
+            int before = Count(id);
+            send();
+            return Server.WaitFor(id, 3000, before);
+        }
+
         public void Dispose()
         {
             Net.Disconnect(true);
