@@ -77,9 +77,10 @@ namespace GameServer
             {
                 lock (Received)
                 {
+                    int left = skip;
                     foreach (byte[] packet in Received)
                     {
-                        if (BitConverter.ToUInt16(packet, 2) == id && skip-- == 0)
+                        if (BitConverter.ToUInt16(packet, 2) == id && left-- == 0)
                             return packet;
                     }
                 }
