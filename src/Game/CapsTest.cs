@@ -1,4 +1,6 @@
-using System;
+using System.Collections.Generic;
+using UnityEngine;
+using GUIGlobal;
 
 namespace Game
 {
@@ -8,15 +10,19 @@ namespace Game
     public class CapsTest
     {
         public bool IsTest;
+        // The account it logs in with, still encrypted, and each stage with the time it began.
+        public string Account;
+        public List<KeyValuePair<string, float>> Stages = new List<KeyValuePair<string, float>>();
 
         public void SaveAccount()
         {
-            throw new NotImplementedException();
+            Account = UILoginGlobal.GUIID;
         }
 
         public void StartRecord(string tag)
         {
-            throw new NotImplementedException();
+            Stages.Add(new KeyValuePair<string, float>(tag, Time.time));
+            Debug.Log("CapsTest " + tag);
         }
     }
 }
