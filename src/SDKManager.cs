@@ -34,6 +34,14 @@ public static class SDKManager
         ShowDebug("SDKManager", "LastLogin", loginInfo);
     }
 
+    // Every channel's build holds the voice SDK (UNITY_YUNVAVIDEO in SDKConst's defines), so it starts
+    // with the program: its host object, then the SDK init; the voice login takes a room later.
+    public static void StartVoice()
+    {
+        YunVaVedio.GetInstance();
+        YunVaVedio.InitVideoAndroid("YOUR_VOICE_APP_ID", false);
+    }
+
     public static void ShowDebug(string tag, string key, string value)
     {
         Debug.Log(tag + " " + key + ": " + value);

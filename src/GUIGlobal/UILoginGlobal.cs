@@ -15,5 +15,13 @@ namespace GUIGlobal
         public static bool RequestedChangePassword;
         public static bool RequestedLogin;
         public static Login myLogin;
+
+        // The account has no role yet: the screen asks for a name and a head.
+        public static TyBase.NormalEvent OnShowCreateActor;
+        public static void ShowCreateActor()
+        {
+            if (OnShowCreateActor != null)
+                OnShowCreateActor();
+        }
     }
 }

@@ -72,6 +72,14 @@ namespace GUIGlobal
                 OnUpdatePlayerGold();
         }
 
+        // GameGloble.PlayerInfo's profile changed: name, head, level, exp, gold, id or punishment.
+        public static NormalEvent OnUpdatePlayerInfo;
+        public static void UpdatePlayerInfo()
+        {
+            if (OnUpdatePlayerInfo != null)
+                OnUpdatePlayerInfo();
+        }
+
         public static NormalEvent OnUpdateBag;
         public static void UpdateBag()
         {

@@ -48,7 +48,7 @@ namespace Game
         }
 
         // Enters the battle scene of the map once the fight UI is loaded: a fresh battle with its
-        // camera and the actors' voice player template, then the server is told the client is ready.
+        // camera and the actors' voice player template.
         public static void EnterGameScene(byte mapID)
         {
             Debug.Log("EnterGameScene " + mapID + " " + MapList.GetMapName(mapID));
@@ -62,7 +62,6 @@ namespace Game
                 AudioManager.AudioPrefab = new GameObject("AudioPrefab");
                 AudioManager.AudioPrefab.AddComponent<AudioSource>();
             }
-            myNetwork.SendBasePacket((ushort)SocketCmd.PLAYER_READYGLOBAL);
         }
 
         // The actor of a server object, or null.

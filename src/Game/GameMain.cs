@@ -24,6 +24,7 @@ namespace Game
         {
             gamemain = this;
             shared = this;
+            GameGloble.localMessageLoop = gameObject.AddComponent<LocalMessageLoop>();
         }
 
         // Loads the texts, the tables, the server list and the config from data/, then starts the
@@ -50,6 +51,7 @@ namespace Game
         {
             GameGloble.myNetwork = new GameNetwork();
             GameGloble.myUDPTest = new UDPTestServer();
+            SDKManager.StartVoice();
             // The first group of the server list.
             foreach (int groupID in PingServer.ServerGroups.Keys)
             {

@@ -266,8 +266,7 @@ namespace Game
             }
         }
 
-        // @4 objID, @8 skill index, @9 target objID, @13 X, @15 Y (i16 whole units), @17 keep time,
-        // @21 action length (f32), @25 TSkillMoveType, @26 1 to scale by attack speed, @27 clip (19).
+        // @4 objID, @8 index, @9 target objID, @13 X, @15 Y (i16), @17 keep, @21 length (f32), @25 move type, @26 scaled, @27 clip.
         private void HandleObjectDoSkill()
         {
             ActorController actor = GameGloble.FindActor(netMessage.GetInt32(4));

@@ -13,9 +13,14 @@ namespace Game
     {
         #region Viewer stream
 
+        // The stream so far, downloaded in one piece when the viewer joins: records as in a
+        // segment, played like an act segment's.
         private void HandleViewCollect()
         {
-            throw new NotImplementedException();
+            if (GameGloble.myView != null)
+            {
+                GameGloble.myView.AddViewActSeg(netMessage);
+            }
         }
         #endregion
 

@@ -10,6 +10,13 @@ namespace Game
         public string ClientToken;
         public string ServerToken;
         public int Gold;
+        public uint PlayerID;
+        public byte HeadID;
+        public byte Level;
+        public uint Exp;
+        // A GM punishment (0 none) and the seconds it still lasts.
+        public byte PunishType;
+        public uint PunishTime;
 
         public int LeagueTotalCount;
         public int LeagueTotalWin;

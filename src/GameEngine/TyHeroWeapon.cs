@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace GameEngine
@@ -10,9 +9,16 @@ namespace GameEngine
     {
         public string RootName;
 
+        // Each part goes onto the actor's bone that the part is named after.
         public void Initialize()
         {
-            throw new NotImplementedException();
+            ActorController actor = transform.parent.GetComponent<ActorController>();
+            for (int i = transform.childCount - 1; i >= 0; i--)
+            {
+                Transform part = transform.GetChild(i);
+                part.parent = actor.GetBone(part.name);
+                part.localPosition = Vector3.zero;
+            }
         }
     }
 }

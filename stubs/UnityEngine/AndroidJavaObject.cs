@@ -1,18 +1,27 @@
-// Stand-in for the Unity engine: a Java object on Android (the voice issue gives it behaviour).
+// Stand-in for the Unity engine: a Java object on Android, wrapping the SDK stand-in object that plays it.
 using System;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public void Call(string methodName, params object[] args)
+        private object javaObject;
+
+        internal AndroidJavaObject(object javaObject)
         {
-            throw new NotImplementedException();
+            this.javaObject = javaObject;
         }
 
+        // Calls the object's method of that name with these arguments.
+        public void Call(string methodName, params object[] args)
+        {
+            javaObject.GetType().GetMethod(methodName).Invoke(javaObject, args);
+        }
+
+        // Lets go of the Java object.
         public void Dispose()
         {
-            throw new NotImplementedException();
+            javaObject = null;
         }
     }
 }

@@ -90,6 +90,17 @@ namespace UnityEngine
             }
         }
 
+        // The first active object of the scene with that name, or null.
+        public static GameObject Find(string name)
+        {
+            foreach (GameObject gameObject in Engine.scene)
+            {
+                if (gameObject.name == name && gameObject.activeInHierarchy)
+                    return gameObject;
+            }
+            return null;
+        }
+
         // The first component of type T, subclasses included.
         public T GetComponent<T>()
         {

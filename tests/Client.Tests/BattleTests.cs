@@ -9,13 +9,13 @@ using Xunit;
 namespace Client.Tests
 {
     // Battle start and loading, and the actors that the server's object messages drive.
-    [Collection("Program")]
     public class BattleTests
     {
         // Offline, tables loaded, a recording playing for the player "Me" (the recorder is not written yet).
         private static GameNetwork Battle()
         {
             GameNetwork net = Offline.Start();
+            GUIConsole.LoadedScenes.Clear();
             RoleList.PrepareLoadFromFile("roles.csv");
             HeroList.PrepareLoadFromFile("heroes.csv");
             MapList.PrepareLoadFromFile("maps.csv");
@@ -102,7 +102,6 @@ namespace Client.Tests
         public void ABusyLoadIsTriedAgainFromTheLocalLoop()
         {
             GameNetwork net = Battle();
-            GUIConsole.LoadedScenes.Clear();
             GameGloble.localMessageLoop = new GameObject("Loop").AddComponent<LocalMessageLoop>();
             ResourceManager.sharedManager.IsLoading = true;
             try

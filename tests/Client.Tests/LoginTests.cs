@@ -1,3 +1,4 @@
+using CS;
 using Game;
 using Xunit;
 
@@ -59,6 +60,22 @@ namespace Client.Tests
                 Assert.True(program.RunUntil(() => !program.Net.LoginPassed));
                 Assert.True(program.RunUntil(() => program.Net.LoginPassed));
                 Assert.NotNull(program.Server.WaitFor(21, 1000, logins));
+            }
+            finally
+            {
+                program.Net.Disconnect(false);
+            }
+        }
+
+        [Fact]
+        public void AChangeOfGateLogsInAgainAtTheNamedGate()
+        {
+            try
+            {
+                Assert.True(program.Login("player1", "secret1"));
+                int logins = program.Count(21);
+                program.Net.AddMessage(new Msg(CSMessageType.MSG_CHANGE_GATE).Name("127.0.0.1", 16).Word(program.Server.Port).ToArray());
+                Assert.True(program.RunUntil(() => program.Count(21) > logins && program.Net.LoginPassed));
             }
             finally
             {

@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using CS;
+using Game;
+using GameEngine;
+using GUIBase;
+using GUIGlobal;
+using TyBase;
+using UDPTest;
+using UnityEngine;
+using Xunit;
+
+namespace Client.Tests
+{
+    // Recording a battle and replaying the file, a viewer stream, and the single game.
+    public class ReplayTests
+    {
+        private static GameNetwork Start()
+        {
+            GameNetwork net = Offline.Start();
+            GUIConsole.LoadedScenes.Clear();
+            RoleList.PrepareLoadFromFile("roles.csv");
+            HeroList.PrepareLoadFromFile("heroes.csv");
+            MapList.PrepareLoadFromFile("maps.csv");
+            FileLoader.StartLoad(null);
+            GameRecorder.Recording = false;
+            GameRecorder.Playing = false;
+            GameGloble.PlayerInfo.NickName = "Me";
+            GameGloble.localMessageLoop = null;
+            return net;
+        }
+
+        // A loopback server that the configured host and port now name.
+        private static TcpListener Listen()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            MyConfig.Info.ServerHost = "127.0.0.1";
+            MyConfig.Info.ServerPort = (ushort)((IPEndPoint)server.LocalEndpoint).Port;
+            return server;
+        }
+
+        private static Msg Show(CSMessageType id, int objID, int role, float x)
+        {
+            return new Msg(id).Int(objID).Word(role).Byte(1).Byte(1).Float(x).Float(0).Int(100).Int(100).Float(10).Float(1).Float(2);
+        }
+
+        private static void Wait(GameNetwork net, float seconds)
+        {
+            Engine.Frame(seconds);
+            net.Update();
+        }
+
+        // A short game of hero 7 (camp 1) and soldier 8, recorded and saved when camp 1 wins.
+        private static string RecordGame(GameNetwork net)
+        {
+            string folder = Path.Combine(Application.persistentDataPath, "Records");
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            Offline.Feed(net, new Msg(CSMessageType.MSG_START_GAME).Byte(1).Byte(1).Name("Me").Byte(1).Byte(1).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
+            Assert.True(GameRecorder.Recording);
+            net.LateLoadFightUI();
+            Wait(net, 0.5f);
+            Offline.Feed(net, new Msg(CSMessageType.MSG_S2C_ACTOR_ME1501).Int(7).Name("1"),
+                new Msg(CSMessageType.MSG_S2C_ACTOR_GAMEDAT).Byte(1),
+                Show(CSMessageType.MSG_SHOW_CONTROLOBJECT, 7, 1, 0).Int(50).Int(50).Byte(1),
+                Show(CSMessageType.MSG_SHOW_RESOURCE, 8, 50, 2).Byte(0),
+                new Msg(CSMessageType.MSG_START_GAME_COPY));
+            Wait(net, 0.3f);
+            Offline.Feed(net, new Msg(CSMessageType.MSG_DAMAGE).Int(8).Int(60),
+                new Msg(CSMessageType.MSG_MEMBER_SCORE).Int(0).Word(0).Byte(3).Byte(1).Byte(0));
+            Wait(net, 0.3f);
+            // The own chase, which the server never sends back.
+            net.SendChaseTarget(new Vector3(3, 0, 4), 8);
+            Offline.Feed(net, new Msg(CSMessageType.MSG_CAMP_WIN).Byte(1));
+            Assert.False(GameRecorder.Recording);
+            return Directory.GetFiles(folder)[0];
+        }
+
+        // Plays the file into a fresh network object, as the wait scene would, until the replay ends.
+        private static GameNetwork Replay(string file)
+        {
+            GameGloble.myNetwork = new GameNetwork();
+            GUIConsole.LoadedScenes.Clear();
+            GameRecorder.Play(file);
+            for (int i = 0; i < 200 && GameRecorder.Playing; i++)
+            {
+                Engine.Run(0.05f);
+                GameGloble.myNetwork.Update();
+                if (GUIConsole.SceneLoaded("LoadWaitScene") && !GUIConsole.SceneLoaded("UIFightingScene"))
+                    GameGloble.myNetwork.LateLoadFightUI();
+            }
+            return GameGloble.myNetwork;
+        }
+
+        private static string Actors()
+        {
+            string actors = UIGlobal.MyScore + ":" + UIGlobal.OtherScore + " " + UIGlobal.IfOurWin;
+            foreach (GameObject actor in ActorManager.actorList)
+            {
+                ActorController controller = actor.GetComponent<ActorController>();
+                actors += " " + controller.ObjectID + "/" + controller.HP;
+            }
+            return actors;
+        }
+
+        [Fact]
+        public void ARecordedGameReplaysToTheSameActorsAndScores()
+        {
+            GameNetwork net = Start();
+            GameNetwork replay = null;
+            TcpListener server = Listen();
+            try
+            {
+                string file = RecordGame(net);
+                string live = Actors();
+                Assert.Equal("3:1 True 7/100 8/60", live);
+                UIGlobal.MyScore = 0;
+                UIGlobal.IfOurWin = false;
+
+                replay = Replay(file);
+                Assert.False(GameRecorder.Playing);
+                Assert.Equal(live, Actors());
+                Assert.Equal(GameState.GAME_ENDGAME, GameGloble.gameState);
+                Assert.Equal(3f, GameGloble.FindActor(7).Position.x, 3);
+                Assert.Equal(4f, GameGloble.FindActor(7).Position.z, 3);
+                // The replay has ended: the network connects again.
+                for (int i = 0; i < 100 && !server.Pending(); i++)
+                    System.Threading.Thread.Sleep(20);
+                Assert.True(server.Pending());
+            }
+            finally
+            {
+                GameRecorder.Playing = false;
+                server.Stop();
+                if (replay != null)
+                    replay.Disconnect(true);
+                net.Disconnect(true);
+            }
+        }
+
+        [Fact]
+        public void AFileCutShortPlaysUpToItsLastWholeMessage()
+        {
+            GameNetwork net = Start();
+            GameNetwork replay = null;
+            TcpListener server = Listen();
+            try
+            {
+                string file = RecordGame(net);
+                byte[] bytes = File.ReadAllBytes(file);
+                File.WriteAllBytes(file, bytes[..^3]);
+                GameGloble.gameState = GameState.GAME_WAIT;
+
+                replay = Replay(file);
+                Assert.False(GameRecorder.Playing);
+                // All but the win: the battle goes on.
+                Assert.Equal(GameState.GAME_BATTLEING, GameGloble.gameState);
+                Assert.Equal(60, GameGloble.FindActor(8).HP);
+            }
+            finally
+            {
+                GameRecorder.Playing = false;
+                server.Stop();
+                if (replay != null)
+                    replay.Disconnect(true);
+                net.Disconnect(true);
+            }
+        }
+
+        // A segment of records: each a time in ms and a message.
+        private static byte[] Seg(CSMessageType id, params object[] records)
+        {
+            List<byte> bytes = new List<byte>(new Msg(id).ToArray());
+            for (int i = 0; i < records.Length; i += 2)
+            {
+                bytes.AddRange(BitConverter.GetBytes((int)records[i]));
+                bytes.AddRange(((Msg)records[i + 1]).ToArray());
+            }
+            byte[] result = bytes.ToArray();
+            BitConverter.GetBytes((ushort)result.Length).CopyTo(result, 0);
+            return result;
+        }
+
+        [Fact]
+        public void AViewerStreamPlaysItsSegmentsAfterTheDelay()
+        {
+            GameNetwork net = Start();
+            TcpListener server = Listen();
+            string shown = null;
+            Action<theMessageType, string, Action<bool>> bar = UIGlobal.OnShowmessageBarInfo;
+            UIGlobal.OnShowmessageBarInfo = (type, text, onReturn) => shown = text;
+            try
+            {
+                if (GameGloble.myUDPTest == null)
+                    GameGloble.myUDPTest = new UDPTestServer();
+                GameGloble.JudgMode = true;
+                GameGloble.EnterGameScene(1);
+                GameGloble.myView = new GameObject("View").AddComponent<View>();
+                net.ConnectServer(null, MyConfig.Info.ServerPort);
+                for (int i = 0; i < 100 && !net.RemoteOk; i++)
+                    System.Threading.Thread.Sleep(20);
+                net.Update();
+
+                net.AddMessage(new Msg(CSMessageType.MSG_VIEWER_REPLAY_BEGIN_DELAY).Int(300).ToArray());
+                net.AddMessage(Seg(CSMessageType.MSG_VIEWER_OPERATE_SHOW_SEG, 0, Show(CSMessageType.MSG_SHOW_RESOURCE, 8, 50, 2).Byte(0)));
+                net.AddMessage(Seg(CSMessageType.MSG_VIEWER_OPERATE_ACT_SEG, 200, new Msg(CSMessageType.MSG_DAMAGE).Int(8).Int(70)));
+                net.AddMessage(Seg(CSMessageType.MSG_VIEWER_OPERATE_COLLECT, 400, new Msg(CSMessageType.MSG_DAMAGE).Int(8).Int(40)));
+                net.AddMessage(new Msg(CSMessageType.MSG_VIEWER_REPLAY_END).ToArray());
+                Wait(net, 0.2f);
+                Assert.Null(GameGloble.FindActor(8));
+                Wait(net, 0.15f);
+                Assert.Equal(100, GameGloble.FindActor(8).HP);
+                Wait(net, 0.2f);
+                Assert.Equal(70, GameGloble.FindActor(8).HP);
+                Assert.Null(shown);
+                Wait(net, 0.2f);
+                Assert.Equal(40, GameGloble.FindActor(8).HP);
+                Assert.Equal("The replay has ended.", shown);
+                Assert.True(GameGloble.myView == null);
+            }
+            finally
+            {
+                GameGloble.JudgMode = false;
+                UIGlobal.OnShowmessageBarInfo = bar;
+                server.Stop();
+                net.Disconnect(true);
+            }
+        }
+
+        [Fact]
+        public void TheSingleGameKeepsAndRestoresTheConnectionState()
+        {
+            GameNetwork net = Offline.Start();
+            try
+            {
+                Assert.True(net.isSingleGame);
+                Assert.Equal(NetworkStatus.IsConnIdle, net.LastConnectStatus);
+                Offline.Feed(net, new Msg(CSMessageType.MSG_S2C_ACTOR_ME1501).Int(7).Name("1"));
+                Assert.Equal(7, GameGloble.MainActorID);
+                net.EndSingleGame();
+                Assert.False(net.isSingleGame);
+                // Idle again: nothing is processed.
+                Offline.Feed(net, new Msg(CSMessageType.MSG_S2C_ACTOR_ME1501).Int(9).Name("1"));
+                Assert.Equal(7, GameGloble.MainActorID);
+            }
+            finally
+            {
+                net.Disconnect(true);
+            }
+        }
+    }
+}
