@@ -31,18 +31,8 @@ public static class SMSMiniJSON
                 for (int i = 0; i < data.Count; ++i)
                     list.Add(ToPlain(data[i]));
                 return list;
-            case JsonType.String:
-                return (string)data;
-            case JsonType.Int:
-                return (int)data;
-            case JsonType.Long:
-                return (long)data;
-            case JsonType.Double:
-                return (double)data;
-            case JsonType.Boolean:
-                return (bool)data;
             default:
-                return null;
+                return MiniJSON.Json.Scalar(data);
         }
     }
 }

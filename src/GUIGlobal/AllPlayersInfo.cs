@@ -29,5 +29,11 @@ namespace GUIGlobal
         // Icon and sort of each equipment slot, filled slot by slot from the score packet.
         public int[] Equips = new int[UIGloble.EQUIPMENTS_VOLUME];
         public int[] EquipSort = new int[UIGloble.EQUIPMENTS_VOLUME];
+        // The battle's statistics and end values: damage dealt and taken, healing, score, best player.
+        public int Damage;
+        public int TakenDamage;
+        public int Heal;
+        public int Score;
+        public bool IsMVP;
     }
 }

@@ -4,5 +4,6 @@ namespace GUIGlobal
     public enum FightKillInfoType
     {
         Fight_SingleHeroKillInfo,
+        Fight_CampAceInfo,      // a camp has downed every hero of the other
     }
 }

@@ -21,6 +21,9 @@ namespace GUIGlobal
         public static bool IsMatching;
         public static bool IsJudge;
         public static bool IfOurWin;
+        // Gold and exp the own player has earned in the battle, for the end screen.
+        public static int EndGold;
+        public static int EndExp;
         public static bool IsHookWarning;
         public static byte MapID;
         // Countdown of the battle in seconds; -1 before the battle has begun.
@@ -277,6 +280,13 @@ namespace GUIGlobal
         {
             if (OnCloseFightingAllUI != null)
                 OnCloseFightingAllUI();
+        }
+
+        public static NormalEvent OnRefreshFightEnd;
+        public static void GameRefreshFightEnd()
+        {
+            if (OnRefreshFightEnd != null)
+                OnRefreshFightEnd();
         }
     }
 }

@@ -55,7 +55,7 @@ namespace Game
             Initialize();
             if (mainCamera == null)
             {
-                mainCamera = new MainCamera();
+                mainCamera = new GameObject("MainCamera").AddComponent<MainCamera>();
             }
             if (AudioManager.AudioPrefab == null)
             {

@@ -133,6 +133,9 @@ namespace Game
                 offset += 2;
 
                 AllPlayersInfo info = UIGlobal.GetAllPlayersInfo(playerId);
+                // An unknown player's six equipment IDs are skipped as well, so later records stay aligned.
+                if (info == null)
+                    offset += 12;
                 if (info != null)
                 {
                     info.HeroLv = lvl;

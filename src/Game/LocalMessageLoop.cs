@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
+using GUIBase;
+using GUIGlobal;
 
 namespace Game
 {
@@ -30,6 +32,16 @@ namespace Game
                 {
                     case 50011: // a load was running: the fight UI is tried again
                         GameGloble.myNetwork.ReadyLoadFightUI();
+                        break;
+                    case 50010: // the fight has ended: the end screen loads
+                        if (GameGloble.capsTest != null)
+                        {
+                            GameGloble.capsTest.StartRecord("End");
+                        }
+                        UIGlobal.GameShowRoundLoad();
+                        Debug.Log("FightEnd");
+                        GUIConsole.PrepareLoadGUIScene("FightEnd_Anchor");
+                        GUIConsole.BeginLoadScene(false);
                         break;
                     default:
                         Debug.LogWarning("Local message not handled: " + message.Key);

@@ -1,29 +1,59 @@
-using System;
+using TyBase;
 using UnityEngine;
 
 namespace Game
 {
     /// <summary>
-    /// The battle camera: follows the main actor, or holds on a target.
+    /// The battle camera, on its own object: it looks down on the main actor and follows it, or
+    /// moves to a target at SavedMoveSpeed and holds on it.
     /// </summary>
-    public class MainCamera
+    public class MainCamera : MonoBehaviour
     {
-        public Vector3 viewTarget;
-        public float SavedMoveSpeed;
+        // Where the camera stands from the point it looks at.
+        private static readonly Vector3 offset = new Vector3(0, 20, -12);
 
+        // The point the camera goes to, and the point it looks at now.
+        public Vector3 viewTarget;
+        private Vector3 lookPoint;
+        // Speed of a move to a target, in units a second.
+        public float SavedMoveSpeed = 30f;
+        private bool follow = true;
+
+        // The fight screen's touch input lets go of every finger on the view.
+        public static NormalEvent OnReleaseAllFinger;
         public void ReleaseAllFinger()
         {
-            throw new NotImplementedException();
+            if (OnReleaseAllFinger != null)
+                OnReleaseAllFinger();
         }
 
         public void CancelFollow()
         {
-            throw new NotImplementedException();
+            follow = false;
         }
 
         public void MoveToTargetAndKeep(Vector3 target)
         {
-            throw new NotImplementedException();
+            follow = false;
+            viewTarget = target;
+        }
+
+        private void Update()
+        {
+            if (follow)
+            {
+                if (GameGloble.MainActor != null)
+                {
+                    viewTarget = GameGloble.MainActor.Position;
+                }
+                lookPoint = viewTarget;
+            }
+            else
+            {
+                lookPoint = Vector3.MoveTowards(lookPoint, viewTarget, SavedMoveSpeed * Time.deltaTime);
+            }
+            transform.position = lookPoint + offset;
+            transform.rotation = Quaternion.LookRotation(lookPoint - transform.position, new Vector3(0, 1, 0));
         }
     }
 }

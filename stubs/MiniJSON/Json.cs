@@ -31,6 +31,16 @@ namespace MiniJSON
                     for (int i = 0; i < data.Count; ++i)
                         list.Add(ToPlain(data[i]));
                     return list;
+                default:
+                    return Scalar(data);
+            }
+        }
+
+        // A string, number or boolean as its .NET value.
+        internal static object Scalar(JsonData data)
+        {
+            switch (data.GetJsonType())
+            {
                 case JsonType.String:
                     return (string)data;
                 case JsonType.Int:

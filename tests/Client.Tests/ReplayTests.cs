@@ -81,7 +81,7 @@ namespace Client.Tests
         }
 
         // Plays the file into a fresh network object, as the wait scene would, until the replay ends.
-        private static GameNetwork Replay(string file)
+        private static void Replay(string file)
         {
             GameGloble.myNetwork = new GameNetwork();
             GUIConsole.LoadedScenes.Clear();
@@ -93,7 +93,6 @@ namespace Client.Tests
                 if (GUIConsole.SceneLoaded("LoadWaitScene") && !GUIConsole.SceneLoaded("UIFightingScene"))
                     GameGloble.myNetwork.LateLoadFightUI();
             }
-            return GameGloble.myNetwork;
         }
 
         private static string Actors()
@@ -107,79 +106,67 @@ namespace Client.Tests
             return actors;
         }
 
-        [Fact]
-        public void ARecordedGameReplaysToTheSameActorsAndScores()
+        // Records the game, plays the file less its last bytes into a fresh network object, checks.
+        private static void RecordAndReplay(int cut, Action<TcpListener> check)
         {
             GameNetwork net = Start();
-            GameNetwork replay = null;
             TcpListener server = Listen();
             try
             {
                 string file = RecordGame(net);
-                string live = Actors();
-                Assert.Equal("3:1 True 7/100 8/60", live);
+                Assert.Equal("3:1 True 7/100 8/60", Actors());
+                File.WriteAllBytes(file, File.ReadAllBytes(file)[..^cut]);
                 UIGlobal.MyScore = 0;
                 UIGlobal.IfOurWin = false;
-
-                replay = Replay(file);
+                GameGloble.Initialize();
+                GameGloble.gameState = GameState.GAME_WAIT;
+                Replay(file);
                 Assert.False(GameRecorder.Playing);
-                Assert.Equal(live, Actors());
+                check(server);
+            }
+            finally
+            {
+                GameRecorder.Playing = false;
+                server.Stop();
+                GameGloble.myNetwork.Disconnect(true);
+                net.Disconnect(true);
+            }
+        }
+
+        [Fact]
+        public void ARecordedGameReplaysToTheSameActorsAndScores()
+        {
+            RecordAndReplay(0, server =>
+            {
+                Assert.True(GUIConsole.SceneLoaded("UIFightingScene"));
+                Assert.Equal("3:1 True 7/100 8/60", Actors());
                 Assert.Equal(GameState.GAME_ENDGAME, GameGloble.gameState);
+                // The own chase, from the recorder's own packet.
                 Assert.Equal(3f, GameGloble.FindActor(7).Position.x, 3);
                 Assert.Equal(4f, GameGloble.FindActor(7).Position.z, 3);
                 // The replay has ended: the network connects again.
                 for (int i = 0; i < 100 && !server.Pending(); i++)
                     System.Threading.Thread.Sleep(20);
                 Assert.True(server.Pending());
-            }
-            finally
-            {
-                GameRecorder.Playing = false;
-                server.Stop();
-                if (replay != null)
-                    replay.Disconnect(true);
-                net.Disconnect(true);
-            }
+            });
         }
 
         [Fact]
         public void AFileCutShortPlaysUpToItsLastWholeMessage()
         {
-            GameNetwork net = Start();
-            GameNetwork replay = null;
-            TcpListener server = Listen();
-            try
+            RecordAndReplay(3, server =>
             {
-                string file = RecordGame(net);
-                byte[] bytes = File.ReadAllBytes(file);
-                File.WriteAllBytes(file, bytes[..^3]);
-                GameGloble.gameState = GameState.GAME_WAIT;
-
-                replay = Replay(file);
-                Assert.False(GameRecorder.Playing);
                 // All but the win: the battle goes on.
                 Assert.Equal(GameState.GAME_BATTLEING, GameGloble.gameState);
                 Assert.Equal(60, GameGloble.FindActor(8).HP);
-            }
-            finally
-            {
-                GameRecorder.Playing = false;
-                server.Stop();
-                if (replay != null)
-                    replay.Disconnect(true);
-                net.Disconnect(true);
-            }
+            });
         }
 
-        // A segment of records: each a time in ms and a message.
-        private static byte[] Seg(CSMessageType id, params object[] records)
+        // A segment of one record: a time in ms and a message.
+        private static byte[] Seg(CSMessageType id, int time, Msg message)
         {
-            List<byte> bytes = new List<byte>(new Msg(id).ToArray());
-            for (int i = 0; i < records.Length; i += 2)
-            {
-                bytes.AddRange(BitConverter.GetBytes((int)records[i]));
-                bytes.AddRange(((Msg)records[i + 1]).ToArray());
-            }
+            List<byte> bytes = new List<byte>(new Msg(id).Int(time).ToArray());
+            bytes.AddRange(message.ToArray());
             byte[] result = bytes.ToArray();
             BitConverter.GetBytes((ushort)result.Length).CopyTo(result, 0);
             return result;
