@@ -34,7 +34,7 @@ namespace Client.Tests
             PingServer.SelectServerGroup(groupID);
             bool ended = false;
             UIGlobal.OnLoadEnd = () => ended = true;
-            PingServer.FindFastSever("10.0.0.1", 7);
+            PingServer.FindFastSever("127.0.0.9", 7);
             Assert.True(program.RunUntil(() => ended));
         }
 
@@ -50,7 +50,7 @@ namespace Client.Tests
                 Assert.Equal(program.Server.Port, MyConfig.Info.ServerPort);
 
                 FindFastest(3, 1, "127.0.0.1,1," + DeadPort() + ",0");
-                Assert.Equal("10.0.0.1", MyConfig.Info.ServerHost);
+                Assert.Equal("127.0.0.9", MyConfig.Info.ServerHost);
                 Assert.Equal(7, MyConfig.Info.ServerPort);
             }
             finally
