@@ -2,7 +2,6 @@ using CS;
 using Game;
 using GameEngine;
 using GUIBase;
-using TyBase;
 using UnityEngine;
 using Xunit;
 
@@ -14,12 +13,7 @@ namespace Client.Tests
         // Offline, tables loaded, a recording playing for the player "Me" (the recorder is not written yet).
         private static GameNetwork Battle()
         {
-            GameNetwork net = Offline.Start();
-            GUIConsole.LoadedScenes.Clear();
-            RoleList.PrepareLoadFromFile("roles.csv");
-            HeroList.PrepareLoadFromFile("heroes.csv");
-            MapList.PrepareLoadFromFile("maps.csv");
-            FileLoader.StartLoad(null);
+            GameNetwork net = Offline.StartBattle();
             GameRecorder.Playing = true;
             GameRecorder.NowVideoVersion = 3;
             GameRecorder.VideoPlayerName = "Me";

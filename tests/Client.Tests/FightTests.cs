@@ -3,7 +3,6 @@ using Game;
 using GameUI;
 using GUIBase;
 using GUIGlobal;
-using TyBase;
 using UnityEngine;
 using Xunit;
 
@@ -15,13 +14,7 @@ namespace Client.Tests
         // Offline, a recording playing for "Me": map 1, seats 1-3 Me, Foe, Ally (odd seats camp 1).
         private static GameNetwork Battle()
         {
-            GameNetwork net = Offline.Start();
-            GUIConsole.LoadedScenes.Clear();
-            RoleList.PrepareLoadFromFile("roles.csv");
-            HeroList.PrepareLoadFromFile("heroes.csv");
-            MapList.PrepareLoadFromFile("maps.csv");
-            SkillDesList.PrepareLoadFromFile("skills.csv");
-            FileLoader.StartLoad(null);
+            GameNetwork net = Offline.StartBattle();
             GameRecorder.Playing = true;
             GameRecorder.NowVideoVersion = 3;
             GameRecorder.VideoPlayerName = "Me";

@@ -1,4 +1,5 @@
 using Game;
+using GUIBase;
 using GUIGlobal;
 using TyBase;
 
@@ -16,6 +17,19 @@ namespace Client.Tests
             GameNetwork net = new GameNetwork();
             GameGloble.myNetwork = net;
             net.PlaySingleGame();
+            return net;
+        }
+
+        // As Start, with the battle's tables loaded and no scene loaded yet.
+        public static GameNetwork StartBattle()
+        {
+            GameNetwork net = Start();
+            GUIConsole.LoadedScenes.Clear();
+            RoleList.PrepareLoadFromFile("roles.csv");
+            HeroList.PrepareLoadFromFile("heroes.csv");
+            MapList.PrepareLoadFromFile("maps.csv");
+            SkillDesList.PrepareLoadFromFile("skills.csv");
+            FileLoader.StartLoad(null);
             return net;
         }
 

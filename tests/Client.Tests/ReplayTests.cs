@@ -8,7 +8,6 @@ using Game;
 using GameEngine;
 using GUIBase;
 using GUIGlobal;
-using TyBase;
 using UDPTest;
 using UnityEngine;
 using Xunit;
@@ -20,12 +19,7 @@ namespace Client.Tests
     {
         private static GameNetwork Start()
         {
-            GameNetwork net = Offline.Start();
-            GUIConsole.LoadedScenes.Clear();
-            RoleList.PrepareLoadFromFile("roles.csv");
-            HeroList.PrepareLoadFromFile("heroes.csv");
-            MapList.PrepareLoadFromFile("maps.csv");
-            FileLoader.StartLoad(null);
+            GameNetwork net = Offline.StartBattle();
             GameRecorder.Recording = false;
             GameRecorder.Playing = false;
             GameGloble.PlayerInfo.NickName = "Me";
