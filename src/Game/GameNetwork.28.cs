@@ -30,6 +30,7 @@ namespace Game
         private void HandleTestServerDelay()
         {
             UDPTest.UDPTestServer test = GameGloble.myUDPTest;
+            test.Broken();
             test.KeepTime = (uint)netMessage.GetInt32(4) * 10000L;
             int count = netMessage.GetInt8(8);
             for (int i = 0; i < count; i++)

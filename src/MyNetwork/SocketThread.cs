@@ -41,8 +41,8 @@ namespace MyNetwork
         string mHostIP;
         int mPort;
         /// <summary>
-        /// Set by Pause so that the Receive failure caused by closing the socket is not reported as
-        /// an unexpected disconnect.
+        /// Set by Pause and Exit so that the Receive failure caused by closing the socket is not
+        /// reported as an unexpected disconnect.
         /// </summary>
         bool manualDisconn = false;
 
@@ -453,6 +453,7 @@ namespace MyNetwork
 
         public void Exit()
         {
+            manualDisconn = true;
             mNetStatus = NetState.NS_EXIT;
 
             // Closing the socket unblocks a Receive waiting on the receive thread.

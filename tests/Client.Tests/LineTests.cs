@@ -67,6 +67,8 @@ namespace Client.Tests
             {
                 Assert.True(program.Login("player1", "secret1"));
                 int reports = program.Count(19998);
+                // A test of no time is refused, and its line is not probed with the next.
+                program.Net.AddMessage(new Msg(19998).Int(0).Byte(1).Name("127.0.0.1", 16).Word(DeadPort()).ToArray());
                 program.Net.AddMessage(new Msg(19998).Int(1200).Byte(1).Name("127.0.0.1", 16).Word(program.Server.UdpPort).ToArray());
                 Assert.True(program.RunUntil(() => program.Server.WaitFor(19998, 0, reports) != null));
                 byte[] report = program.Server.WaitFor(19998, 0, reports);

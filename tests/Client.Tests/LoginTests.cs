@@ -1,3 +1,5 @@
+using System.Reflection;
+using System.Threading;
 using CS;
 using Game;
 using Xunit;
@@ -47,6 +49,33 @@ namespace Client.Tests
             Assert.Equal("Wrong password.", program.LastMessage);
             Assert.False(program.Login("nobody", "secret1"));
             Assert.Equal("No such account.", program.LastMessage);
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        [Fact]
+        public void EndingTheNetworkAfterALoginEndsBothSocketThreads()
+        {
+            GameNetwork shared = program.Net;
+            GameNetwork ended = new GameNetwork();
+            program.Net = GameGloble.myNetwork = ended;
+            try
+            {
+                Assert.True(program.Login("player1", "secret1"));
+                object client = Field(ended, "tcpClient");
+                Thread receive = (Thread)Field(client, "mThread");
+                Thread send = (Thread)Field(Field(client, "mST"), "mThread");
+                ended.Disconnect(true);
+                Assert.True(receive.Join(3000));
+                Assert.True(send.Join(3000));
+            }
+            finally
+            {
+                program.Net = GameGloble.myNetwork = shared;
+            }
         }
 
         [Fact]
