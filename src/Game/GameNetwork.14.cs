@@ -118,6 +118,8 @@ namespace Game
             UIRoomGlobal.roomPlayers[newSeat] = moved;
             if (UIRoomGlobal.MyHeroPosition == oldSeat)
                 UIRoomGlobal.MyHeroPosition = newSeat;
+            else if (UIRoomGlobal.MyHeroPosition == newSeat)
+                UIRoomGlobal.MyHeroPosition = oldSeat;
             UIRoomGlobal.GameRefreshRoomPlayersInfo();
         }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TyBase;
+using GUIGlobal;
 
 namespace Game
 {
@@ -67,6 +68,11 @@ namespace Game
                 if (!heroes.ContainsKey(hero.ID))
                 {
                     heroes.Add(hero.ID, hero);
+                    // Its entries in the hero lists, flagged once the free and bought heroes come.
+                    HeroBriefInfo brief = new HeroBriefInfo();
+                    brief.HeroID = hero.ID;
+                    UIPlayerGlobal.AllTYHeroList[hero.ID] = brief;
+                    UIGlobal.AllTYHeroInfo[hero.ID] = new HeroInfo();
                 }
             }
         }

@@ -41,6 +41,12 @@ namespace Client.Tests
                 Assert.Equal(PlayerState.Room, UIPlayerGlobal.MainPlayerState);
                 Assert.Equal(3, UIRoomGlobal.MyHeroPosition);
                 Assert.Equal("Me", UIRoomGlobal.roomPlayers[3].Name);
+
+                // Bob moves into the own seat, and the own player into his.
+                Offline.Feed(net, new Msg(CSMessageType.MSG_USER_CHANGE_SEAT).Byte(2).Byte(4));
+                Assert.Equal(1, UIRoomGlobal.MyHeroPosition);
+                Assert.Equal("Me", UIRoomGlobal.roomPlayers[1].Name);
+                Offline.Feed(net, new Msg(CSMessageType.MSG_USER_CHANGE_SEAT).Byte(2).Byte(4));
                 Assert.False(UIRoomGlobal.roomPlayers[0].Active);
                 Assert.Equal(1, UIRoomGlobal.roomPlayers[1].State);
                 Assert.True(UIRoomGlobal.roomPlayers[2].IsAI);
@@ -95,6 +101,9 @@ namespace Client.Tests
                     new Msg(CSMessageType.MSG_R2C_RANDOM_HERO_FEE).Int(300));
                 Assert.Equal(new[] { 1, 2, 3 }, UIRoomGlobal.TotalAllHeroList);
                 Assert.Equal(new[] { 1, 3 }, UIRoomGlobal.AllHeroList);
+                Assert.True(UIPlayerGlobal.AllTYHeroList[1].ISFree);
+                Assert.True(UIPlayerGlobal.TheOwnHeroList[3].IsOwn);
+                Assert.True(UIGlobal.AllTYHeroInfo[3].IfHave);
                 Assert.Equal(new[] { "You bought Mage." }, bar);
                 Assert.Equal(3, UIRoomGlobal.roomPlayers[4].HeroID);
                 Assert.Equal(1, UIRoomGlobal.roomPlayers[4].SkinID);
