@@ -65,6 +65,12 @@ namespace Game
         {
             if (GameGloble.myNetwork != null)
                 GameGloble.myNetwork.Update();
+            // The revive timers count down while the battle runs.
+            if (GameGloble.gameState == GameState.GAME_BATTLEING)
+            {
+                foreach (CDTime time in UIGlobal.CDTimeList)
+                    time.CurrCDTime = Mathf.Max(0f, time.CurrCDTime - Time.deltaTime);
+            }
         }
 
         // Keeps the account, still encrypted, for the next start.

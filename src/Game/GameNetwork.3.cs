@@ -601,7 +601,7 @@ namespace Game
             }
 
             GUIBase.GUIConsole.PrepareLoadGUIScene("LoadWaitScene");
-            GUIBase.GUIConsole.BeginLoadScene(true);
+            GUIBase.GUIConsole.BeginLoadScene(true, LateLoadFightUI);
         }
         public void LateLoadFightUI()
         {
@@ -614,6 +614,8 @@ namespace Game
 			if(UIGlobal.IsJudge)
 			{
 				GUIBase.GUIConsole.PrepareLoadGUIScene("WatchBattleView");
+				// The watching screen plays the viewer stream through its view.
+				new GameObject("View").AddComponent<View>();
 			}
             GUIBase.GUIConsole.BeginLoadScene(false, FightUILoadFinish);
             UIGlobal.GameCloseRollMessage();
@@ -624,6 +626,11 @@ namespace Game
             UIGlobal.GameLoadEnd();
             UIGlobal.GameShowLoadRate(0f);
             GameGloble.EnterGameScene(UIGlobal.MapID);
+            // Loaded: the server starts the battle once every client is. A replay or a single game has no server.
+            if (this.Connected())
+            {
+                this.SendBasePacket((ushort)SocketCmd.PLAYER_READYGLOBAL);
+            }
         }
 
 		private void HandleWinCamp()

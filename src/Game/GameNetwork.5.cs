@@ -133,9 +133,6 @@ namespace Game
                 offset += 2;
 
                 AllPlayersInfo info = UIGlobal.GetAllPlayersInfo(playerId);
-                // An unknown player's six equipment IDs are skipped as well, so later records stay aligned.
-                if (info == null)
-                    offset += 12;
                 if (info != null)
                 {
                     info.HeroLv = lvl;
@@ -167,6 +164,11 @@ namespace Game
                         info.Equips[j] = ItemList.GetItemIcon(itemId);
                         info.EquipSort[j] = ItemList.GetItemSort(itemId);
                     }
+                }
+                else
+                {
+                    // An unknown player's six equipment IDs are skipped as well, so later records stay aligned.
+                    offset += 12;
                 }
             }
 

@@ -12,9 +12,9 @@ namespace Game
         // Where the camera stands from the point it looks at.
         private static readonly Vector3 offset = new Vector3(0, 20, -12);
 
-        // The point the camera goes to, and the point it looks at now.
+        // The point the camera looks at now, and the point a move goes to.
         public Vector3 viewTarget;
-        private Vector3 lookPoint;
+        private Vector3 moveTarget;
         // Speed of a move to a target, in units a second.
         public float SavedMoveSpeed = 30f;
         private bool follow = true;
@@ -30,12 +30,13 @@ namespace Game
         public void CancelFollow()
         {
             follow = false;
+            moveTarget = viewTarget;
         }
 
         public void MoveToTargetAndKeep(Vector3 target)
         {
             follow = false;
-            viewTarget = target;
+            moveTarget = target;
         }
 
         private void Update()
@@ -46,14 +47,13 @@ namespace Game
                 {
                     viewTarget = GameGloble.MainActor.Position;
                 }
-                lookPoint = viewTarget;
             }
             else
             {
-                lookPoint = Vector3.MoveTowards(lookPoint, viewTarget, SavedMoveSpeed * Time.deltaTime);
+                viewTarget = Vector3.MoveTowards(viewTarget, moveTarget, SavedMoveSpeed * Time.deltaTime);
             }
-            transform.position = lookPoint + offset;
-            transform.rotation = Quaternion.LookRotation(lookPoint - transform.position, new Vector3(0, 1, 0));
+            transform.position = viewTarget + offset;
+            transform.rotation = Quaternion.LookRotation(viewTarget - transform.position, new Vector3(0, 1, 0));
         }
     }
 }

@@ -9,7 +9,8 @@ namespace Game
     /// Plays the replay stream that a spectator receives, segment by segment: a segment holds
     /// records, each an i32 time in ms from the view's start and a battle message as it came (as
     /// in a recording file). A record goes to the view buffer BeginDelayTime ms after its time.
-    /// The watching screen adds the view to a GameObject: AddComponent&lt;View&gt;().
+    /// The watching screen adds the view to a GameObject: AddComponent&lt;View&gt;(); it is
+    /// GameGloble.myView while it lives.
     /// </summary>
     public class View : MonoBehaviour
     {
@@ -22,6 +23,7 @@ namespace Game
         private void Awake()
         {
             startTime = Time.time;
+            GameGloble.myView = this;
         }
 
         // Objects shown.

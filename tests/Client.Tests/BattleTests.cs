@@ -1,7 +1,9 @@
+using System;
 using CS;
 using Game;
 using GameEngine;
 using GUIBase;
+using GUIGlobal;
 using UnityEngine;
 using Xunit;
 
@@ -63,7 +65,6 @@ namespace Client.Tests
             {
                 Offline.Feed(net, Start());
                 Assert.True(GUIConsole.SceneLoaded("LoadWaitScene"));
-                net.LateLoadFightUI();  // as the wait scene does once it is up
                 Assert.True(GUIConsole.SceneLoaded("UIFightingScene"));
                 Assert.NotNull(GameGloble.mainCamera);
 
@@ -212,6 +213,70 @@ namespace Client.Tests
             finally
             {
                 End(net);
+            }
+        }
+
+        // A game started by the server with the program running on it, logged in as player1.
+        [Collection("Program")]
+        public class Live
+        {
+            private ProgramFixture program;
+
+            public Live(ProgramFixture program)
+            {
+                this.program = program;
+            }
+
+            private void Run(Action check)
+            {
+                GameState state = GameGloble.gameState;
+                try
+                {
+                    // As a program that has played no game yet.
+                    GameGloble.gameState = GameState.GAME_LOGIN;
+                    Assert.True(program.Login("player1", "secret1"));
+                    GameGloble.PlayerInfo.NickName = "Me";
+                    GUIConsole.LoadedScenes.Clear();
+                    program.Net.AddMessage(Start().ToArray());
+                    check();
+                }
+                finally
+                {
+                    GameRecorder.Recording = false;
+                    GameNetwork.OnGameEnd = null;
+                    GameGloble.gameState = state;
+                    program.Net.Disconnect(false);
+                }
+            }
+
+            [Fact]
+            public void TheWaitSceneGoesOnToTheBattleAndTheServerHearsTheClientIsReady()
+            {
+                Run(() =>
+                {
+                    int ready = program.Count(1200);
+                    Assert.True(program.RunUntil(() => program.Count(1200) > ready));
+                    Assert.True(GUIConsole.SceneLoaded("UIFightingScene"));
+                    Assert.True(GameGloble.mainCamera != null);
+                });
+            }
+
+            [Fact]
+            public void ARevivalTimerCountsDownWhileTheBattleRuns()
+            {
+                Run(() =>
+                {
+                    program.Net.AddMessage(new Msg(CSMessageType.MSG_START_GAME_COPY).ToArray());
+                    program.Net.AddMessage(new Msg(CSMessageType.MSG_MSG_FIGHT_REVIVE).Byte(14).Byte(1).ToArray());
+                    CDTime timer = null;
+                    Assert.True(program.RunUntil(() => (timer = UIGlobal.allPlayerInfo[0].DieTime).MaxCDTime == 14));
+                    Assert.Contains(timer, UIGlobal.CDTimeList);
+                    float left = timer.CurrCDTime;
+                    Engine.Frame(1f);
+                    Assert.Equal(left - 1f, timer.CurrCDTime, 3);
+                    Engine.Frame(20f);
+                    Assert.Equal(0f, timer.CurrCDTime);
+                });
             }
         }
     }

@@ -144,7 +144,7 @@ namespace Client.Tests
         }
 
         // Camp 1 wins with base 35 (of camp 2) at x 30, camp 2 with base 34 (of camp 1) at x -30:
-        // the camera moves to the losing base, which falls, and the end screen loads 5 s later.
+        // the camera moves to the losing base, which falls as it gets there, and the end screen loads 5 s later.
         [Theory]
         [InlineData(1, true, 30f)]
         [InlineData(2, false, -30f)]
@@ -161,11 +161,14 @@ namespace Client.Tests
                     new Msg(CSMessageType.MSG_CAMP_WIN).Byte(winner));
                 Assert.True(ended);
                 Assert.Equal(ourWin, UIGlobal.IfOurWin);
-                Frames(12);
+                // The base falls once the camera has come near it, 30 units at 30 a second less half a second.
+                Frames(2);
+                Assert.False(GameGloble.FindActor(winner == 1 ? 20 : 21).Deaded);
+                Frames(10);
                 Assert.Equal(baseX, GameGloble.mainCamera.transform.position.x, 3);
                 Assert.True(GameGloble.FindActor(winner == 1 ? 20 : 21).Deaded);
                 Assert.False(GUIConsole.SceneLoaded("FightEnd_Anchor"));
-                Frames(40);
+                Frames(45);
                 Assert.True(GUIConsole.SceneLoaded("FightEnd_Anchor"));
             }
             finally

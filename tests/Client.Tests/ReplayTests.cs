@@ -56,7 +56,6 @@ namespace Client.Tests
                 Directory.Delete(folder, true);
             Offline.Feed(net, new Msg(CSMessageType.MSG_START_GAME).Byte(1).Byte(1).Name("Me").Byte(1).Byte(1).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
             Assert.True(GameRecorder.Recording);
-            net.LateLoadFightUI();
             Wait(net, 0.5f);
             Offline.Feed(net, new Msg(CSMessageType.MSG_S2C_ACTOR_ME1501).Int(7).Name("1"),
                 new Msg(CSMessageType.MSG_S2C_ACTOR_GAMEDAT).Byte(1),
@@ -74,7 +73,7 @@ namespace Client.Tests
             return Directory.GetFiles(folder)[0];
         }
 
-        // Plays the file into a fresh network object, as the wait scene would, until the replay ends.
+        // Plays the file into a fresh network object until the replay ends.
         private static void Replay(string file)
         {
             GameGloble.myNetwork = new GameNetwork();
@@ -84,8 +83,6 @@ namespace Client.Tests
             {
                 Engine.Run(0.05f);
                 GameGloble.myNetwork.Update();
-                if (GUIConsole.SceneLoaded("LoadWaitScene") && !GUIConsole.SceneLoaded("UIFightingScene"))
-                    GameGloble.myNetwork.LateLoadFightUI();
             }
         }
 
@@ -178,14 +175,15 @@ namespace Client.Tests
             {
                 if (GameGloble.myUDPTest == null)
                     GameGloble.myUDPTest = new UDPTestServer();
-                GameGloble.JudgMode = true;
-                GameGloble.EnterGameScene(1);
-                GameGloble.myView = new GameObject("View").AddComponent<View>();
                 net.ConnectServer(null, MyConfig.Info.ServerPort);
                 for (int i = 0; i < 100 && !net.RemoteOk; i++)
                     System.Threading.Thread.Sleep(20);
                 net.Update();
 
+                // A watched game begins.
+                net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_ME1504).Byte(1).ToArray());
+                net.AddMessage(new Msg(CSMessageType.MSG_START_GAME).Byte(1).Byte(1).Name("Ann").Byte(1).Byte(1).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).ToArray());
+                net.Update();
                 net.AddMessage(new Msg(CSMessageType.MSG_VIEWER_REPLAY_BEGIN_DELAY).Int(300).ToArray());
                 net.AddMessage(Seg(CSMessageType.MSG_VIEWER_OPERATE_SHOW_SEG, 0, Show(CSMessageType.MSG_SHOW_RESOURCE, 8, 50, 2).Byte(0)));
                 net.AddMessage(Seg(CSMessageType.MSG_VIEWER_OPERATE_ACT_SEG, 200, new Msg(CSMessageType.MSG_DAMAGE).Int(8).Int(70)));
@@ -205,7 +203,7 @@ namespace Client.Tests
             }
             finally
             {
-                GameGloble.JudgMode = false;
+                GameGloble.JudgMode = UIGlobal.IsJudge = false;
                 UIGlobal.OnShowmessageBarInfo = bar;
                 server.Stop();
                 net.Disconnect(true);
