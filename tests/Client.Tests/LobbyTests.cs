@@ -42,7 +42,7 @@ namespace Client.Tests
                 Assert.Equal(3, UIRoomGlobal.MyHeroPosition);
                 Assert.Equal("Me", UIRoomGlobal.roomPlayers[3].Name);
 
-                // Bob moves into the own seat, and the own player into his.
+                // Bob moves into the own seat and the own player into his, then back.
                 Offline.Feed(net, new Msg(CSMessageType.MSG_USER_CHANGE_SEAT).Byte(2).Byte(4));
                 Assert.Equal(1, UIRoomGlobal.MyHeroPosition);
                 Assert.Equal("Me", UIRoomGlobal.roomPlayers[1].Name);
