@@ -57,6 +57,7 @@ namespace Game
             {
                 mainCamera = new GameObject("MainCamera").AddComponent<MainCamera>();
             }
+            mainCamera.follow = true;
             if (AudioManager.AudioPrefab == null)
             {
                 AudioManager.AudioPrefab = new GameObject("AudioPrefab");

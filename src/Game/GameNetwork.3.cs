@@ -896,6 +896,7 @@ namespace Game
             }
             UIRoomGlobal.roomMapinfo.mapName = MapList.GetMapName(UIGlobal.MapID);
             UIPlayerGlobal.MainPlayerState = PlayerState.Room;
+            GameGloble.gameState = GameState.GAME_ROOM;
             if (!UIGlobal.IsMatching)
             {
                 UIRoomGlobal.roomMapinfo.mapType = UIService.GetGameModeTxt(0, UIGlobal.MapID);

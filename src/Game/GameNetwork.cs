@@ -190,6 +190,8 @@ namespace Game
         public void EndPlayRecord()
         {
             this.isRecord = false;
+            // Back where replays are chosen, out of any room and battle.
+            GameGloble.gameState = GameState.GAME_LOGIN;
             this.ConnectServer(MyConfig.Info.ServerHost, MyConfig.Info.ServerPort);
         }
 

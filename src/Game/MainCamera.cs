@@ -17,7 +17,7 @@ namespace Game
         private Vector3 moveTarget;
         // Speed of a move to a target, in units a second.
         public float SavedMoveSpeed = 30f;
-        private bool follow = true;
+        public bool follow = true;
 
         // The fight screen's touch input lets go of every finger on the view.
         public static NormalEvent OnReleaseAllFinger;

@@ -6,6 +6,6 @@ namespace Game
     public enum SocketCmd
     {
         PLAYER_USETITLE = 160,          // PktByte: title id
-        PLAYER_READYGLOBAL = 1200,      // ready again after a reconnect in battle
+        PLAYER_READYGLOBAL = 1200,      // ready: the fight is loaded, or again after a reconnect in battle
     }
 }

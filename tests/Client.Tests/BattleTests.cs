@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using CS;
 using Game;
 using GameEngine;
@@ -229,24 +231,41 @@ namespace Client.Tests
 
             private void Run(Action check)
             {
-                GameState state = GameGloble.gameState;
                 try
                 {
-                    // As a program that has played no game yet.
-                    GameGloble.gameState = GameState.GAME_LOGIN;
                     Assert.True(program.Login("player1", "secret1"));
                     GameGloble.PlayerInfo.NickName = "Me";
-                    GUIConsole.LoadedScenes.Clear();
-                    program.Net.AddMessage(Start().ToArray());
+                    Assert.True(StartGame());
                     check();
                 }
                 finally
                 {
                     GameRecorder.Recording = false;
+                    GameRecorder.Playing = false;
                     GameNetwork.OnGameEnd = null;
-                    GameGloble.gameState = state;
                     program.Net.Disconnect(false);
                 }
+            }
+
+            // The room, then the start; true once the fight has loaded and the server heard 1200.
+            private bool StartGame()
+            {
+                int ready = program.Count(1200);
+                GUIConsole.LoadedScenes.Clear();
+                program.Net.AddMessage(LobbyTests.Room(CSMessageType.MSG_ROOM_DATA).ToArray());
+                program.Net.AddMessage(Start().ToArray());
+                return program.RunUntil(() => program.Count(1200) > ready);
+            }
+
+            // The own hero at x, then camp 1 (its camp) wins.
+            private void HeroWins(float x)
+            {
+                program.Net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_GAMEDAT).Byte(1).ToArray());
+                program.Net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_ME1501).Int(7).Name("1").ToArray());
+                program.Net.AddMessage(Show(CSMessageType.MSG_SHOW_CONTROLOBJECT, 7, 1, x).Int(50).Int(50).Byte(1).ToArray());
+                program.Net.AddMessage(new Msg(CSMessageType.MSG_START_GAME_COPY).ToArray());
+                program.Net.AddMessage(new Msg(CSMessageType.MSG_CAMP_WIN).Byte(1).ToArray());
+                Assert.True(program.RunUntil(() => GameGloble.gameState == GameState.GAME_ENDGAME));
             }
 
             [Fact]
@@ -254,8 +273,6 @@ namespace Client.Tests
             {
                 Run(() =>
                 {
-                    int ready = program.Count(1200);
-                    Assert.True(program.RunUntil(() => program.Count(1200) > ready));
                     Assert.True(GUIConsole.SceneLoaded("UIFightingScene"));
                     Assert.True(GameGloble.mainCamera != null);
                 });
@@ -276,6 +293,52 @@ namespace Client.Tests
                     Assert.Equal(left - 1f, timer.CurrCDTime, 3);
                     Engine.Frame(20f);
                     Assert.Equal(0f, timer.CurrCDTime);
+                });
+            }
+
+            [Fact]
+            public void AfterAWonGameADropAndAReconnectTheNextGameLoadsWithAFollowingCamera()
+            {
+                Run(() =>
+                {
+                    HeroWins(0);
+                    program.Server.DropClients();
+                    Assert.True(program.RunUntil(() => !program.Net.LoginPassed));
+                    Assert.True(program.RunUntil(() => program.Net.LoginPassed));
+                    Assert.True(StartGame());
+                    program.Net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_ME1501).Int(7).Name("1").ToArray());
+                    program.Net.AddMessage(Show(CSMessageType.MSG_SHOW_CONTROLOBJECT, 7, 1, 14).Int(50).Int(50).Byte(1).ToArray());
+                    Assert.True(program.RunUntil(() => GameGloble.mainCamera.viewTarget.x == 14));
+                });
+            }
+
+            [Fact]
+            public void AGameAfterAReplayLoads()
+            {
+                Run(() =>
+                {
+                    HeroWins(0);
+                    string folder = Path.Combine(Application.persistentDataPath, "Records");
+                    GameRecorder.Play(Directory.GetFiles(folder).Max());
+                    Assert.True(program.RunUntil(() => !GameRecorder.Playing));
+                    Assert.True(program.RunUntil(() => program.Net.LoginPassed));
+
+                    // A single game after the replay: nothing goes to the server.
+                    int ready = program.Count(1200);
+                    program.Net.PlaySingleGame();
+                    GUIConsole.LoadedScenes.Clear();
+                    try
+                    {
+                        program.Net.AddMessage(Start().ToArray());
+                        program.Net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_GAMEDAT).Byte(1).ToArray());
+                        Assert.True(program.RunUntil(() => GUIConsole.SceneLoaded("UIFightingScene")));
+                        Assert.Equal(GameState.GAME_WAIT, GameGloble.gameState);
+                        Assert.Equal(ready, program.Count(1200));
+                    }
+                    finally
+                    {
+                        program.Net.EndSingleGame();
+                    }
                 });
             }
         }

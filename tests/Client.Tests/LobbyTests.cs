@@ -9,7 +9,7 @@ namespace Client.Tests
     public class LobbyTests
     {
         // MSG_ROOM_DATA's payload on map 1 for a room of 10: "Me" in seat 1, "Bob" in seat 2.
-        private static Msg Room(CSMessageType id)
+        internal static Msg Room(CSMessageType id)
         {
             return new Msg(id).Byte(1).Byte(0xA2)
                 .Name("Me").Byte(1).Byte(0).Byte(0).Byte(0).Byte(1).Byte(2)

@@ -131,11 +131,11 @@ namespace Client.Tests
             {
                 Assert.True(GUIConsole.SceneLoaded("UIFightingScene"));
                 Assert.Equal("3:1 True 7/100 8/60", Actors());
-                Assert.Equal(GameState.GAME_ENDGAME, GameGloble.gameState);
                 // The own chase, from the recorder's own packet.
                 Assert.Equal(3f, GameGloble.FindActor(7).Position.x, 3);
                 Assert.Equal(4f, GameGloble.FindActor(7).Position.z, 3);
-                // The replay has ended: the network connects again.
+                // The replay has ended: out of the battle, the network connects again.
+                Assert.Equal(GameState.GAME_LOGIN, GameGloble.gameState);
                 for (int i = 0; i < 100 && !server.Pending(); i++)
                     System.Threading.Thread.Sleep(20);
                 Assert.True(server.Pending());
@@ -147,8 +147,8 @@ namespace Client.Tests
         {
             RecordAndReplay(3, server =>
             {
-                // All but the win: the battle goes on.
-                Assert.Equal(GameState.GAME_BATTLEING, GameGloble.gameState);
+                // All but the win.
+                Assert.False(UIGlobal.IfOurWin);
                 Assert.Equal(60, GameGloble.FindActor(8).HP);
             });
         }
