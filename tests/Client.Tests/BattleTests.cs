@@ -257,12 +257,18 @@ namespace Client.Tests
                 return program.RunUntil(() => program.Count(1200) > ready);
             }
 
-            // The own hero at x, then camp 1 (its camp) wins.
-            private void HeroWins(float x)
+            // The own hero 7 at x.
+            private void ShowHero(float x)
             {
-                program.Net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_GAMEDAT).Byte(1).ToArray());
                 program.Net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_ME1501).Int(7).Name("1").ToArray());
                 program.Net.AddMessage(Show(CSMessageType.MSG_SHOW_CONTROLOBJECT, 7, 1, x).Int(50).Int(50).Byte(1).ToArray());
+            }
+
+            // The own hero at 0, then camp 1 (its camp) wins.
+            private void HeroWins()
+            {
+                program.Net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_GAMEDAT).Byte(1).ToArray());
+                ShowHero(0);
                 program.Net.AddMessage(new Msg(CSMessageType.MSG_START_GAME_COPY).ToArray());
                 program.Net.AddMessage(new Msg(CSMessageType.MSG_CAMP_WIN).Byte(1).ToArray());
                 Assert.True(program.RunUntil(() => GameGloble.gameState == GameState.GAME_ENDGAME));
@@ -301,13 +307,12 @@ namespace Client.Tests
             {
                 Run(() =>
                 {
-                    HeroWins(0);
+                    HeroWins();
                     program.Server.DropClients();
                     Assert.True(program.RunUntil(() => !program.Net.LoginPassed));
                     Assert.True(program.RunUntil(() => program.Net.LoginPassed));
                     Assert.True(StartGame());
-                    program.Net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_ME1501).Int(7).Name("1").ToArray());
-                    program.Net.AddMessage(Show(CSMessageType.MSG_SHOW_CONTROLOBJECT, 7, 1, 14).Int(50).Int(50).Byte(1).ToArray());
+                    ShowHero(14);
                     Assert.True(program.RunUntil(() => GameGloble.mainCamera.viewTarget.x == 14));
                 });
             }
@@ -317,7 +322,7 @@ namespace Client.Tests
             {
                 Run(() =>
                 {
-                    HeroWins(0);
+                    HeroWins();
                     string folder = Path.Combine(Application.persistentDataPath, "Records");
                     GameRecorder.Play(Directory.GetFiles(folder).Max());
                     Assert.True(program.RunUntil(() => !GameRecorder.Playing));
