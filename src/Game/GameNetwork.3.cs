@@ -563,7 +563,7 @@ namespace Game
                     else if (PlayerConfig.TextureQuality == PlayerConfig.ThreeQualityLevel.Middle)
                         UnityEngine.QualitySettings.masterTextureLimit = 1;
                     else if (PlayerConfig.TextureQuality == PlayerConfig.ThreeQualityLevel.Low)
-                        UnityEngine.QualitySettings.masterTextureLimit = 1;
+                        UnityEngine.QualitySettings.masterTextureLimit = 2;
 
                     GUIBase.GUIConsole.PrepareLoadGUIScene("UIFmScene");
                     GUIBase.GUIConsole.PrepareLoadGUIScene("MessageBar_Anchor");
@@ -748,7 +748,7 @@ namespace Game
             // loads right away.
             if (GameGloble.localMessageLoop != null)
             {
-                Debug.Log("FightEnd In LocalMessageLoopTime:" + bestEndActorDelayTime + gameEndSleepTime);
+                Debug.Log("FightEnd In LocalMessageLoopTime:" + (gameEndSleepTime + bestEndActorDelayTime));
                 GameGloble.localMessageLoop.AddMessage(50010, gameEndSleepTime + bestEndActorDelayTime);
             }
             else

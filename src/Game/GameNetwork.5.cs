@@ -313,7 +313,7 @@ namespace Game
         void HandleActorReLogon()
         {
             int playerId = netMessage.GetInt8(GameCommon.commMsgSize);
-            if (playerId >= 0 && playerId < maxConnectCount)
+            if (playerId > 0 && playerId <= maxConnectCount)
             {
                 AllPlayersInfo info = UIGlobal.GetAllPlayersInfo(playerId);
                 if (info != null)
@@ -1019,11 +1019,13 @@ namespace Game
             pktMessage.AddByte(SDKManager.GetPlatform());
             pktMessage.AddByte(SDKManager.GetChannel());
             pktMessage.AddDelphiStringByUTF8(ClientToken, 32);
-            // This length field and the field width below use At.Length in characters, and the
-            // field width is cut to a byte.
+            // This length field and the field width below use At.Length in characters; only the
+            // Delphi length byte before the token is cut to a byte.
             pktMessage.AddBytes(System.BitConverter.GetBytes((ushort)At.Length));
 
-            pktMessage.AddDelphiStringByUTF8(At, (byte)At.Length);
+            byte[] token = System.Text.Encoding.UTF8.GetBytes(At);
+            pktMessage.AddByte((byte)token.Length);
+            pktMessage.AddBytes(token, At.Length);
 
             // As in SendLoginThird, the placeholder length is replaced with the built size.
             ushort reallen = (ushort)pktMessage.Length;

@@ -17,7 +17,7 @@ namespace MyNetwork
 			mVolume = Volume;
 			mBuffer = new byte[mVolume];
 			mCurIndex = 0;
-			gbk = Encoding.GetEncoding (0);
+			gbk = CodePagesEncodingProvider.Instance.GetEncoding (936);
 		}
 		
 		public int Volume {
@@ -128,8 +128,7 @@ namespace MyNetwork
 		public bool AddDelphiString (string Value)
 		{
 			byte[] bytes = Encoding.Default.GetBytes (Value);
-			AddByte ((byte)bytes.Length);
-			return AddBytes (bytes);
+			return AddByte ((byte)bytes.Length) && AddBytes (bytes);
 		}
 	
 		public bool AddDelphiString (string Value, byte Length)

@@ -78,7 +78,7 @@ namespace MyNetwork
 						continue;	
 					}
 
-					int currTick = UnityEngine.Mathf.RoundToInt((float)(DateTime.Now.TimeOfDay.Ticks / TimeSpan.TicksPerMillisecond));
+					int currTick = (int)(DateTime.Now.TimeOfDay.Ticks / TimeSpan.TicksPerMillisecond);
 					if(currTick < mLastPingTime)
 					{
 						mLastPingTime = 0;	

@@ -120,7 +120,8 @@ namespace MyNetwork
                 {
                     // Leftover bytes or a half-parsed header from an earlier connection would
                     // misalign packet boundaries on the new stream.
-                    mReadBuffer.Reset();
+                    lock (mReadLocker)
+                        mReadBuffer.Reset();
 
                     mPackStart = 0;
                     mPackSize = 0;
@@ -142,6 +143,10 @@ namespace MyNetwork
                         Debug.LogError(e);
 
                         CloseSocket();
+
+                        // An Exit that closed the socket ends the thread below.
+                        if (mNetStatus == NetState.NS_EXIT)
+                            continue;
 
                         mNetStatus = NetState.NS_NONE;
 
@@ -211,12 +216,14 @@ namespace MyNetwork
 
                         // After a Pause the state is already NS_DISCONECT. Skipping this block
                         // lets the disconnect branch below report onDisconnected(false).
-                        if (!manualDisconn && this.onDisconnected != null)
+                        if (!manualDisconn)
                         {
                             mNetStatus = NetState.NS_NONE;
                             CloseSocket();
-                            mReadBuffer.Reset();
-                            this.onDisconnected(true);
+                            lock (mReadLocker)
+                                mReadBuffer.Reset();
+                            if (this.onDisconnected != null)
+                                this.onDisconnected(true);
                         }
 
                         manualDisconn = false;
@@ -237,7 +244,8 @@ namespace MyNetwork
                             Debug.LogWarning(string.Format("Read buffer is full. {0}/{1}", readlen, mReadBuffer.Length));
                             mNetStatus = NetState.NS_NONE;
                             CloseSocket();
-                            mReadBuffer.Reset();
+                            lock (mReadLocker)
+                                mReadBuffer.Reset();
                             if (this.onDisconnected != null)
                                 this.onDisconnected(true);
                         }
@@ -300,9 +308,9 @@ namespace MyNetwork
 
                                 if (mPackType == 3 && mPackSize >= 8)
                                 {
-                                    // Ticks * 0.0001 converts 100 ns ticks to milliseconds since
+                                    // Ticks over TicksPerMillisecond gives milliseconds since
                                     // midnight, so ping is local ms minus the echoed ms.
-                                    mTmpPingVal = Mathf.RoundToInt(DateTime.Now.TimeOfDay.Ticks * 0.0001f) - BitConverter.ToInt32(buffer, mPackStart + 4);
+                                    mTmpPingVal = (int)(DateTime.Now.TimeOfDay.Ticks / TimeSpan.TicksPerMillisecond) - BitConverter.ToInt32(buffer, mPackStart + 4);
 
                                     // A negative result, such as across midnight, is shown as 0
                                     // and clears the lag streak.
@@ -332,7 +340,7 @@ namespace MyNetwork
                                 // Type 1298 updates a separate value, with no lag filtering.
                                 if (mPackType == 1298 && mPackSize >= 8)
                                 {
-                                    mTmpPingVal = Mathf.RoundToInt(DateTime.Now.TimeOfDay.Ticks * 0.0001f) - BitConverter.ToInt32(buffer, mPackStart + 4);
+                                    mTmpPingVal = (int)(DateTime.Now.TimeOfDay.Ticks / TimeSpan.TicksPerMillisecond) - BitConverter.ToInt32(buffer, mPackStart + 4);
 
                                     if (mTmpPingVal < 0)
                                     {
@@ -350,7 +358,8 @@ namespace MyNetwork
                                 Debug.LogWarning(string.Format("Received an invalid packet size. {0}", mPackSize));
                                 mNetStatus = NetState.NS_NONE;
                                 CloseSocket();
-                                mReadBuffer.Reset();
+                                lock (mReadLocker)
+                                    mReadBuffer.Reset();
                                 if (this.onDisconnected != null)
                                     this.onDisconnected(true);
                             }
@@ -364,7 +373,8 @@ namespace MyNetwork
                             mNetStatus = NetState.NS_NONE;
                             CloseSocket();
 
-                            mReadBuffer.Reset();
+                            lock (mReadLocker)
+                                mReadBuffer.Reset();
 
                             if (this.onDisconnected != null)
                                 this.onDisconnected(true);
@@ -379,7 +389,8 @@ namespace MyNetwork
 
                 if ((mNetStatus == NetState.NS_DISCONECT) || (mNetStatus == NetState.NS_RECONNECT))
                 {
-                    mReadBuffer.Reset();
+                    lock (mReadLocker)
+                        mReadBuffer.Reset();
 
                     if (CloseSocket())
                         Debug.Log("CloseSocket.");
@@ -393,10 +404,11 @@ namespace MyNetwork
                     }
                     else
                     {
-                        // Wait 2 s before dialling again on Resume.
+                        // Wait 2 s before dialling again on Resume, unless a Pause or Exit came meanwhile.
                         Thread.Sleep(2000);
 
-                        mNetStatus = NetState.NS_CONNECT;
+                        if (mNetStatus == NetState.NS_RECONNECT)
+                            mNetStatus = NetState.NS_CONNECT;
                     }
                 }
                 else if (mNetStatus == NetState.NS_EXIT)
@@ -441,7 +453,8 @@ namespace MyNetwork
             // Flag first, before closing the socket wakes the blocked Receive with an exception.
             manualDisconn = true;
             mNetStatus = NetState.NS_DISCONECT;
-            mReadBuffer.Reset();
+            lock (mReadLocker)
+                mReadBuffer.Reset();
 
             CloseSocket();
         }

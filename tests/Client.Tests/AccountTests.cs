@@ -189,10 +189,13 @@ namespace Client.Tests
                 Answer(() => info.PunishTime == 600,
                     new Msg(CSMessageType.MSG_PLAYER_INFO).Name("Bob").Byte(7).Byte(12).Int(3400).Int(900),
                     new Msg(CSMessageType.MSG_PLAYER_ID).Int(1001),
+                    // A GBK user id: 玩家.
+                    new Msg(CSMessageType.MSG_PLAYERUSERID).Byte(4).Byte(0xCD).Byte(0xE6).Byte(0xBC).Byte(0xD2),
                     new Msg(CSMessageType.MSG_GM_QUERY_PLAYER_BASEINFO).Byte(13).Int(50),
                     new Msg(CSMessageType.MSG_GM_LOADTIME).Byte(1).Int(600));
                 Assert.Equal("Bob 7 13 50 900 1001 1",
                     string.Join(" ", info.NickName, info.HeadID, info.Level, info.Exp, info.Gold, info.PlayerID, info.PunishType));
+                Assert.Equal("玩家", info.UserID);
             }
             finally
             {

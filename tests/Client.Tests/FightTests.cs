@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CS;
 using Game;
 using GameUI;
@@ -11,17 +12,17 @@ namespace Client.Tests
     // The battle as the fight screens see it: own hero, scores and kills, surrender, the end.
     public class FightTests
     {
-        // Offline, a recording playing for "Me": map 1, seats 1-3 Me, Foe, Ally (odd seats camp 1).
+        // Offline, a recording playing for "Me": map 1, seats 1-3 Me, Foe, Ally (odd seats camp 1), seat 10 Last.
         private static GameNetwork Battle()
         {
             GameNetwork net = Offline.StartBattle();
             GameRecorder.Playing = true;
             GameRecorder.NowVideoVersion = 3;
             GameRecorder.VideoPlayerName = "Me";
-            Msg start = new Msg(CSMessageType.MSG_START_GAME).Byte(1).Byte(3);
-            string[] names = { "Me", "Foe", "Ally" };
+            Msg start = new Msg(CSMessageType.MSG_START_GAME).Byte(1).Byte(4);
+            string[] names = { "Me", "Foe", "Ally", "Last" };
             for (int i = 0; i < names.Length; i++)
-                start.Name(names[i]).Byte(i + 1).Byte(1).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0);
+                start.Name(names[i]).Byte(i < 3 ? i + 1 : 10).Byte(1).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0);
             Offline.Feed(net, start, new Msg(CSMessageType.MSG_S2C_ACTOR_GAMEDAT).Byte(1));
             GameGloble.EnterGameScene(1);
             return net;
@@ -117,6 +118,23 @@ namespace Client.Tests
                 AllPlayersInfo me = UIGlobal.allPlayerInfo[0];
                 Assert.Equal(4, me.HeroLv);
                 Assert.Equal(5, me.KillNum);
+            }
+            finally
+            {
+                End(net);
+            }
+        }
+
+        [Fact]
+        public void APlayerWhoLeftAndCameBackIsToldInTheMapChat()
+        {
+            GameNetwork net = Battle();
+            try
+            {
+                Offline.Feed(net, new Msg(CSMessageType.MSG_ACTOR_EXIT).Byte(10), new Msg(CSMessageType.MSG_ACTOR_REENTRY).Byte(10));
+                List<string> chat = UIGlobal.UIRoomGlobal.ChatInfo;
+                Assert.Contains("Last(Swordsman)[-] left the game.", chat[chat.Count - 2]);
+                Assert.Contains("Last(Swordsman)[-] came back to the game.", chat[chat.Count - 1]);
             }
             finally
             {

@@ -1,7 +1,11 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using CS;
 using Game;
+using UnityEngine;
 using Xunit;
 
 namespace Client.Tests
@@ -56,15 +60,15 @@ namespace Client.Tests
             return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        [Fact]
-        public void EndingTheNetworkAfterALoginEndsBothSocketThreads()
+        // Ends a new network after the step, and checks that both its socket threads end.
+        private void EndingTheNetworkEndsBothSocketThreads(Action<GameNetwork> step)
         {
             GameNetwork shared = program.Net;
             GameNetwork ended = new GameNetwork();
             program.Net = GameGloble.myNetwork = ended;
             try
             {
-                Assert.True(program.Login("player1", "secret1"));
+                step(ended);
                 object client = Field(ended, "tcpClient");
                 Thread receive = (Thread)Field(client, "mThread");
                 Thread send = (Thread)Field(Field(client, "mST"), "mThread");
@@ -75,6 +79,49 @@ namespace Client.Tests
             finally
             {
                 program.Net = GameGloble.myNetwork = shared;
+            }
+        }
+
+        [Fact]
+        public void EndingTheNetworkAfterALoginEndsBothSocketThreads()
+        {
+            EndingTheNetworkEndsBothSocketThreads(net => Assert.True(program.Login("player1", "secret1")));
+        }
+
+        [Fact]
+        public void EndingTheNetworkWhileItWaitsToReconnectEndsBothSocketThreads()
+        {
+            EndingTheNetworkEndsBothSocketThreads(net =>
+            {
+                Assert.True(program.Login("player1", "secret1"));
+                program.Server.DropClients();
+                Assert.True(program.RunUntil(() => !net.LoginPassed));
+                Engine.Run(0.5f);
+            });
+        }
+
+        [Fact]
+        public void EndingTheNetworkWhileItConnectsEndsBothSocketThreads()
+        {
+            // A server whose queue of unanswered connections is full leaves a connect waiting.
+            TcpListener busy = new TcpListener(IPAddress.Loopback, 0);
+            busy.Start(0);
+            Socket[] queued = { new Socket(SocketType.Stream, ProtocolType.Tcp), new Socket(SocketType.Stream, ProtocolType.Tcp) };
+            try
+            {
+                foreach (Socket socket in queued)
+                    socket.ConnectAsync(busy.LocalEndpoint);
+                EndingTheNetworkEndsBothSocketThreads(net =>
+                {
+                    net.ConnectServer(null, ((IPEndPoint)busy.LocalEndpoint).Port);
+                    Thread.Sleep(500);
+                });
+            }
+            finally
+            {
+                foreach (Socket socket in queued)
+                    socket.Close();
+                busy.Stop();
             }
         }
 

@@ -105,6 +105,18 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void AThirdPartyRegistrationCarriesItsWholeToken()
+        {
+            string token = new string('t', 300);
+            LoggedIn(() =>
+            {
+                byte[] regist = Got(31, 342, () => program.Net.SendRegistThird(token, "client"));
+                Assert.Equal(300, Word(regist, 39));
+                Assert.Equal(token, Encoding.UTF8.GetString(regist, 42, 300));
+            });
+        }
+
+        [Fact]
         public void TeamRequestsCarryTheNameAndByte()
         {
             LoggedIn(() =>
