@@ -83,12 +83,12 @@ namespace Game
             FileLoader.PrepareLoadFile(FileName, LoadFromString);
         }
 
-        /// <summary>
-        /// The table is not cleared first, so loading twice throws on the first repeated index.
-        /// </summary>
         public static void LoadFromString(string Src)
         {
             string[][] table = CSVUtil.SplitCSV(Src);
+
+            // A reload replaces the whole table instead of merging into it.
+            summonSkills.Clear();
 
             TySummonSkill summonSkill = null;
 
@@ -105,12 +105,15 @@ namespace Game
                     summonSkill.LevelLimit = byte.Parse(table[row][i++]);
                     summonSkill.SkillID = ushort.Parse(table[row][i++]);
 
-                    // Unlike AddSummonSkill, this throws on a duplicate index. With no catch, any
-                    // bad row stops the load, and rows already read stay in the table.
+                    // A bad row or a repeated index throws; that row is logged and skipped, and the
+                    // first row of an index wins.
                     summonSkills.Add(summonSkill.Index, summonSkill);
                 }
-                finally
+                catch (Exception e)
                 {
+                    Debug.LogError(e.ToString());
+                    Debug.Log("SummonSkill error. line:" + row);
+                    continue;
                 }
             }
         }

@@ -1,3 +1,4 @@
+using System.IO;
 using Game;
 using Xunit;
 
@@ -27,6 +28,21 @@ namespace Client.Tests
 
             Assert.Equal("Kill 10 heroes", TaskDesList.FindTask(2).TaskDes);
             Assert.Null(TaskDesList.FindTask(9));
+        }
+
+        [Fact]
+        public void ASummonSkillReloadReplacesTheTableAndSkipsABadRow()
+        {
+            try
+            {
+                SummonSkills.LoadFromString("Index,LevelLimit,SkillID\n1,1,3011\nx,3,3021\n2,3,3022\n");
+                Assert.Equal(3022, SummonSkills.GetSummonSkillIconID(2));
+                Assert.Null(SummonSkills.FindSummonSkill(3));
+            }
+            finally
+            {
+                SummonSkills.LoadFromString(File.ReadAllText(Path.Combine(TestData.DataPath, "summonskills.csv")));
+            }
         }
     }
 }
