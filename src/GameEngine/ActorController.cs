@@ -638,7 +638,7 @@ public string mSaveAttackAction2 = string.Empty;
                         break;
                 }
             }
-            else
+            else if (currRoleModel != null)
             {
                 if (!FindMat(currRoleModel.transform))
                 {
@@ -924,8 +924,12 @@ public string mSaveAttackAction2 = string.Empty;
                     break;
                 case ActionType.Action_Catch_Target:
                     // Catching stops at the target's radius (keepDistance2 is squared), so the
-                    // unit halts at the target's edge.
-                    if (MyGeometry.PosDistance2XZ(Position, mTarget.Position) > keepDistance2)
+                    // unit halts at the target's edge. A lost target ends it, as in a chase.
+                    if (mTarget == null || mTarget.Deaded)
+                    {
+                        CancelAction(true);
+                    }
+                    else if (MyGeometry.PosDistance2XZ(Position, mTarget.Position) > keepDistance2)
                     {
                         TurnToTarget(mTarget.Position);
                         newPos = Vector3.MoveTowards(Position, mTarget.Position, Time.deltaTime * (speed+mAddSpeed));
@@ -1591,7 +1595,7 @@ public string mSaveAttackAction2 = string.Empty;
         /// <param name="Pos">坐标</param>
         public void LookAt(Vector3 Pos)
         {
-            this.transform.rotation = Quaternion.LookRotation(Pos, this.transform.up);
+            this.transform.rotation = Quaternion.LookRotation(Pos - Position, this.transform.up);
         }
 
         //玩家士兵进入基地时调用
@@ -2146,6 +2150,7 @@ public string mSaveAttackAction2 = string.Empty;
             Action = ActionType.Action_None;
             PlayAnimation("stand");
             Deaded = false;
+            DeadedTime = 0.0f;
             mActionTime = 0;
             Rotating = false;
             skillMoveType = TSkillMoveType.CantMove;

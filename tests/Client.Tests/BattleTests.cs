@@ -199,6 +199,88 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void ARevivedActorDyingAgainPlaysItsWholeDieClip()
+        {
+            GameNetwork net = Battle();
+            try
+            {
+                Offline.Feed(net, Start());
+                Hero(net);
+                Offline.Feed(net, new Msg(CSMessageType.MSG_DIED).Int(7));
+                Frames(10);
+                Offline.Feed(net, new Msg(CSMessageType.MSG_ACTOR_REVIVE), new Msg(CSMessageType.MSG_DIED).Int(7));
+                Frames(10);
+                Assert.NotNull(GameGloble.FindActor(7));
+            }
+            finally
+            {
+                End(net);
+            }
+        }
+
+        [Fact]
+        public void ACatchEndsWhenItsTargetDies()
+        {
+            GameNetwork net = Battle();
+            try
+            {
+                ActorController hero = Hero(net);
+                Offline.Feed(net, Show(CSMessageType.MSG_SHOW_RESOURCE, 8, 50, 50).Byte(0),
+                    new Msg(CSMessageType.MSG_CATCH_TARGET).Int(7).Int(8));
+                Frames(1);
+                Offline.Feed(net, new Msg(CSMessageType.MSG_DIED).Int(8));
+                Frames(20);
+                Assert.Equal(ActionType.Action_None, hero.Action);
+            }
+            finally
+            {
+                End(net);
+            }
+        }
+
+        // A unit with no "role" child whose own object carries the renderer.
+        [Fact]
+        public void AnActorWithoutARoleChildStarts()
+        {
+            GameNetwork net = Battle();
+            try
+            {
+                GameObject tower = new GameObject("Tower");
+                Shader shader = new Shader();
+                shader.name = "Unlit/Texture";
+                Material material = new Material();
+                material.shader = shader;
+                tower.AddComponent<Renderer>().materials = new Material[] { material };
+                ActorController actor = tower.AddComponent<ActorController>();
+                actor.role = RoleList.FindRole(34);
+                actor.Type = ActorController.ActorType.Building;
+                Frames(1);
+                Assert.Equal(12, actor.VisibleRange);
+            }
+            finally
+            {
+                End(net);
+            }
+        }
+
+        [Fact]
+        public void LookAtFacesThePoint()
+        {
+            GameNetwork net = Battle();
+            try
+            {
+                ActorController hero = Hero(net);
+                hero.SetPosition(new Vector3(10, 0, 0));
+                hero.LookAt(new Vector3(10, 0, 20));
+                Assert.Equal(0f, hero.transform.forward.x, 3);
+            }
+            finally
+            {
+                End(net);
+            }
+        }
+
+        [Fact]
         public void MessagesForAnUnknownObjectChangeNothing()
         {
             GameNetwork net = Battle();
