@@ -1747,7 +1747,7 @@ public string mSaveAttackAction2 = string.Empty;
                 {
                     CreateAttackEffect(AttackEffect, Target);
                 }
-                else if (AttackEffect2 > 0)
+                else if (AttackAnimationIndex == 1 && AttackEffect2 > 0)
                 {
                     CreateAttackEffect(AttackEffect2, Target);
                 }
@@ -2320,6 +2320,10 @@ public string mSaveAttackAction2 = string.Empty;
 	            collider1.center = new Vector3(0, mRole.CollideCenterY,0);
 	            collider1.radius = mRole.CollideRadius;
 	            collider1.height = mRole.CollideHeight;
+				// As in Start: the model sits under the scaled root, so the sizes are divided by it.
+	            collider1.height /= role.Scale;
+	            collider1.radius /= role.Scale;
+	            collider1.center = new Vector3(collider1.center.x, collider1.center.y / role.Scale, collider1.center.z);
 				
 				// The main actor's own collider stays off; everyone else's is turned on.
 				if(this == Game.GameGloble.MainActor)
@@ -2713,9 +2717,9 @@ public string mSaveAttackAction2 = string.Empty;
             {
                 return;
             }
-            // Only heroes within 80 count. With none, the distance stays at 100, beyond both
+            // Only heroes within 85 count. With none, the distance stays at 100, beyond both
             // thresholds, so a sleeping monster stays asleep.
-            ActorController HeroRangeActor = ActorManager.GetNearestHero(Position, 80.0f);
+            ActorController HeroRangeActor = ActorManager.GetNearestHero(Position, 85.0f);
             float sqrRangeFromHero = 100.0f;
             if (HeroRangeActor != null)
             {
