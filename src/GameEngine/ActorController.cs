@@ -638,7 +638,7 @@ public string mSaveAttackAction2 = string.Empty;
                         break;
                 }
             }
-            else
+            else if (currRoleModel != null)
             {
                 if (!FindMat(currRoleModel.transform))
                 {
@@ -924,8 +924,12 @@ public string mSaveAttackAction2 = string.Empty;
                     break;
                 case ActionType.Action_Catch_Target:
                     // Catching stops at the target's radius (keepDistance2 is squared), so the
-                    // unit halts at the target's edge.
-                    if (MyGeometry.PosDistance2XZ(Position, mTarget.Position) > keepDistance2)
+                    // unit halts at the target's edge. A lost target ends it, as in a chase.
+                    if (mTarget == null || mTarget.Deaded)
+                    {
+                        CancelAction(true);
+                    }
+                    else if (MyGeometry.PosDistance2XZ(Position, mTarget.Position) > keepDistance2)
                     {
                         TurnToTarget(mTarget.Position);
                         newPos = Vector3.MoveTowards(Position, mTarget.Position, Time.deltaTime * (speed+mAddSpeed));
@@ -1591,7 +1595,7 @@ public string mSaveAttackAction2 = string.Empty;
         /// <param name="Pos">坐标</param>
         public void LookAt(Vector3 Pos)
         {
-            this.transform.rotation = Quaternion.LookRotation(Pos, this.transform.up);
+            this.transform.rotation = Quaternion.LookRotation(Pos - Position, this.transform.up);
         }
 
         //玩家士兵进入基地时调用
@@ -1743,7 +1747,7 @@ public string mSaveAttackAction2 = string.Empty;
                 {
                     CreateAttackEffect(AttackEffect, Target);
                 }
-                else if (AttackEffect2 > 0)
+                else if (AttackAnimationIndex == 1 && AttackEffect2 > 0)
                 {
                     CreateAttackEffect(AttackEffect2, Target);
                 }
@@ -2146,6 +2150,7 @@ public string mSaveAttackAction2 = string.Empty;
             Action = ActionType.Action_None;
             PlayAnimation("stand");
             Deaded = false;
+            DeadedTime = 0.0f;
             mActionTime = 0;
             Rotating = false;
             skillMoveType = TSkillMoveType.CantMove;
@@ -2315,6 +2320,10 @@ public string mSaveAttackAction2 = string.Empty;
 	            collider1.center = new Vector3(0, mRole.CollideCenterY,0);
 	            collider1.radius = mRole.CollideRadius;
 	            collider1.height = mRole.CollideHeight;
+				// As in Start: the model sits under the scaled root, so the sizes are divided by it.
+	            collider1.height /= role.Scale;
+	            collider1.radius /= role.Scale;
+	            collider1.center = new Vector3(collider1.center.x, collider1.center.y / role.Scale, collider1.center.z);
 				
 				// The main actor's own collider stays off; everyone else's is turned on.
 				if(this == Game.GameGloble.MainActor)
@@ -2708,9 +2717,9 @@ public string mSaveAttackAction2 = string.Empty;
             {
                 return;
             }
-            // Only heroes within 80 count. With none, the distance stays at 100, beyond both
+            // Only heroes within 85 count. With none, the distance stays at 100, beyond both
             // thresholds, so a sleeping monster stays asleep.
-            ActorController HeroRangeActor = ActorManager.GetNearestHero(Position, 80.0f);
+            ActorController HeroRangeActor = ActorManager.GetNearestHero(Position, 85.0f);
             float sqrRangeFromHero = 100.0f;
             if (HeroRangeActor != null)
             {
