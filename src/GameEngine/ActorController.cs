@@ -2257,10 +2257,13 @@ public string mSaveAttackAction2 = string.Empty;
             {
                 collider1 = currRoleModel.AddComponent<CapsuleCollider>();
             }
-            // These sizes are not divided by the scale the way Start divides them.
             collider1.center = new Vector3(0, mRole.CollideCenterY,0);
             collider1.radius = mRole.CollideRadius;
             collider1.height = mRole.CollideHeight;
+            // As in Start: the model sits under the scaled root, so the sizes are divided by it.
+            collider1.height /= role.Scale;
+            collider1.radius /= role.Scale;
+            collider1.center = new Vector3(collider1.center.x, collider1.center.y / role.Scale, collider1.center.z);
 			
 			collider1.enabled = ColliderEnabled;
 		}

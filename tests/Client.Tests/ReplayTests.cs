@@ -73,15 +73,17 @@ namespace Client.Tests
             return Directory.GetFiles(folder)[0];
         }
 
-        // Plays the file into a fresh network object until the replay ends.
+        // Plays the file into a fresh network object until the replay ends, in real time with one
+        // network update a frame, as the start object gives it.
         private static void Replay(string file)
         {
             GameGloble.myNetwork = new GameNetwork();
             GUIConsole.LoadedScenes.Clear();
             GameRecorder.Play(file);
-            for (int i = 0; i < 200 && GameRecorder.Playing; i++)
+            for (int i = 0; i < 500 && GameRecorder.Playing; i++)
             {
-                Engine.Run(0.05f);
+                System.Threading.Thread.Sleep(20);
+                Engine.Frame(0.02f);
                 GameGloble.myNetwork.Update();
             }
         }
