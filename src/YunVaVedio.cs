@@ -43,7 +43,7 @@ using MiniJSON;
 		using (var ajc = new AndroidJavaClass("com.yaya.realtime.voice.u3d.api.YvChatManageUnity3dExtension"))  
 		{
 			
-			AndroidJavaObject yyvoice = ajc.CallStatic<AndroidJavaObject>("getInstance");
+			using AndroidJavaObject yyvoice = ajc.CallStatic<AndroidJavaObject>("getInstance");
 			
 			if(argarr!=null&&argarr.Length>0)
 			{
@@ -133,7 +133,7 @@ using MiniJSON;
 		using (var ajc = new AndroidJavaClass("com.yaya.realtime.voice.u3d.api.YvVoiceRecognitionUnity3dExtension"))  
 		{
 			
-			AndroidJavaObject yyvoice = ajc.CallStatic<AndroidJavaObject>("getInstance");
+			using AndroidJavaObject yyvoice = ajc.CallStatic<AndroidJavaObject>("getInstance");
 			
 			if(argarr!=null&&argarr.Length>0)
 			{
@@ -323,10 +323,9 @@ public void onSDKInitDidFinish( string msg )
 	SDKManager.ShowDebug("YunVaVedio", "onChatMicResp" ,msg);
 
 	JsonData jd = JsonMapper.ToObject(msg);
-	// The direct casts require JSON booleans and integers; quoted values such as "0" make them
-	// throw.
-	bool onoff = (bool)jd["onoff"];
-	int result = (int)jd["result"];
+	// The values come quoted, as documented above, or as plain JSON booleans and integers.
+	bool onoff = jd["onoff"].IsBoolean ? (bool)jd["onoff"] : jd["onoff"].ToString() == "1";
+	int result = System.Convert.ToInt32(jd["result"].ToString());
 
 	// Game mic codes: "1" mic obtained, "0" request failed, "2" mic released, whatever the release
 	// result.

@@ -38,6 +38,23 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void AMicAnswerWithQuotedValuesIsRead()
+        {
+            try
+            {
+                StartVoice();
+                // The values quoted, as the SDK documents its answer.
+                YunVaVedio.YunVaVedioTool.SendMessage("onChatMicResp", "{\"result\":\"0\",\"onoff\":\"1\"}");
+                Assert.Equal("1", mic);
+            }
+            finally
+            {
+                SDKManager.OnVoiceLoginCallBack = null;
+                SDKManager.OnVoiceGetMic = null;
+            }
+        }
+
+        [Fact]
         public void MicIsRefusedOutOfARoom()
         {
             try
