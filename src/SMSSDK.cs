@@ -72,15 +72,16 @@ public class SMSSDK : MonoBehaviour ,SMSSDKHandler
 			int status              = System.Convert.ToInt32(ht["status"]);
 			int action              = System.Convert.ToInt32(ht["action"]);
 			string res              = ht["res"].ToString();
-			// A "res" longer than 50 characters is parsed as nested JSON whose "msg" is itself
-			// JSON; status 477 there reports code 4 and skips the normal status switch.
+			// A "res" longer than 50 characters may be nested JSON whose "msg" is itself JSON;
+			// status 477 there reports code 4 and skips the normal status switch. Any other
+			// "res" goes on to the switch.
 			if ((res != "false") && (res.Length > 50))
 			{
-				Hashtable innerHt = (Hashtable)SMSMiniJSON.jsonDecode(res);
+				Hashtable innerHt = SMSMiniJSON.jsonDecode(res) as Hashtable;
 
-				string msg = innerHt["msg"].ToString();
-				Hashtable innerHt2 = (Hashtable)SMSMiniJSON.jsonDecode(msg);
-				int error_status = System.Convert.ToInt32(innerHt2["status"]);
+				string msg = innerHt != null ? System.Convert.ToString(innerHt["msg"]) : string.Empty;
+				Hashtable innerHt2 = msg.Length > 0 ? SMSMiniJSON.jsonDecode(msg) as Hashtable : null;
+				int error_status = innerHt2 != null ? System.Convert.ToInt32(innerHt2["status"]) : 0;
 				if (error_status == 477)
 				{
 					SDKManager.ShowDebug("onError", "GetCode", res.ToString());

@@ -9,9 +9,17 @@ public static class SMSMiniJSON
         return JsonMapper.ToJson(json);
     }
 
+    // Text that is not JSON gives null, as the SDK's decoder does.
     public static object jsonDecode(string json)
     {
-        return ToPlain(JsonMapper.ToObject(json));
+        try
+        {
+            return ToPlain(JsonMapper.ToObject(json));
+        }
+        catch (JsonException)
+        {
+            return null;
+        }
     }
 
     private static object ToPlain(JsonData data)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
@@ -128,6 +129,28 @@ namespace Client.Tests
                 UICache.BindPhoneCache.RequsetVerifyCodeCount = false;
                 UICache.BindPhoneCache.RequestChangePassword = false;
                 program.Net.Disconnect(false);
+            }
+        }
+
+        [Fact]
+        public void ALongSMSResultThatIsNoNestedErrorReachesTheGame()
+        {
+            List<int> sms = new List<int>();
+            SDKManager.OnSMSSDKResult = code => sms.Add(code);
+            try
+            {
+                SMSSDK.InitSDK();
+                // A commit accepted, its result a JSON object of over 50 characters with no "msg".
+                Hashtable data = new Hashtable();
+                data["status"] = 1;
+                data["action"] = 2;
+                data["res"] = "{\"zone\":\"86\",\"phone\":\"" + Phone + "\",\"country\":\"China\",\"verified\":true}";
+                UnityEngine.GameObject.Find("SMSSdkObj").SendMessage("_callBack", SMSMiniJSON.jsonEncode(data));
+                Assert.Equal(new[] { 1 }, sms);
+            }
+            finally
+            {
+                SDKManager.OnSMSSDKResult = null;
             }
         }
 
