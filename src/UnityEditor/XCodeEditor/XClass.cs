@@ -33,9 +33,13 @@ namespace UnityEditor.XCodeEditor
 				Debug.LogError(filePath + "中没有找到标致" + below);
 				return;
 			}
-			// Backward search from the marker's end finds the newline starting the marker's line,
-			// so the text goes on a new line above it.
+			// Backward search from the marker's end finds the newline ending the marker's line (the
+			// text goes below it) or, if the line goes on, the one before it (the text goes above
+			// it); a marker on the first line has none before it, so the text goes at the start.
 			int insertIndex = content.LastIndexOf("\n",belowIndex+below.Length);
+			if( insertIndex == -1 ) {
+				insertIndex = 0;
+			}
 			//在标记的上面插入文本
 			content = content.Substring(0,insertIndex) + "\n" + text + "\n" + content.Substring(insertIndex);
 			
