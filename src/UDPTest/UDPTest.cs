@@ -158,7 +158,7 @@ namespace UDPTest
         {
             RetInfo = RInfo;
             RetInfo.DelayMax = 0;
-            // 65535 is the starting minimum, so any real reply under it replaces it.
+            // 65535 stands while no reply has come; the first reply sets the minimum.
             RetInfo.DelayMin = 65535;
             mClient = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             mClient.ReceiveTimeout = mRecvTimeout;//设置接收超时时间
@@ -230,7 +230,7 @@ namespace UDPTest
                 mDelay = System.DateTime.Now.Ticks - aBeginTick;
                 RetInfo.Delay += mDelay;
                 RetInfo.Response ++;
-                if (mDelay < RetInfo.DelayMin)
+                if (RetInfo.Response == 1 || mDelay < RetInfo.DelayMin)
                     RetInfo.DelayMin = mDelay;
                 if (mDelay > RetInfo.DelayMax)
                     RetInfo.DelayMax = mDelay;
