@@ -72,6 +72,7 @@ public class UdpResult
 			mServer = (EndPoint)ipep;
 			initFinish = true;
 		} catch {
+			mClient.Close ();
 			UnityEngine.Debug.LogError ("Parse address error. [" + msInfo.ServerIP + "]");
 		}
 
@@ -84,6 +85,7 @@ public class UdpResult
 		int decodeLen = 0;
 		int rsltDelay = -1;
 		int loopCnt = 0;
+		int replyCnt = 0;
 		
 		
 		Thread.Sleep (500);
@@ -122,6 +124,7 @@ public class UdpResult
 				
 				// 计算延时
 				decodeLen = UnityEngine.Mathf.RoundToInt ((float)((System.DateTime.Now.Ticks - aBeginTime) / 10000)) + msInfo.CenterDelay;
+				replyCnt ++;
 				if (rsltDelay < 0) {
 					rsltDelay = decodeLen;
 				} else {
@@ -153,9 +156,9 @@ public class UdpResult
 		}
 		
 		// 平均耗时
-		if(rsltDelay >= 0 && loopCnt > 0)
+		if(rsltDelay >= 0 && replyCnt > 0)
 		{
-			msInfo.Delay = rsltDelay / loopCnt;	
+			msInfo.Delay = rsltDelay / replyCnt;	
 		}
 		
 		// 通知任务线程已经完成
@@ -466,6 +469,9 @@ public class PingServer : MonoBehaviour
                 if (udpWorker.initFinish) {
                     udpWorker.onFinish += OnFinish;
                     UdpThreads [i] = new Thread (udpWorker.run);
+                } else {
+                    // No thread will report this line: count it as done.
+                    OnFinish (i);
                 }
             }
             for (int i = 0; i < UdpThreads.Length; i++) {
@@ -481,13 +487,16 @@ public class PingServer : MonoBehaviour
         if (ServerIndex < 0 || ServerIndex >= NowServerGroup.ServerList.Count) {
             return;	
         }
-        AsynPingResults [ServerIndex] = true;
-        for (int i = 0; i < NowServerGroup.ServerList.Count; i++) {
-            if (AsynPingResults [i] == false) {
-                return;	
+        // Worker threads may finish together: one at a time, so only the last one selects.
+        lock (AsynPingResults) {
+            AsynPingResults [ServerIndex] = true;
+            for (int i = 0; i < NowServerGroup.ServerList.Count; i++) {
+                if (AsynPingResults [i] == false) {
+                    return;	
+                }
             }
+            PingFinish ();	
         }
-        PingFinish ();	
     }
 	
     //---------------------Coroutine------------------

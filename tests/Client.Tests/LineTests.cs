@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using Game;
 using GUIGlobal;
 using Xunit;
@@ -52,6 +53,10 @@ namespace Client.Tests
                 FindFastest(3, 1, "127.0.0.1,1," + DeadPort() + ",0");
                 Assert.Equal("127.0.0.9", MyConfig.Info.ServerHost);
                 Assert.Equal(7, MyConfig.Info.ServerPort);
+
+                // A mistyped address beside an answering line does not hold up the end.
+                FindFastest(4, 1, "127.0.0..1,1," + DeadPort() + ",0", "127.0.0.1,2," + program.Server.UdpPort + ",0");
+                Assert.Equal(program.Server.Port, MyConfig.Info.ServerPort);
             }
             finally
             {
@@ -81,6 +86,46 @@ namespace Client.Tests
             finally
             {
                 program.Net.Disconnect(false);
+            }
+        }
+
+        [Fact]
+        public void TheDelayTestReportsTheMinimumOfSlowReplies()
+        {
+            // A line that answers each probe 20 ms late.
+            UdpClient slow = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+            Thread echo = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        IPEndPoint from = null;
+                        byte[] packet = slow.Receive(ref from);
+                        Thread.Sleep(20);
+                        System.BitConverter.GetBytes((ushort)65002).CopyTo(packet, 2);
+                        slow.Send(packet, packet.Length, from);
+                    }
+                }
+                catch (System.Exception)
+                {
+                }
+            });
+            echo.Start();
+            try
+            {
+                Assert.True(program.Login("player1", "secret1"));
+                int reports = program.Count(19998);
+                program.Net.AddMessage(new Msg(19998).Int(300).Byte(1).Name("127.0.0.1", 16).Word(((IPEndPoint)slow.Client.LocalEndPoint).Port).ToArray());
+                Assert.True(program.RunUntil(() => program.Server.WaitFor(19998, 0, reports) != null));
+                // The minimum delay in ticks: at least the 20 ms.
+                Assert.True(System.BitConverter.ToInt64(program.Server.WaitFor(19998, 0, reports), 48) >= 200000);
+            }
+            finally
+            {
+                program.Net.Disconnect(false);
+                slow.Close();
+                echo.Join();
             }
         }
     }
