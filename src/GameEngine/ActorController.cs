@@ -2257,13 +2257,10 @@ public string mSaveAttackAction2 = string.Empty;
             {
                 collider1 = currRoleModel.AddComponent<CapsuleCollider>();
             }
-            collider1.center = new Vector3(0, mRole.CollideCenterY,0);
-            collider1.radius = mRole.CollideRadius;
-            collider1.height = mRole.CollideHeight;
             // As in Start: the model sits under the scaled root, so the sizes are divided by it.
-            collider1.height /= role.Scale;
-            collider1.radius /= role.Scale;
-            collider1.center = new Vector3(collider1.center.x, collider1.center.y / role.Scale, collider1.center.z);
+            collider1.center = new Vector3(0, mRole.CollideCenterY / role.Scale,0);
+            collider1.radius = mRole.CollideRadius / role.Scale;
+            collider1.height = mRole.CollideHeight / role.Scale;
 			
 			collider1.enabled = ColliderEnabled;
 		}
@@ -2320,13 +2317,10 @@ public string mSaveAttackAction2 = string.Empty;
 	            {
 	                collider1 = currRoleModel.AddComponent<CapsuleCollider>();
 	            }
-	            collider1.center = new Vector3(0, mRole.CollideCenterY,0);
-	            collider1.radius = mRole.CollideRadius;
-	            collider1.height = mRole.CollideHeight;
 				// As in Start: the model sits under the scaled root, so the sizes are divided by it.
-	            collider1.height /= role.Scale;
-	            collider1.radius /= role.Scale;
-	            collider1.center = new Vector3(collider1.center.x, collider1.center.y / role.Scale, collider1.center.z);
+	            collider1.center = new Vector3(0, mRole.CollideCenterY / role.Scale,0);
+	            collider1.radius = mRole.CollideRadius / role.Scale;
+	            collider1.height = mRole.CollideHeight / role.Scale;
 				
 				// The main actor's own collider stays off; everyone else's is turned on.
 				if(this == Game.GameGloble.MainActor)

@@ -120,8 +120,7 @@ namespace MyNetwork
                 {
                     // Leftover bytes or a half-parsed header from an earlier connection would
                     // misalign packet boundaries on the new stream.
-                    lock (mReadLocker)
-                        mReadBuffer.Reset();
+                    ResetReadBuffer();
 
                     mPackStart = 0;
                     mPackSize = 0;
@@ -220,8 +219,7 @@ namespace MyNetwork
                         {
                             mNetStatus = NetState.NS_NONE;
                             CloseSocket();
-                            lock (mReadLocker)
-                                mReadBuffer.Reset();
+                            ResetReadBuffer();
                             if (this.onDisconnected != null)
                                 this.onDisconnected(true);
                         }
@@ -244,8 +242,7 @@ namespace MyNetwork
                             Debug.LogWarning(string.Format("Read buffer is full. {0}/{1}", readlen, mReadBuffer.Length));
                             mNetStatus = NetState.NS_NONE;
                             CloseSocket();
-                            lock (mReadLocker)
-                                mReadBuffer.Reset();
+                            ResetReadBuffer();
                             if (this.onDisconnected != null)
                                 this.onDisconnected(true);
                         }
@@ -358,8 +355,7 @@ namespace MyNetwork
                                 Debug.LogWarning(string.Format("Received an invalid packet size. {0}", mPackSize));
                                 mNetStatus = NetState.NS_NONE;
                                 CloseSocket();
-                                lock (mReadLocker)
-                                    mReadBuffer.Reset();
+                                ResetReadBuffer();
                                 if (this.onDisconnected != null)
                                     this.onDisconnected(true);
                             }
@@ -373,8 +369,7 @@ namespace MyNetwork
                             mNetStatus = NetState.NS_NONE;
                             CloseSocket();
 
-                            lock (mReadLocker)
-                                mReadBuffer.Reset();
+                            ResetReadBuffer();
 
                             if (this.onDisconnected != null)
                                 this.onDisconnected(true);
@@ -389,8 +384,7 @@ namespace MyNetwork
 
                 if ((mNetStatus == NetState.NS_DISCONECT) || (mNetStatus == NetState.NS_RECONNECT))
                 {
-                    lock (mReadLocker)
-                        mReadBuffer.Reset();
+                    ResetReadBuffer();
 
                     if (CloseSocket())
                         Debug.Log("CloseSocket.");
@@ -426,6 +420,15 @@ namespace MyNetwork
         }
 
         /// <summary>
+        /// Under the lock that the main thread drains the buffer with.
+        /// </summary>
+        void ResetReadBuffer()
+        {
+            lock (mReadLocker)
+                mReadBuffer.Reset();
+        }
+
+        /// <summary>
         /// Also detaches the socket from the send thread so it cannot write to a closed socket.
         /// Returns true only if a socket was open.
         /// </summary>
@@ -453,8 +456,7 @@ namespace MyNetwork
             // Flag first, before closing the socket wakes the blocked Receive with an exception.
             manualDisconn = true;
             mNetStatus = NetState.NS_DISCONECT;
-            lock (mReadLocker)
-                mReadBuffer.Reset();
+            ResetReadBuffer();
 
             CloseSocket();
         }

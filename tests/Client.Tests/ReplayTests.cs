@@ -83,8 +83,7 @@ namespace Client.Tests
             for (int i = 0; i < 500 && GameRecorder.Playing; i++)
             {
                 System.Threading.Thread.Sleep(20);
-                Engine.Frame(0.02f);
-                GameGloble.myNetwork.Update();
+                Wait(GameGloble.myNetwork, 0.02f);
             }
         }
 
