@@ -151,8 +151,15 @@ namespace Game
         public GameNetwork()
         {
             this.netStatus = NetworkStatus.IsConnIdle;
-            // The client is built with "Unknown", because operatingSystem is only read from
-            // SystemInfo further down in this constructor.
+            operatingSystem = UnityEngine.SystemInfo.operatingSystem;
+            int index = operatingSystem.IndexOf('/');
+            if (index > 0)
+            {
+                // Cuts one character before the slash as well as the slash itself, so the space in
+                // front of '/' is dropped. A slash at index 0 is left in place because index must
+                // be positive.
+                operatingSystem = operatingSystem.Substring(0, index - 1);
+            }
             this.tcpClient = new MyTcpClient(this.operatingSystem);
             this.tcpClient.onProcessMessage += new MyNetwork.OnNotifyEventWithStatus(this.ProcessMessage);
             this.tcpClient.onConnected += new MyNetwork.OnNotifyEvent(this.OnConnected);
@@ -165,16 +172,6 @@ namespace Game
             // view data is dropped in AddViewMessage.
             this.baseMessageBuf = new PacketBuffer(65535);
             this.viewMessageBuf = new PacketBuffer(10240);
-
-            operatingSystem = UnityEngine.SystemInfo.operatingSystem;
-            int index = operatingSystem.IndexOf('/');
-            if (index > 0)
-            {
-                // Cuts one character before the slash as well as the slash itself, so the space in
-                // front of '/' is dropped. A slash at index 0 is left in place because index must
-                // be positive.
-                operatingSystem = operatingSystem.Substring(0, index - 1);
-            }
         }
 
         /// <summary>

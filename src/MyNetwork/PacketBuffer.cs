@@ -325,9 +325,12 @@ namespace MyNetwork
 			
 			for (int i = 4; i < Length; i++)
 			{
-				mBuffer[i] = (byte)(mBuffer[i] ^ keyByte[1]);i++;
-				mBuffer[i] = (byte)(mBuffer[i] ^ keyByte[3]);i++;
-				mBuffer[i] = (byte)(mBuffer[i] ^ keyByte[2]);i++;
+				mBuffer[i] = (byte)(mBuffer[i] ^ keyByte[1]);
+				if (++i >= Length) break;
+				mBuffer[i] = (byte)(mBuffer[i] ^ keyByte[3]);
+				if (++i >= Length) break;
+				mBuffer[i] = (byte)(mBuffer[i] ^ keyByte[2]);
+				if (++i >= Length) break;
 				mBuffer[i] = (byte)(mBuffer[i] ^ keyByte[0]);
 			}
 		}
