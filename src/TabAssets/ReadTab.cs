@@ -1,4 +1,4 @@
-// GameNetwork.2.cs imports these namespaces; nothing from them is used.
+// GameNetwork.DispatchAndLogin.cs imports these namespaces; nothing from them is used.
 namespace TabAssets.ReadTab
 {
 }
