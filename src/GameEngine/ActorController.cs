@@ -117,7 +117,7 @@ public string mSaveAttackAction2 = string.Empty;
             {
                 // 0 when no role is assigned yet.
                 if (mRole != null)
-                    return (byte)mRole.Type;
+                    return mRole.Type;
                 return 0;
             }
         }
@@ -132,8 +132,7 @@ public string mSaveAttackAction2 = string.Empty;
             {
                 // Decodes only the current slot: (stored ^ SpeedKey) / 1000. A speed of 3.5 is
                 // kept as 3500 ^ key and reads back as 3.5, so values carry three decimals.
-                float you = (float)((float)(mSpeedArray[NowSpeedArrayIndex] ^ SpeedKey) / (float)1000);
-                return you;
+                return (float)(mSpeedArray[NowSpeedArrayIndex] ^ SpeedKey) / 1000;
             }
             set
             {
@@ -1602,8 +1601,7 @@ public string mSaveAttackAction2 = string.Empty;
         public void TurnToPlayerFace()
         {
             // Fixed facing of 180 degrees in local space, independent of the current target.
-            Quaternion _Quaternion = Quaternion.Euler(new Vector3(0, 180, 0));
-            this.transform.localRotation = _Quaternion;
+            this.transform.localRotation = Quaternion.Euler(new Vector3(0, 180, 0));
         }
 
         /// <summary>
