@@ -2715,19 +2715,19 @@ public string mSaveAttackAction2 = string.Empty;
             // Only heroes within 85 count. With none, the distance stays at 100, beyond both
             // thresholds, so a sleeping monster stays asleep.
             ActorController HeroRangeActor = ActorManager.GetNearestHero(Position, 85.0f);
-            float sqrRangeFromHero = 100.0f;
+            float rangeFromHero = 100.0f;
             if (HeroRangeActor != null)
             {
                 // This holds the plain XZ distance, not its square, so it is compared directly
                 // with 85 and 65.
-                sqrRangeFromHero = MyGeometry.PosDistanceXZ(Position, HeroRangeActor.Position);
+                rangeFromHero = MyGeometry.PosDistanceXZ(Position, HeroRangeActor.Position);
             }
             switch (NeutralExtraAnimationState)
             {
                 case NeutralExtraAnimationType.None:
                     break;
                 case NeutralExtraAnimationType.ThreatAction:
-                    if(sqrRangeFromHero <= 85)
+                    if(rangeFromHero <= 85)
                     {
                         if ((role.ThreatAction.Length > 0) && Time.time >= LastDoThreatActionTime && !AnimationIsPlaying(role.ThreatAction))
                         {
@@ -2760,7 +2760,7 @@ public string mSaveAttackAction2 = string.Empty;
                     }
                     break;
                 case NeutralExtraAnimationType.SleepingAction:
-                    if (sqrRangeFromHero <= 65)
+                    if (rangeFromHero <= 65)
                     {
                         // Without an EndSleepAction clip, a monster stays asleep even when a hero
                         // is near.
