@@ -2247,7 +2247,7 @@ public string mSaveAttackAction2 = string.Empty;
             }
 			
 			AttackEffect = role.AttackEffect;
-            AttackEffect2 = role.AttackEffect2; ;
+            AttackEffect2 = role.AttackEffect2;
             AttackAnimationIndex = 0;
             
 			CapsuleCollider collider1 = currRoleModel.GetComponent<CapsuleCollider>();
