@@ -1360,7 +1360,7 @@ public string mSaveAttackAction2 = string.Empty;
             mTargetPos = Target;
             if (!GameRecorder.Playing && !Game.GameGloble.JudgMode)
             {
-                if (Sprinting = true) Sprinting = false;
+                if (Sprinting == true) Sprinting = false;
             }
             HasActionCatch = false;
             // During a free-move skill the unit walks without the run clip and turns only if the
