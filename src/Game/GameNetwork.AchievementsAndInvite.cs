@@ -16,7 +16,7 @@ namespace Game
         // @4 u8 count, then count records of u8 achievement (the id of the title it gives) and i32 progress.
         private void HandlePlayerAchievements()
         {
-            int offset = 4;
+            int offset = GameCommon.commMsgSize;
             byte count = netMessage.GetInt8(offset++);
             UIAchievementGlobal.Achievements.Clear();
             for (int i = 0; i < count; i++)
@@ -39,7 +39,7 @@ namespace Game
         // @4 i32 the player's achievement points.
         private void HandlePlayerAchievementValue()
         {
-            UIAchievementGlobal.AchievementValue = netMessage.GetInt32(4);
+            UIAchievementGlobal.AchievementValue = netMessage.GetInt32(GameCommon.commMsgSize);
             UIAchievementGlobal.UpdateAchievements();
         }
         #endregion
@@ -49,7 +49,7 @@ namespace Game
         // @4 u8 times the player shared the game.
         private void HandlePlayerShareInfo()
         {
-            UIPlayerGlobal.ShareCount = netMessage.GetInt8(4);
+            UIPlayerGlobal.ShareCount = netMessage.GetInt8(GameCommon.commMsgSize);
             UIPlayerGlobal.UpdateSpreadInfo();
         }
         #endregion

@@ -16,7 +16,7 @@ namespace Game
         // @4 byte holiday recharges made.
         private void HandleAwardLevelFlag()
         {
-            UIPayGlobal.HolidayPayCount = netMessage.GetInt8(4);
+            UIPayGlobal.HolidayPayCount = netMessage.GetInt8(GameCommon.commMsgSize);
             UIPayGlobal.UpdateHoliday();
         }
 
@@ -31,7 +31,7 @@ namespace Game
         // @4 result byte: 0 redeemed, 1 no such code, 2 code already used.
         private void HandlePlayerUseGiftCode()
         {
-            byte result = netMessage.GetInt8(4);
+            byte result = netMessage.GetInt8(GameCommon.commMsgSize);
             UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(3300 + result), null);
         }
 
@@ -65,7 +65,7 @@ namespace Game
         // @4 i32 mask: bit n is set while activity n is on.
         private void HandlePlayerActivelyFlag()
         {
-            UIPlayerGlobal.ActivelyFlag = netMessage.GetInt32(4);
+            UIPlayerGlobal.ActivelyFlag = netMessage.GetInt32(GameCommon.commMsgSize);
             UIPlayerGlobal.UpdateActively();
         }
 
@@ -84,7 +84,7 @@ namespace Game
         // @4 result byte: 0 reward taken, else refused.
         private void HandlePlayerTakeActivelyAward()
         {
-            byte result = netMessage.GetInt8(4);
+            byte result = netMessage.GetInt8(GameCommon.commMsgSize);
             UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(result == 0 ? 3303 : 3304), null);
             UIPlayerGlobal.UpdateActively();
         }
@@ -92,7 +92,7 @@ namespace Game
         // @4 the official activity's text, UTF-8 to the end of the message.
         private void HnadleHallActivityInfo()
         {
-            UIGlobal.HallActivityInfo = netMessage.GetString(4, netMessage.msgSize() - 4);
+            UIGlobal.HallActivityInfo = netMessage.GetString(GameCommon.commMsgSize, netMessage.msgSize() - GameCommon.commMsgSize);
             UIGlobal.ShowHallActivityInfo();
         }
 

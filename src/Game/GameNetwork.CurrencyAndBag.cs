@@ -16,21 +16,21 @@ namespace Game
         // @4 i32 gold the player got.
         private void HandlePlayerAddGold()
         {
-            GameGloble.PlayerInfo.Gold += netMessage.GetInt32(4);
+            GameGloble.PlayerInfo.Gold += netMessage.GetInt32(GameCommon.commMsgSize);
             UIPlayerGlobal.UpdatePlayerGold();
         }
 
         // @4 i32 gold the player spent.
         private void HandlePlayerDecGold()
         {
-            GameGloble.PlayerInfo.Gold -= netMessage.GetInt32(4);
+            GameGloble.PlayerInfo.Gold -= netMessage.GetInt32(GameCommon.commMsgSize);
             UIPlayerGlobal.UpdatePlayerGold();
         }
 
         // @4 u8 count, then count records of u16 item id and u16 count: the whole bag.
         private void HandlePlayerBagItems()
         {
-            int offset = 4;
+            int offset = GameCommon.commMsgSize;
             byte count = netMessage.GetInt8(offset++);
             UIPlayerGlobal.BagItems.Clear();
             for (int i = 0; i < count; i++)
@@ -54,7 +54,7 @@ namespace Game
         // @4 u16 id of the item that leaves the bag.
         private void HandlePlayerItemDec()
         {
-            UIPlayerGlobal.BagItems.Remove((ushort)netMessage.GetInt16(4));
+            UIPlayerGlobal.BagItems.Remove((ushort)netMessage.GetInt16(GameCommon.commMsgSize));
             UIPlayerGlobal.UpdateBag();
         }
 
@@ -68,7 +68,7 @@ namespace Game
         // @4 u8 count, then count records of u16 item id and u16 count added.
         private void HandlePlayerItemAddMulti()
         {
-            int offset = 4;
+            int offset = GameCommon.commMsgSize;
             byte count = netMessage.GetInt8(offset++);
             for (int i = 0; i < count; i++)
             {
@@ -84,14 +84,14 @@ namespace Game
         // @4 u32 flags: bit N is set once one-time item or feature N is used.
         private void HandlePlayerOnceItemFlags()
         {
-            UIPlayerGlobal.OnceItemFlags = (uint)netMessage.GetInt32(4);
+            UIPlayerGlobal.OnceItemFlags = (uint)netMessage.GetInt32(GameCommon.commMsgSize);
             UIPlayerGlobal.UpdateBag();
         }
 
         // @4 u8 N: one-time item or feature N is now used.
         private void HandlePlayerOnceItemFlag()
         {
-            UIPlayerGlobal.OnceItemFlags |= 1u << netMessage.GetInt8(4);
+            UIPlayerGlobal.OnceItemFlags |= 1u << netMessage.GetInt8(GameCommon.commMsgSize);
             UIPlayerGlobal.UpdateBag();
         }
         #endregion

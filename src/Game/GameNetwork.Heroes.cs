@@ -22,7 +22,7 @@ namespace Game
         // @4 i32 price of a random hero.
         private void HandleRandomHeroFee()
         {
-            UIRoomGlobal.RandomHeroMoney = netMessage.GetInt32(4);
+            UIRoomGlobal.RandomHeroMoney = netMessage.GetInt32(GameCommon.commMsgSize);
             UIRoomGlobal.GameUpdateRandomHeroMoney();
         }
 
@@ -50,7 +50,7 @@ namespace Game
         {
             Array.Clear(UIRoomGlobal.FreeHeros, 0, UIRoomGlobal.FreeHeros.Length);
             Array.Clear(UIRoomGlobal.BuyHeros, 0, UIRoomGlobal.BuyHeros.Length);
-            int offset = 4;
+            int offset = GameCommon.commMsgSize;
             int count = netMessage.GetInt8(offset++);
             for (int i = 0; i < count; i++)
                 UIRoomGlobal.FreeHeros[netMessage.GetInt8(offset++)] = 1;
@@ -127,7 +127,7 @@ namespace Game
         // @4 u16 ID of a hero given to the player.
         private void HandlePlayerAddHero()
         {
-            UIRoomGlobal.BuyHeros[(ushort)netMessage.GetInt16(4)] = 1;
+            UIRoomGlobal.BuyHeros[(ushort)netMessage.GetInt16(GameCommon.commMsgSize)] = 1;
             UpdatePlayerCanChooseHero();
             UIRoomGlobal.GameUpdateHeroPool();
         }
@@ -135,7 +135,7 @@ namespace Game
         // @4 u16 ID of a weapon given to the player.
         private void HandlePlayerAddWeapon()
         {
-            UIRoomGlobal.BuyWeapons.Add((ushort)netMessage.GetInt16(4));
+            UIRoomGlobal.BuyWeapons.Add((ushort)netMessage.GetInt16(GameCommon.commMsgSize));
             UIRoomGlobal.GameUpdateWeapons();
         }
         #endregion

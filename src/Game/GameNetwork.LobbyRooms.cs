@@ -16,7 +16,7 @@ namespace Game
         // @4 result: 0 created (MSG_ROOM_DATA follows), else refused.
         private void HandleCreateRoom()
         {
-            if (netMessage.GetInt8(4) != 0)
+            if (netMessage.GetInt8(GameCommon.commMsgSize) != 0)
                 UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(3050));
         }
 
@@ -35,7 +35,7 @@ namespace Game
         // @4 name (19) of a player asking into the own room; the answer goes back as name + yes/no byte.
         private void HandleApplyEnterRoom()
         {
-            string applicant = netMessage.GetDelphiStringByUTF8(4);
+            string applicant = netMessage.GetDelphiStringByUTF8(GameCommon.commMsgSize);
             UIGlobal.GameShowmessageBarInfo(theMessageType.Ask, string.Format(UIGlobal.GetMessageStr(3052), applicant), agree =>
                 SendPlayerNameByteMessage(applicant, (byte)(agree ? 1 : 0), (ushort)CS.CSMessageType.MSG_APPLY_ENTER_ROOM));
         }
@@ -43,13 +43,13 @@ namespace Game
         // @4 u16 ID of the friend's room, which this client then enters.
         private void HandleEnterFriendRoom()
         {
-            SendEnterRoom((ushort)netMessage.GetInt16(4));
+            SendEnterRoom((ushort)netMessage.GetInt16(GameCommon.commMsgSize));
         }
 
         // @4 u16 room ID; the password screen sends it back with SendEnterRoomEx.
         private void HandleRoomNeedPassword()
         {
-            UIRoomGlobal.PasswordRoomID = (ushort)netMessage.GetInt16(4);
+            UIRoomGlobal.PasswordRoomID = (ushort)netMessage.GetInt16(GameCommon.commMsgSize);
             UIRoomGlobal.GameShowRoomPassword();
         }
 
@@ -77,7 +77,7 @@ namespace Game
         // @4 seat (1-based) of the player who left.
         private void HandlePlayerLeaveRoom()
         {
-            int posIndex = netMessage.GetInt8(4) - 1;
+            int posIndex = netMessage.GetInt8(GameCommon.commMsgSize) - 1;
             if (posIndex >= 0 && posIndex < maxConnectCount)
             {
                 UIRoomGlobal.roomPlayers[posIndex].Active = false;
@@ -89,14 +89,14 @@ namespace Game
         // @4 new owner's name (19).
         private void HandleRoomOwnerChange()
         {
-            UIRoomGlobal.RoomOwner = netMessage.GetDelphiStringByUTF8(4);
+            UIRoomGlobal.RoomOwner = netMessage.GetDelphiStringByUTF8(GameCommon.commMsgSize);
             UIRoomGlobal.GameRefreshRoomPlayersInfo();
         }
 
         // @4 seat (1-based) + AI level << 4, as SendAddAI packs it; the name is the text of the level as in MSG_ROOM_DATA.
         private void HandleAddAI()
         {
-            int sideSeat = netMessage.GetInt8(4) - 1;
+            int sideSeat = netMessage.GetInt8(GameCommon.commMsgSize) - 1;
             int level = sideSeat >> 4;
             sideSeat &= 0xF;
             UIRoomGlobal.roomPlayers[sideSeat].IsAI = true;
@@ -126,21 +126,21 @@ namespace Game
         // @4 seat (1-based) of the player now ready (state 1).
         private void HandlePlayerReady()
         {
-            UIRoomGlobal.roomPlayers[netMessage.GetInt8(4) - 1].State = 1;
+            UIRoomGlobal.roomPlayers[netMessage.GetInt8(GameCommon.commMsgSize) - 1].State = 1;
             UIRoomGlobal.GameRefreshRoomPlayersInfo();
         }
 
         // @4 seat (1-based) of the player no longer ready (state 0).
         private void HandlePlayerCancelReady()
         {
-            UIRoomGlobal.roomPlayers[netMessage.GetInt8(4) - 1].State = 0;
+            UIRoomGlobal.roomPlayers[netMessage.GetInt8(GameCommon.commMsgSize) - 1].State = 0;
             UIRoomGlobal.GameRefreshRoomPlayersInfo();
         }
 
         // @4 seconds left to choose.
         private void HandleReadyTime()
         {
-            UIRoomGlobal.ReadyTime = netMessage.GetInt8(4);
+            UIRoomGlobal.ReadyTime = netMessage.GetInt8(GameCommon.commMsgSize);
             UIRoomGlobal.GameUpdateReadyTime();
         }
         #endregion

@@ -16,7 +16,7 @@ namespace Game
         // @4 u16 item id of the prize drawn.
         private void HandlePlayerLotteryAward()
         {
-            UIPlayerGlobal.LotteryAward = (ushort)netMessage.GetInt16(4);
+            UIPlayerGlobal.LotteryAward = (ushort)netMessage.GetInt16(GameCommon.commMsgSize);
             UIPlayerGlobal.ShowLotteryAward();
         }
 
@@ -35,7 +35,7 @@ namespace Game
         // @4 i32 draws the player holds.
         private void HandleUpdateLotteryCount()
         {
-            UIPlayerGlobal.LotteryCount = netMessage.GetInt32(4);
+            UIPlayerGlobal.LotteryCount = netMessage.GetInt32(GameCommon.commMsgSize);
             UIPlayerGlobal.UpdateLottery();
         }
         #endregion

@@ -16,7 +16,7 @@ namespace Game
         // @4 u8 count, then count records of u16 stone id and u16 count: the whole stone bag.
         private void HandlePlayerMagicStoneBag()
         {
-            int offset = 4;
+            int offset = GameCommon.commMsgSize;
             byte count = netMessage.GetInt8(offset++);
             UIPlayerGlobal.MagicStones.Clear();
             for (int i = 0; i < count; i++)
@@ -30,7 +30,7 @@ namespace Game
         // @4 u8 count, then count slates: UTF-8 name in a 19-byte field, six u16 stone ids (0 for an empty place).
         private void HandlePlayerMagicSlates()
         {
-            int offset = 4;
+            int offset = GameCommon.commMsgSize;
             byte count = netMessage.GetInt8(offset++);
             UIPlayerGlobal.MagicSlates.Clear();
             for (int i = 0; i < count; i++)
@@ -51,7 +51,7 @@ namespace Game
         // @4 u8 result: 0 composed (the new stone comes as MSG_REQ_S2C_MS_ADD), else failed.
         private void HandlePlayerComposeMagicStone()
         {
-            int id = netMessage.GetInt8(4) == 0 ? 3250 : 3251;
+            int id = netMessage.GetInt8(GameCommon.commMsgSize) == 0 ? 3250 : 3251;
             UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(id), null);
         }
 
@@ -75,7 +75,7 @@ namespace Game
         // @4 u8 index of the slate in use.
         private void HandlePlayerSelectedMagicSlate()
         {
-            UIPlayerGlobal.SelectedMagicSlate = netMessage.GetInt8(4);
+            UIPlayerGlobal.SelectedMagicSlate = netMessage.GetInt8(GameCommon.commMsgSize);
             UIPlayerGlobal.UpdateMagicStone();
         }
 

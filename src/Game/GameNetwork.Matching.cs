@@ -16,7 +16,7 @@ namespace Game
         // @4 matching type: the answer to SendMatchingGame, this client now waits in the queue.
         private void HandleRequestMatching()
         {
-            UIMatchGlobal.MatchingType = netMessage.GetInt8(4);
+            UIMatchGlobal.MatchingType = netMessage.GetInt8(GameCommon.commMsgSize);
             UIGlobal.IsMatching = true;
             UIMatchGlobal.GameUpdateMatching();
         }
@@ -39,7 +39,7 @@ namespace Game
         // @4 number of players gathered for the match.
         private void HandleMatchingCount()
         {
-            UIMatchGlobal.MatchingCount = netMessage.GetInt8(4);
+            UIMatchGlobal.MatchingCount = netMessage.GetInt8(GameCommon.commMsgSize);
             UIMatchGlobal.GameUpdateMatching();
         }
         #endregion

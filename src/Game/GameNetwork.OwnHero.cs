@@ -16,7 +16,7 @@ namespace Game
         // @4 the own hero's gold (i32).
         private void HandleActorGold()
         {
-            UIHeroGlobal.Gold = netMessage.GetInt32(4);
+            UIHeroGlobal.Gold = netMessage.GetInt32(GameCommon.commMsgSize);
             if (OnGetMoney != null)
             {
                 OnGetMoney(UIHeroGlobal.Gold);
@@ -36,7 +36,7 @@ namespace Game
         {
             if (GameGloble.MainActor != null)
             {
-                GameGloble.MainActor.Level = netMessage.GetInt8(4);
+                GameGloble.MainActor.Level = netMessage.GetInt8(GameCommon.commMsgSize);
             }
             UIHeroGlobal.GameRefreshHeroInfo();
         }
@@ -65,7 +65,7 @@ namespace Game
         // @4 seconds until the own hero revives (u16).
         private void HandleActorRevivalTime()
         {
-            UIGlobal.MainActorReviveTime.MaxCDTime = (ushort)netMessage.GetInt16(4);
+            UIGlobal.MainActorReviveTime.MaxCDTime = (ushort)netMessage.GetInt16(GameCommon.commMsgSize);
             UIGlobal.MainActorReviveTime.CurrCDTime = UIGlobal.MainActorReviveTime.MaxCDTime;
             UIGlobal.GameRefreshPlayerReviveTime(true);
         }
@@ -85,7 +85,7 @@ namespace Game
         {
             for (int i = 0; i < UIGloble.SKILLS_COUNT; i++)
             {
-                SetHeroSkill(i, (ushort)netMessage.GetInt16(4 + i * 2));
+                SetHeroSkill(i, (ushort)netMessage.GetInt16(GameCommon.commMsgSize + i * 2));
             }
             UIHeroGlobal.GameRefreshHeroSkills();
         }
@@ -111,7 +111,7 @@ namespace Game
         {
             for (int i = 0; i < UIGloble.SELECTED_SKILLS_COUNT; i++)
             {
-                SetHeroSkill(UIGloble.FIXED_SKILLS_COUNT + i, SummonSkills.GetSummonSkillIconID(netMessage.GetInt8(4 + i)));
+                SetHeroSkill(UIGloble.FIXED_SKILLS_COUNT + i, SummonSkills.GetSummonSkillIconID(netMessage.GetInt8(GameCommon.commMsgSize + i)));
             }
             UIHeroGlobal.GameRefreshHeroSkills();
         }
@@ -140,7 +140,7 @@ namespace Game
         // @4 bag slot whose item is taken out (used up or sold).
         private void HandleTakeItem()
         {
-            UIHeroGlobal.Bag[netMessage.GetInt8(4)] = 0;
+            UIHeroGlobal.Bag[netMessage.GetInt8(GameCommon.commMsgSize)] = 0;
             UIHeroGlobal.GameRefreshHeroBag();
         }
 
@@ -166,7 +166,7 @@ namespace Game
         {
             for (int i = 0; i < UIGloble.BAG_VOLUME; i++)
             {
-                UIHeroGlobal.Bag[i] = (ushort)netMessage.GetInt16(4 + i * 2);
+                UIHeroGlobal.Bag[i] = (ushort)netMessage.GetInt16(GameCommon.commMsgSize + i * 2);
             }
             UIHeroGlobal.GameRefreshHeroBag();
         }
@@ -174,7 +174,7 @@ namespace Game
         // @4 1 while the shop and the bag can be used.
         private void HandleActorBuyFlag()
         {
-            UIHeroGlobal.CanBuy = netMessage.GetInt8(4) != 0;
+            UIHeroGlobal.CanBuy = netMessage.GetInt8(GameCommon.commMsgSize) != 0;
             UIHeroGlobal.GameRefreshHeroBag();
         }
 
@@ -190,7 +190,7 @@ namespace Game
         {
             for (int i = 0; i < UIHeroGlobal.Stones.Length; i++)
             {
-                UIHeroGlobal.Stones[i] = (ushort)netMessage.GetInt16(4 + i * 2);
+                UIHeroGlobal.Stones[i] = (ushort)netMessage.GetInt16(GameCommon.commMsgSize + i * 2);
             }
             UIHeroGlobal.GameRefreshHeroInfo();
         }

@@ -27,7 +27,7 @@ namespace Game
         private void HandleCopyCampAce()
         {
             KillInfo killInfo = new KillInfo();
-            killInfo.HeroSide = netMessage.GetInt8(4) == GameGloble.ActorData.Camp ? 0 : 1;
+            killInfo.HeroSide = netMessage.GetInt8(GameCommon.commMsgSize) == GameGloble.ActorData.Camp ? 0 : 1;
             killInfo.KillInfoType = FightKillInfoType.Fight_CampAceInfo;
             String ace = String.Format(UIGlobal.GetMessageStr(3120), killInfo.HeroSide == 0 ? "[08E103]" : "[F23530]",
                 UIGlobal.GetMessageStr(killInfo.HeroSide == 0 ? 2403 : 2404));
@@ -38,7 +38,7 @@ namespace Game
         // @4 the notice, UTF-8 text to the end of the packet: a line in the fight chat.
         private void HandleCopyNotifyMessage()
         {
-            UIGlobal.UIRoomGlobal.ChatInfo.Add(UIService.TxtAddChannel(netMessage.GetString(4, netMessage.msgSize() - 4), SCType.SC_Map));
+            UIGlobal.UIRoomGlobal.ChatInfo.Add(UIService.TxtAddChannel(netMessage.GetString(GameCommon.commMsgSize, netMessage.msgSize() - GameCommon.commMsgSize), SCType.SC_Map));
             UIGlobal.GameRefreshFightingChatInfo();
         }
 

@@ -16,7 +16,7 @@ namespace Game
         // @4 u8 page count, then each page: u8 count, then count records of u16 talent id and u8 level.
         private void HandlePlayerTalents()
         {
-            int offset = 4;
+            int offset = GameCommon.commMsgSize;
             byte pageCount = netMessage.GetInt8(offset++);
             UIPlayerGlobal.TalentPages.Clear();
             for (int i = 0; i < pageCount; i++)
@@ -43,14 +43,14 @@ namespace Game
         // @4 u8 index of the page in use.
         private void HandlePlayerTalentSelected()
         {
-            UIPlayerGlobal.SelectedTalentPage = netMessage.GetInt8(4);
+            UIPlayerGlobal.SelectedTalentPage = netMessage.GetInt8(GameCommon.commMsgSize);
             UIPlayerGlobal.UpdateTalents();
         }
 
         // @4 u8 pages the player owns; new pages come empty.
         private void HandlePlayerTalentPageCount()
         {
-            byte count = netMessage.GetInt8(4);
+            byte count = netMessage.GetInt8(GameCommon.commMsgSize);
             while (UIPlayerGlobal.TalentPages.Count < count)
                 UIPlayerGlobal.TalentPages.Add(new Dictionary<ushort, byte>());
             UIPlayerGlobal.UpdateTalents();

@@ -16,7 +16,7 @@ namespace Game
         // @4 u8 count, then count records of u16 task id, u16 progress and u8 1 when locked.
         private void HandleTaskList()
         {
-            int offset = 4;
+            int offset = GameCommon.commMsgSize;
             byte count = netMessage.GetInt8(offset++);
             UIPlayerGlobal.Tasks.Clear();
             UIPlayerGlobal.LockedTasks.Clear();
@@ -34,7 +34,7 @@ namespace Game
         // @4 u16 task whose reward was taken: it leaves the list; the notice takes its text and reward from the task table.
         private void HandleTaskReward()
         {
-            ushort taskID = (ushort)netMessage.GetInt16(4);
+            ushort taskID = (ushort)netMessage.GetInt16(GameCommon.commMsgSize);
             TyTask task = TaskDesList.FindTask(taskID);
             UIPlayerGlobal.Tasks.Remove(taskID);
             UIPlayerGlobal.LockedTasks.Remove(taskID);
@@ -46,14 +46,14 @@ namespace Game
         // @4 u16 task the player locked.
         private void HandleTaskLock()
         {
-            UIPlayerGlobal.LockedTasks.Add((ushort)netMessage.GetInt16(4));
+            UIPlayerGlobal.LockedTasks.Add((ushort)netMessage.GetInt16(GameCommon.commMsgSize));
             UIPlayerGlobal.UpdateTasks();
         }
 
         // @4 u16 task the player unlocked.
         private void HandleCancelTaskLock()
         {
-            UIPlayerGlobal.LockedTasks.Remove((ushort)netMessage.GetInt16(4));
+            UIPlayerGlobal.LockedTasks.Remove((ushort)netMessage.GetInt16(GameCommon.commMsgSize));
             UIPlayerGlobal.UpdateTasks();
         }
         #endregion

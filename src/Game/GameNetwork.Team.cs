@@ -16,7 +16,7 @@ namespace Game
         // @4 result: 0 the team is made (MSG_TEAM_INFO follows), else refused.
         private void HandleTeamApplyResult()
         {
-            if (netMessage.GetInt8(4) != 0)
+            if (netMessage.GetInt8(GameCommon.commMsgSize) != 0)
                 UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(3056));
         }
 
@@ -33,7 +33,7 @@ namespace Game
         // @4 inviter name (19); the answer goes back as name + yes/no byte.
         private void HandleInviteTeam()
         {
-            string inviter = netMessage.GetDelphiStringByUTF8(4);
+            string inviter = netMessage.GetDelphiStringByUTF8(GameCommon.commMsgSize);
             UIGlobal.GameShowmessageBarInfo(theMessageType.Ask, string.Format(UIGlobal.GetMessageStr(3057), inviter), agree =>
                 SendPlayerNameByteMessage(inviter, (byte)(agree ? 1 : 0), (ushort)CS.CSMessageType.MSG_INVITE_TEAM));
         }
@@ -41,7 +41,7 @@ namespace Game
         // @4 name (19) of the player who refused.
         private void HandleRefuseTeam()
         {
-            UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, string.Format(UIGlobal.GetMessageStr(3058), netMessage.GetDelphiStringByUTF8(4)));
+            UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, string.Format(UIGlobal.GetMessageStr(3058), netMessage.GetDelphiStringByUTF8(GameCommon.commMsgSize)));
         }
 
         // No payload.
@@ -55,7 +55,7 @@ namespace Game
         // @4 name (19) of the player who cannot join.
         private void HandlePlayerCannotJoinTeam()
         {
-            UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, string.Format(UIGlobal.GetMessageStr(3060), netMessage.GetDelphiStringByUTF8(4)));
+            UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, string.Format(UIGlobal.GetMessageStr(3060), netMessage.GetDelphiStringByUTF8(GameCommon.commMsgSize)));
         }
         #endregion
     }

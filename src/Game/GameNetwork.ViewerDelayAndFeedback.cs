@@ -70,14 +70,14 @@ namespace Game
         // @4 result byte: 0 feedback received, else refused.
         private void HandleHallFeedback()
         {
-            byte result = netMessage.GetInt8(4);
+            byte result = netMessage.GetInt8(GameCommon.commMsgSize);
             UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(result == 0 ? 3305 : 3306), null);
         }
 
         // @4 i32 mask: bit n is set while hall feature n is closed.
         private void HandleCloseFlag()
         {
-            UIGlobal.HallCloseFlag = netMessage.GetInt32(4);
+            UIGlobal.HallCloseFlag = netMessage.GetInt32(GameCommon.commMsgSize);
             UIGlobal.UpdateHallCloseFlag();
         }
         #endregion
