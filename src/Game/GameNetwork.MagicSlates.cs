@@ -51,8 +51,7 @@ namespace Game
         // @4 u8 result: 0 composed (the new stone comes as MSG_REQ_S2C_MS_ADD), else failed.
         private void HandlePlayerComposeMagicStone()
         {
-            int id = netMessage.GetInt8(GameCommon.commMsgSize) == 0 ? 3250 : 3251;
-            UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(id), null);
+            UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(netMessage.GetInt8(GameCommon.commMsgSize) == 0 ? 3250 : 3251), null);
         }
 
         // @4 u16 stone id, @6 u16 count added.

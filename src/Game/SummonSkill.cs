@@ -58,7 +58,7 @@ namespace Game
         public static ushort GetSummonSkillIconID(byte index)
         {
             TySummonSkill skill = null;
-            summonSkills.TryGetValue((int)index, out skill);
+            summonSkills.TryGetValue(index, out skill);
             if (skill != null)
             {
                 return skill.SkillID;
