@@ -67,7 +67,7 @@ namespace Game
         {
             PacketBuffer buffer = new PacketBuffer((UInt16)32);
             buffer.AddBytes(BitConverter.GetBytes((UInt16)25));
-            buffer.AddBytes(BitConverter.GetBytes((UInt16)43));
+            buffer.AddBytes(BitConverter.GetBytes((UInt16)CS.CSMessageType.MSG_SMS_COUNT));
             buffer.AddDelphiString(account, 20);
             tcpClient.Send(buffer);
         }
@@ -80,7 +80,7 @@ namespace Game
 
             PacketBuffer buffer = new PacketBuffer((UInt16)64);
             buffer.AddBytes(BitConverter.GetBytes((UInt16)62));
-            buffer.AddBytes(BitConverter.GetBytes((UInt16)41));
+            buffer.AddBytes(BitConverter.GetBytes((UInt16)CS.CSMessageType.MSG_CHANGEPSW_USEBINDPHONE));
             buffer.AddDelphiString(account, 20);
             buffer.AddDelphiString(phone, 20);
             buffer.AddMD5String(newPW);
