@@ -122,10 +122,10 @@ namespace GUIGlobal
         }
 
         public static Action<byte, byte, byte> OnUpdateChangeHeroScene;
-        public static void GameUpdateChangeHeroScene(byte replyButton, byte a, byte requestButton)
+        public static void GameUpdateChangeHeroScene(byte replyButton, byte isRequest, byte requestButton)
         {
             if (OnUpdateChangeHeroScene != null)
-                OnUpdateChangeHeroScene(replyButton, a, requestButton);
+                OnUpdateChangeHeroScene(replyButton, isRequest, requestButton);
         }
 
         public static NormalEvent OnRefreshRoomPlayersInfo;
