@@ -14,7 +14,7 @@ namespace Client.Tests
     // Battle start and loading, and the actors that the server's object messages drive.
     public class BattleTests
     {
-        // Offline, tables loaded, a recording playing for the player "Me" (the recorder is not written yet).
+        // Offline, tables loaded, a recording playing for the player "Me".
         private static GameNetwork Battle()
         {
             GameNetwork net = Offline.StartBattle();
