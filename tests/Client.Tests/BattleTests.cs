@@ -19,7 +19,7 @@ namespace Client.Tests
         {
             GameNetwork net = Offline.StartBattle();
             GameRecorder.Playing = true;
-            GameRecorder.NowVideoVersion = 3;
+            GameRecorder.NowVideoVersion = GameRecorder.VideoVersion;
             GameRecorder.VideoPlayerName = "Me";
             return net;
         }
@@ -329,14 +329,14 @@ namespace Client.Tests
                 }
             }
 
-            // The room, then the start; true once the fight has loaded and the server heard 1200.
+            // The room, then the start; true once the fight has loaded and the server heard the ready message.
             private bool StartGame()
             {
-                int ready = program.Count(1200);
+                int ready = program.Count((ushort)SocketCmd.PLAYER_READYGLOBAL);
                 GUIConsole.LoadedScenes.Clear();
                 program.Net.AddMessage(LobbyTests.Room(CSMessageType.MSG_ROOM_DATA).ToArray());
                 program.Net.AddMessage(Start().ToArray());
-                return program.RunUntil(() => program.Count(1200) > ready);
+                return program.RunUntil(() => program.Count((ushort)SocketCmd.PLAYER_READYGLOBAL) > ready);
             }
 
             // The own hero 7 at x.
@@ -411,7 +411,7 @@ namespace Client.Tests
                     Assert.True(program.RunUntil(() => program.Net.LoginPassed));
 
                     // A single game after the replay: nothing goes to the server.
-                    int ready = program.Count(1200);
+                    int ready = program.Count((ushort)SocketCmd.PLAYER_READYGLOBAL);
                     program.Net.PlaySingleGame();
                     GUIConsole.LoadedScenes.Clear();
                     try
@@ -420,7 +420,7 @@ namespace Client.Tests
                         program.Net.AddMessage(new Msg(CSMessageType.MSG_S2C_ACTOR_GAMEDAT).Byte(1).ToArray());
                         Assert.True(program.RunUntil(() => GUIConsole.SceneLoaded("UIFightingScene")));
                         Assert.Equal(GameState.GAME_WAIT, GameGloble.gameState);
-                        Assert.Equal(ready, program.Count(1200));
+                        Assert.Equal(ready, program.Count((ushort)SocketCmd.PLAYER_READYGLOBAL));
                     }
                     finally
                     {

@@ -17,7 +17,7 @@ namespace Client.Tests
         {
             GameNetwork net = Offline.StartBattle();
             GameRecorder.Playing = true;
-            GameRecorder.NowVideoVersion = 3;
+            GameRecorder.NowVideoVersion = GameRecorder.VideoVersion;
             GameRecorder.VideoPlayerName = "Me";
             Msg start = new Msg(CSMessageType.MSG_START_GAME).Byte(1).Byte(4);
             string[] names = { "Me", "Foe", "Ally", "Last" };
@@ -111,7 +111,7 @@ namespace Client.Tests
                 foreach (int player in new[] { 12, 1 })
                 {
                     score.Byte(player).Byte(4).Byte(1).Byte(5).Byte(2).Word(0);
-                    for (int i = 0; i < 6; i++)
+                    for (int i = 0; i < UIGloble.EQUIPMENTS_VOLUME; i++)
                         score.Word(0);
                 }
                 Offline.Feed(net, score);
