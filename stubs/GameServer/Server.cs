@@ -11,6 +11,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using CS;
+using Game;
 using MyNetwork;
 
 namespace GameServer
@@ -119,7 +120,7 @@ namespace GameServer
                 {
                     IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
                     byte[] packet = udp.Receive(ref from);
-                    if (packet.Length < 4)
+                    if (packet.Length < GameCommon.commMsgSize)
                         continue;
                     ushort id = BitConverter.ToUInt16(packet, 2);
                     Console.WriteLine("received udp " + id + " (" + packet.Length + " bytes)");
@@ -172,11 +173,11 @@ namespace GameServer
                 {
                     byte[] packet = new byte[BitConverter.ToUInt16(header, 0)];
                     header.CopyTo(packet, 0);
-                    if (packet.Length < 4 || !Read(client, packet, 2, packet.Length - 2))
+                    if (packet.Length < GameCommon.commMsgSize || !Read(client, packet, 2, packet.Length - 2))
                         break;
                     ushort id = BitConverter.ToUInt16(packet, 2);
                     Console.WriteLine("received " + id + " (" + packet.Length + " bytes)");
-                    if (id == 19)
+                    if (id == (ushort)CSMessageType.MSG_HANDSHAKE)
                     {
                         // Handshake: a new key, encrypted, in 5 bytes at offset 4.
                         key = (uint)random.Next(1, int.MaxValue);
@@ -184,7 +185,7 @@ namespace GameServer
                         BitConverter.GetBytes(key).CopyTo(keyData, 0);
                         Send(client, (ushort)CSMessageType.MSG_HANDSHAKE, crypt.Decrypt(keyData));
                     }
-                    else if (id == 21)
+                    else if (id == (ushort)CSMessageType.MSG_LOGIN_VERIFY)
                     {
                         packet = Decrypt(packet, key);
                         byte result = Login(packet);
@@ -200,10 +201,10 @@ namespace GameServer
                     else if (id == 20)
                     {
                         // The device info comes XORed with 0xFF.
-                        for (int i = 4; i < packet.Length; i++)
+                        for (int i = GameCommon.commMsgSize; i < packet.Length; i++)
                             packet[i] ^= 0xFF;
                     }
-                    else if (id == 3)
+                    else if (id == (ushort)CSMessageType.MSG_HEART_BEAT_ACTION_S)
                         client.Send(packet);
                     else if (id == (ushort)CSMessageType.MSG_CT_T_SYC)
                         SendSync(client, syncKey, 0);
