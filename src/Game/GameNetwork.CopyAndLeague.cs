@@ -13,7 +13,7 @@ namespace Game
     {
         /// <summary>
         /// Reads the game time, countdown and each player's level and object ID. Player IDs arrive
-        /// 1-based and are stored at index ID-1, so 0 and values above maxConnectCount are ignored.
+        /// 1-based and are stored at index ID-1, so 0 and values above PLAYERS_MAX_COUNT are ignored.
         /// </summary>
         void HandleCopyActorsID()
         {
@@ -46,7 +46,7 @@ namespace Game
                 int objId = netMessage.GetInt32(offset);
                 offset += 4;
 
-                if (playerId > 0 && playerId <= maxConnectCount)
+                if (playerId > 0 && playerId <= UIGloble.PLAYERS_MAX_COUNT)
                 {
                     playerId -= 1;
                     AllPlayersInfo info = UIGlobal.allPlayerInfo[playerId];
@@ -272,7 +272,7 @@ namespace Game
         void HandleActorLeave()
         {
             int playerId = netMessage.GetInt8(GameCommon.commMsgSize);
-            if (playerId > 0 && playerId <= maxConnectCount)
+            if (playerId > 0 && playerId <= UIGloble.PLAYERS_MAX_COUNT)
             {
                 AllPlayersInfo info = UIGlobal.GetAllPlayersInfo(playerId);
                 if (info != null)
@@ -313,7 +313,7 @@ namespace Game
         void HandleActorReLogon()
         {
             int playerId = netMessage.GetInt8(GameCommon.commMsgSize);
-            if (playerId > 0 && playerId <= maxConnectCount)
+            if (playerId > 0 && playerId <= UIGloble.PLAYERS_MAX_COUNT)
             {
                 AllPlayersInfo info = UIGlobal.GetAllPlayersInfo(playerId);
                 if (info != null)
@@ -354,7 +354,7 @@ namespace Game
         void HandleCopySurrenderStart()
         {
             int playerId = netMessage.GetInt8(GameCommon.commMsgSize) - 1;
-            if (playerId >= 0 && playerId < maxConnectCount && UIGlobal.allPlayerInfo[playerId] != null)
+            if (playerId >= 0 && playerId < UIGloble.PLAYERS_MAX_COUNT && UIGlobal.allPlayerInfo[playerId] != null)
             {
                 String heroNameface = UIGlobal.allPlayerInfo[playerId].HeroName + "(" + UIGlobal.allPlayerInfo[playerId].FaceName + ")";
                 String color;

@@ -282,7 +282,7 @@ namespace Game
 				UIPlayerGlobal.MainPlayerState = PlayerState.Game;
 			}
 			
-			for(int i=0; i<maxConnectCount; i++)
+			for(int i=0; i<UIGloble.PLAYERS_MAX_COUNT; i++)
 			{
 				UIGlobal.allPlayerInfoUI[i] = null;
 			}
@@ -387,9 +387,9 @@ namespace Game
                     isAI = false;
                 }
 
-				// Seats from the server are 1-based; anything outside 1..maxConnectCount is logged
+				// Seats from the server are 1-based; anything outside 1..PLAYERS_MAX_COUNT is logged
 				// and skipped, so it never indexes the arrays.
-				if(order > 0 && order <= maxConnectCount)
+				if(order > 0 && order <= UIGloble.PLAYERS_MAX_COUNT)
 				{
 					order--;
 					
@@ -469,7 +469,7 @@ namespace Game
             if (GameGloble.RoomSeatID > 0 && GameGloble.RoomSeatID % 2 == 0) 
             {
                 AllPlayersInfo tempPlayerInfo;
-                for (int i = 0; i < maxConnectCount / 2; i++)
+                for (int i = 0; i < UIGloble.PLAYERS_MAX_COUNT / 2; i++)
                 {
                     tempPlayerInfo = UIGlobal.allPlayerInfoUI[i];
                     UIGlobal.allPlayerInfoUI[i] = UIGlobal.allPlayerInfoUI[i + 5];
@@ -821,7 +821,7 @@ namespace Game
         {
 			GameGloble.JudgMode = false;
 			// All seats are cleared first, so seats missing from this packet appear empty.
-			for(int i=0; i<maxConnectCount; i++)
+			for(int i=0; i<UIGloble.PLAYERS_MAX_COUNT; i++)
 			{
 				UIRoomGlobal.roomPlayers[i].HeroID = 0;
 				UIRoomGlobal.roomPlayers[i].Active = false;
@@ -873,7 +873,7 @@ namespace Game
 				{
 					isAI = false;
 				}
-                if (sideSeat < 0 || sideSeat >= maxConnectCount)
+                if (sideSeat < 0 || sideSeat >= UIGloble.PLAYERS_MAX_COUNT)
                 {
                     Debug.LogWarning(string.Format("Error SeatOrder. Name:{0} Order:{1}", playerName, sideSeat));
                     continue;
@@ -913,7 +913,7 @@ namespace Game
 			string plName = netMessage.GetDelphiStringByUTF8(offset);
             offset += 19;
             int posIndex = netMessage.GetInt8(offset++) - 1;
-            if (posIndex >= 0 && posIndex < maxConnectCount)
+            if (posIndex >= 0 && posIndex < UIGloble.PLAYERS_MAX_COUNT)
             {
                 UIRoomGlobal.roomPlayers[posIndex].Active = true;
                 UIRoomGlobal.roomPlayers[posIndex].Name = plName;
