@@ -53,9 +53,9 @@ namespace Game
 						case (UInt16)CS.CSMessageType.MSG_HEART_BEAT_ACTION_S:
 							break;
 						case (UInt16)CS.CSMessageType.MSG_SERVER_NOTIFY_CLIENT_TCPVERIFYKEY:
-							if (netMessage.Length > maxConnectCount)
+							if (netMessage.Length > 10)
 							{
-								DynamicKey = (UInt16)((UInt16)netMessage.GetInt16(maxConnectCount) ^ (UInt16)GameGloble.MainActorID);
+								DynamicKey = (UInt16)((UInt16)netMessage.GetInt16(10) ^ (UInt16)GameGloble.MainActorID);
 							}
 							break;
 						case (UInt16)CS.CSMessageType.MSG_SERVER_SYC:

@@ -85,7 +85,7 @@ namespace Game
             }
 
             PacketBuffer buffer = new PacketBuffer(16);
-            buffer.AddBytes(BitConverter.GetBytes((UInt16)maxConnectCount));
+            buffer.AddBytes(BitConverter.GetBytes((UInt16)10));
             buffer.AddBytes(BitConverter.GetBytes((UInt16)3));
             buffer.AddBytes(BitConverter.GetBytes(Time.time));
             buffer.AddBytes(BitConverter.GetBytes(ping));
@@ -321,7 +321,7 @@ namespace Game
         //发送ID和两个字节的命令
         public void SendWordPacket(UInt16 msgID, ushort aWord)
         {
-            PacketBuffer buffer = new PacketBuffer((UInt16)maxConnectCount);
+            PacketBuffer buffer = new PacketBuffer((UInt16)10);
             buffer.AddBytes(BitConverter.GetBytes((UInt16)6));
             buffer.AddBytes(BitConverter.GetBytes(msgID));
             buffer.AddBytes(BitConverter.GetBytes(aWord));
@@ -332,7 +332,7 @@ namespace Game
         //发送ID和四个字节的命令
         public void SendUIntPacket(UInt16 msgID, UInt32 aUInt)
         {
-            PacketBuffer buffer = new PacketBuffer((UInt16)maxConnectCount);
+            PacketBuffer buffer = new PacketBuffer((UInt16)10);
             buffer.AddBytes(BitConverter.GetBytes((UInt16)8));
             buffer.AddBytes(BitConverter.GetBytes(msgID));
             buffer.AddBytes(BitConverter.GetBytes(aUInt));
@@ -342,8 +342,8 @@ namespace Game
         //发送一个固定长度的字符串
         public void SendStringPacket(UInt16 msgID, string str, byte maxLen)
         {
-            PacketBuffer buffer = new PacketBuffer((UInt16)(maxLen + maxConnectCount));
-            buffer.AddBytes(BitConverter.GetBytes((UInt16)(maxLen + maxConnectCount/2)));
+            PacketBuffer buffer = new PacketBuffer((UInt16)(maxLen + 10));
+            buffer.AddBytes(BitConverter.GetBytes((UInt16)(maxLen + 5)));
             buffer.AddBytes(BitConverter.GetBytes(msgID));
             buffer.AddDelphiString(str, maxLen);
             tcpClient.Send(buffer);
@@ -677,7 +677,7 @@ namespace Game
             if( chatLen > 200 ) {
                 chatLen = 200;
             }
-            PacketBuffer buffer = new PacketBuffer((UInt16)(chatLen + maxConnectCount));
+            PacketBuffer buffer = new PacketBuffer((UInt16)(chatLen + 10));
             buffer.AddBytes(BitConverter.GetBytes((UInt16)(chatLen + 4)));
             buffer.AddBytes(BitConverter.GetBytes((UInt16)116));            
             buffer.AddBytes(chatBytes, chatLen);
