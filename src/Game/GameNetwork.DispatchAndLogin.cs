@@ -64,8 +64,8 @@ namespace Game
 							if(key==0)
 							{
 								AlreadySync = true;
-								UInt32 EstそTime = (UInt32)((Time.time*1000 - (UInt32)(lastSyncBeginTime^lastSyncKey))/2);
-								GameGloble.GameTime = (NowTick^(lastSyncKey^46)) + EstそTime;
+								UInt32 EstTime = (UInt32)((Time.time*1000 - (UInt32)(lastSyncBeginTime^lastSyncKey))/2);
+								GameGloble.GameTime = (NowTick^(lastSyncKey^46)) + EstTime;
 							}
 							else
 							{
