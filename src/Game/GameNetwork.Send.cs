@@ -191,7 +191,7 @@ namespace Game
             PacketBuffer buffer = new PacketBuffer((UInt16)7);
             buffer.AddBytes(BitConverter.GetBytes((UInt16)6));
             buffer.AddBytes(BitConverter.GetBytes((UInt16)19));
-            buffer.AddBytes(BitConverter.GetBytes((UInt16)46));
+            buffer.AddBytes(BitConverter.GetBytes(GameVersion));
             tcpClient.Send(buffer);
         }
 
