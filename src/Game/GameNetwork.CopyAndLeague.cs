@@ -41,7 +41,7 @@ namespace Game
             int count = netMessage.GetInt8(offset++);
             for (int i = 0; i < count; ++i)
             {
-                byte playerId = netMessage.GetInt8(offset++); ;
+                byte playerId = netMessage.GetInt8(offset++);
                 byte lvl = netMessage.GetInt8(offset++);
                 int objId = netMessage.GetInt32(offset);
                 offset += 4;

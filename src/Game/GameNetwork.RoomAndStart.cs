@@ -80,7 +80,7 @@ namespace Game
 			GameGloble.PlayerInfo.LeagueLevel = netMessage.GetInt8(offset++);
             GameGloble.PlayerInfo.LeagueSubLevel = netMessage.GetInt8(offset++);
             // The honor byte is read as signed, so values above 127 become negative.
-            GameGloble.PlayerInfo.LeagueHonor = (sbyte)netMessage.GetInt8(offset++); ;
+            GameGloble.PlayerInfo.LeagueHonor = (sbyte)netMessage.GetInt8(offset++);
             GameGloble.PlayerInfo.VerifyFlag = netMessage.GetInt8(offset++) != 0;
 			GameGloble.PlayerInfo.VerifyTotal = netMessage.GetInt8(offset++);
             GameGloble.PlayerInfo.VerifyWin = netMessage.GetInt8(offset++);
@@ -475,7 +475,7 @@ namespace Game
                     UIGlobal.allPlayerInfoUI[i] = UIGlobal.allPlayerInfoUI[i + 5];
                     UIGlobal.allPlayerInfoUI[i + 5] = tempPlayerInfo;
                 }    
-            };
+            }
 
             UIGlobal.IsMatching = false;
 
