@@ -257,7 +257,7 @@ namespace Game
             AllPlayersInfo info = UIGlobal.GetAllPlayersInfo(objId);
             if (info != null)
             {
-                info.DieTime.MaxCDTime =(uint) data.Byte1 ;
+                info.DieTime.MaxCDTime = data.Byte1;
                 info.DieTime.CurrCDTime = info.DieTime.MaxCDTime;
 
                 UIGlobal.GameRefreshFightingStatistics();
@@ -616,32 +616,32 @@ namespace Game
                 TyHero pData = HeroList.FindHero(i);
                 if (pData == null)
                     continue;
-                UIRoomGlobal.TotalAllHeroList.Add((int)i);
-                if (UIRoomGlobal.FreeHeros[(int)i] == (byte)0 && UIRoomGlobal.BuyHeros[(int)i] == (byte)0)
+                UIRoomGlobal.TotalAllHeroList.Add(i);
+                if (UIRoomGlobal.FreeHeros[i] == 0 && UIRoomGlobal.BuyHeros[i] == 0)
                     continue;
-                if (UIRoomGlobal.ShutHeros[(int)i] == true)
+                if (UIRoomGlobal.ShutHeros[i] == true)
                     continue;
                 HeroBriefInfo info;
                 HeroInfo heroinfo;
-                if (UIPlayerGlobal.AllTYHeroList.TryGetValue((int)pData.ID, out info) && UIGlobal.AllTYHeroInfo.TryGetValue((int)pData.ID, out heroinfo))
+                if (UIPlayerGlobal.AllTYHeroList.TryGetValue(pData.ID, out info) && UIGlobal.AllTYHeroInfo.TryGetValue(pData.ID, out heroinfo))
                 {
                     // These flags are only ever set to true here, never cleared.
-                    if (UIRoomGlobal.FreeHeros[(int)i] != (byte)0)
+                    if (UIRoomGlobal.FreeHeros[i] != 0)
                     {
                         info.ISFree = true;
                     }
 
-                    if (UIRoomGlobal.BuyHeros[(int)i] != (byte)0)
+                    if (UIRoomGlobal.BuyHeros[i] != 0)
                     {
                         info.IsOwn = true;
                         heroinfo.IfHave = true;
-                        if (!UIPlayerGlobal.TheOwnHeroList.ContainsKey((int)pData.ID))
+                        if (!UIPlayerGlobal.TheOwnHeroList.ContainsKey(pData.ID))
                         {
                             UIPlayerGlobal.TheOwnHeroList.Add(info.HeroID, info);
                         }
                     }
                 }
-                UIRoomGlobal.AllHeroList.Add((int)pData.ID);
+                UIRoomGlobal.AllHeroList.Add(pData.ID);
             }
         }
 

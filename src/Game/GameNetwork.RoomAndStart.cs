@@ -339,7 +339,7 @@ namespace Game
 				}
 				else
 				{
-					faceID = (ushort)heroID;
+					faceID = heroID;
 				}
 				
 				if(GameRecorder.Playing)
@@ -461,8 +461,7 @@ namespace Game
             }
             else
             {
-                CDTime tempCDTime = new CDTime();
-                UIGlobal.MainActorReviveTime = tempCDTime;
+                UIGlobal.MainActorReviveTime = new CDTime();
             }
             // An even 1-based seat means this client is in camp 2, so both halves are swapped to
             // put its own camp in the first five UI slots.

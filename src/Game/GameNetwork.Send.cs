@@ -72,7 +72,7 @@ namespace Game
         {
             PacketBuffer buffer = new PacketBuffer(5);
             buffer.AddBytes(BitConverter.GetBytes((UInt16)4));
-            buffer.AddBytes(BitConverter.GetBytes((UInt16)ID));
+            buffer.AddBytes(BitConverter.GetBytes(ID));
             tcpClient.Send(buffer);
         }
 
@@ -382,8 +382,8 @@ namespace Game
             buffer.AddBytes(BitConverter.GetBytes((UInt16)11));
             buffer.AddBytes(BitConverter.GetBytes((UInt16)543));
             buffer.AddByte(post);
-            buffer.AddBytes(BitConverter.GetBytes((UInt16)itemID));
-            buffer.AddBytes(BitConverter.GetBytes((Int32)itemNum));
+            buffer.AddBytes(BitConverter.GetBytes(itemID));
+            buffer.AddBytes(BitConverter.GetBytes(itemNum));
             tcpClient.Send(buffer);
         }
 
