@@ -63,13 +63,13 @@ public class UdpResult
 			IPEndPoint ipep;
 			IPAddress addr;
 			if (IPAddress.TryParse (strHost, out addr)) {
-				ipep = new IPEndPoint (addr, (int)msInfo.UDPPort);
+				ipep = new IPEndPoint (addr, msInfo.UDPPort);
 			} else {
 				IPHostEntry entry = Dns.GetHostEntry (strHost);
-				ipep = new IPEndPoint (entry.AddressList [0], (int)msInfo.UDPPort);
+				ipep = new IPEndPoint (entry.AddressList [0], msInfo.UDPPort);
 			}
 
-			mServer = (EndPoint)ipep;
+			mServer = ipep;
 			initFinish = true;
 		} catch {
 			mClient.Close ();
@@ -274,10 +274,10 @@ public class PingServer : MonoBehaviour
                     if (tempByte > 60) {
                         tempByte = 60;
                     }
-                    SendInterval = (byte)tempByte;
+                    SendInterval = tempByte;
 					
                     tempByte = byte.Parse (csv [i] [3]);
-                    TypeOfService = (byte)tempByte;
+                    TypeOfService = tempByte;
 					
                     // Ping mode
                     tempByte = byte.Parse (csv [i] [5]);

@@ -71,7 +71,7 @@ namespace MyNetwork
 			
 			while (!bTerminated) {
 				try {
-					Thread.Sleep ((int)PingServer.SendInterval);
+					Thread.Sleep (PingServer.SendInterval);
 					
 					if(mSocket == null || mSocket.Connected == false)
 					{

@@ -162,8 +162,7 @@ namespace UDPTest
             RetInfo.DelayMin = 65535;
             mClient = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             mClient.ReceiveTimeout = mRecvTimeout;//设置接收超时时间
-            IPEndPoint mysever = new IPEndPoint(IPAddress.Parse(RetInfo.UDPIP), RetInfo.UDPPort);
-            mServer = (EndPoint)mysever;
+            mServer = new IPEndPoint(IPAddress.Parse(RetInfo.UDPIP), RetInfo.UDPPort);
         }
 
         public void run()
