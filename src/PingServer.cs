@@ -82,7 +82,7 @@ public class UdpResult
 	{
 		msInfo.Delay = -1;
 		int readLen = 0;
-		int decodeLen = 0;
+		int replyDelay = 0;
 		int rsltDelay = -1;
 		int loopCnt = 0;
 		int replyCnt = 0;
@@ -123,12 +123,12 @@ public class UdpResult
 			if (mReadBuffer.msgID () == 0xFD6A && mReadBuffer.msgSize () == readLen) {
 				
 				// 计算延时
-				decodeLen = UnityEngine.Mathf.RoundToInt ((float)((System.DateTime.Now.Ticks - aBeginTime) / 10000)) + msInfo.CenterDelay;
+				replyDelay = UnityEngine.Mathf.RoundToInt ((float)((System.DateTime.Now.Ticks - aBeginTime) / 10000)) + msInfo.CenterDelay;
 				replyCnt ++;
 				if (rsltDelay < 0) {
-					rsltDelay = decodeLen;
+					rsltDelay = replyDelay;
 				} else {
-					rsltDelay += decodeLen;
+					rsltDelay += replyDelay;
 				}
 				
 				

@@ -551,7 +551,7 @@ namespace Game
         /// </summary>
         void HandleActorMapChat()
         {
-            byte isMyTeam = 0;
+            byte senderCamp = 0;
             int offset = 0 + GameCommon.commMsgSize;
             byte msgType = netMessage.GetInt8(offset++);
             string name = netMessage.GetDelphiStringByUTF8(offset);
@@ -565,18 +565,18 @@ namespace Game
             else if (msgType == (int)strType.mapWord)
             {
                 // A sender whose hero name matches no player keeps camp 0.
-                isMyTeam = 0;
+                senderCamp = 0;
                 for (int i = 0; i < UIGlobal.allPlayerInfo.Length; ++i)
                 {
                     if (UIGlobal.allPlayerInfo[i] != null && name == UIGlobal.allPlayerInfo[i].HeroName)
                     {
-                        isMyTeam = UIGlobal.allPlayerInfo[i].Camp;
+                        senderCamp = UIGlobal.allPlayerInfo[i].Camp;
                         break;
                     }
                 }
 
                 UIGlobal.UIRoomGlobal.ChatInfo.Add(UIService.TxtAddChannel(String.Format("{0}{1}:[-]",
-                    isMyTeam == GameGloble.ActorData.Camp ? "[08E103]" : "[F23530]", name) + String.Format("[FFFFFF]{0}[-]", msg), SCType.SC_MapWord));
+                    senderCamp == GameGloble.ActorData.Camp ? "[08E103]" : "[F23530]", name) + String.Format("[FFFFFF]{0}[-]", msg), SCType.SC_MapWord));
             }
             else if (msgType == (int)strType.mapWatch)
             {
@@ -651,8 +651,8 @@ namespace Game
         /// </summary>
         public void SendPlayerTalking(byte Channel, String Chat)
         {
-            Byte[] tember = System.Text.Encoding.UTF8.GetBytes(Chat);
-            int tmpLen = tember.Length;
+            Byte[] chatBytes = System.Text.Encoding.UTF8.GetBytes(Chat);
+            int tmpLen = chatBytes.Length;
             if (tmpLen > 200)
             {
                 tmpLen = 200;
@@ -661,7 +661,7 @@ namespace Game
             pktMessage.AddBytes(System.BitConverter.GetBytes((ushort)(tmpLen + 5)));
             pktMessage.AddBytes(System.BitConverter.GetBytes((ushort)20201));
             pktMessage.AddByte(Channel);
-            pktMessage.AddBytes(tember, tmpLen);
+            pktMessage.AddBytes(chatBytes, tmpLen);
             tcpClient.Send(pktMessage);
         }
 
@@ -984,11 +984,11 @@ namespace Game
             pktMessage.AddByte(SDKManager.GetChannel());
             pktMessage.AddDelphiStringByUTF8(ClientToken, 32);
             //发送At
-            byte[] test = System.Text.Encoding.UTF8.GetBytes(At);
+            byte[] token = System.Text.Encoding.UTF8.GetBytes(At);
 
             // The access token is sent as a 2-byte byte count followed by its UTF-8 bytes.
-            pktMessage.AddBytes(System.BitConverter.GetBytes((ushort)test.Length));
-            pktMessage.AddBytes(test, test.Length);
+            pktMessage.AddBytes(System.BitConverter.GetBytes((ushort)token.Length));
+            pktMessage.AddBytes(token, token.Length);
 
             ushort reallen = (ushort)pktMessage.Length;
             byte[] strlen = System.BitConverter.GetBytes(reallen);
