@@ -123,7 +123,7 @@ public class UdpResult
 			if (mReadBuffer.msgID () == 0xFD6A && mReadBuffer.msgSize () == readLen) {
 				
 				// 计算延时
-				replyDelay = UnityEngine.Mathf.RoundToInt ((float)((System.DateTime.Now.Ticks - aBeginTime) / 10000)) + msInfo.CenterDelay;
+				replyDelay = UnityEngine.Mathf.RoundToInt ((float)((System.DateTime.Now.Ticks - aBeginTime) / TimeSpan.TicksPerMillisecond)) + msInfo.CenterDelay;
 				replyCnt ++;
 				if (rsltDelay < 0) {
 					rsltDelay = replyDelay;

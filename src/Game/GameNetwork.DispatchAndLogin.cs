@@ -32,7 +32,7 @@ namespace Game
 			int i = 0;
             while (i < PingServer.PackPerFrame) // 每帧限量处理消息
 			{
-				if (netMessage.Length < 4 || netMessage.Length < netMessage.msgSize())
+				if (netMessage.Length < GameCommon.commMsgSize || netMessage.Length < netMessage.msgSize())
 					break;
 				try
 				{

@@ -263,7 +263,7 @@ namespace MyNetwork
 
                                 // A size below 4 cannot hold the size and type fields and would
                                 // stall the walk.
-                                if (mPackSize < 4)
+                                if (mPackSize < GameCommon.commMsgSize)
                                     corrupt = true;
                             }
 
@@ -289,7 +289,7 @@ namespace MyNetwork
                                 // ping replies an Int32 timestamp at +4.
                                 mPackSize = BitConverter.ToUInt16(buffer, mPackStart);
 
-                                if (mPackSize < 4)
+                                if (mPackSize < GameCommon.commMsgSize)
                                 {
                                     corrupt = true;
                                     break;
