@@ -63,13 +63,13 @@ public class UdpResult
 			IPEndPoint ipep;
 			IPAddress addr;
 			if (IPAddress.TryParse (strHost, out addr)) {
-				ipep = new IPEndPoint (addr, (int)msInfo.UDPPort);
+				ipep = new IPEndPoint (addr, msInfo.UDPPort);
 			} else {
 				IPHostEntry entry = Dns.GetHostEntry (strHost);
-				ipep = new IPEndPoint (entry.AddressList [0], (int)msInfo.UDPPort);
+				ipep = new IPEndPoint (entry.AddressList [0], msInfo.UDPPort);
 			}
 
-			mServer = (EndPoint)ipep;
+			mServer = ipep;
 			initFinish = true;
 		} catch {
 			mClient.Close ();
@@ -82,7 +82,7 @@ public class UdpResult
 	{
 		msInfo.Delay = -1;
 		int readLen = 0;
-		int decodeLen = 0;
+		int replyDelay = 0;
 		int rsltDelay = -1;
 		int loopCnt = 0;
 		int replyCnt = 0;
@@ -123,12 +123,12 @@ public class UdpResult
 			if (mReadBuffer.msgID () == 0xFD6A && mReadBuffer.msgSize () == readLen) {
 				
 				// 计算延时
-				decodeLen = UnityEngine.Mathf.RoundToInt ((float)((System.DateTime.Now.Ticks - aBeginTime) / 10000)) + msInfo.CenterDelay;
+				replyDelay = UnityEngine.Mathf.RoundToInt ((float)((System.DateTime.Now.Ticks - aBeginTime) / TimeSpan.TicksPerMillisecond)) + msInfo.CenterDelay;
 				replyCnt ++;
 				if (rsltDelay < 0) {
-					rsltDelay = decodeLen;
+					rsltDelay = replyDelay;
 				} else {
-					rsltDelay += decodeLen;
+					rsltDelay += replyDelay;
 				}
 				
 				
@@ -274,10 +274,10 @@ public class PingServer : MonoBehaviour
                     if (tempByte > 60) {
                         tempByte = 60;
                     }
-                    SendInterval = (byte)tempByte;
+                    SendInterval = tempByte;
 					
                     tempByte = byte.Parse (csv [i] [3]);
-                    TypeOfService = (byte)tempByte;
+                    TypeOfService = tempByte;
 					
                     // Ping mode
                     tempByte = byte.Parse (csv [i] [5]);

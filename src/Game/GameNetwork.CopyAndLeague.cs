@@ -13,7 +13,7 @@ namespace Game
     {
         /// <summary>
         /// Reads the game time, countdown and each player's level and object ID. Player IDs arrive
-        /// 1-based and are stored at index ID-1, so 0 and values above maxConnectCount are ignored.
+        /// 1-based and are stored at index ID-1, so 0 and values above PLAYERS_MAX_COUNT are ignored.
         /// </summary>
         void HandleCopyActorsID()
         {
@@ -41,12 +41,12 @@ namespace Game
             int count = netMessage.GetInt8(offset++);
             for (int i = 0; i < count; ++i)
             {
-                byte playerId = netMessage.GetInt8(offset++); ;
+                byte playerId = netMessage.GetInt8(offset++);
                 byte lvl = netMessage.GetInt8(offset++);
                 int objId = netMessage.GetInt32(offset);
                 offset += 4;
 
-                if (playerId > 0 && playerId <= maxConnectCount)
+                if (playerId > 0 && playerId <= UIGloble.PLAYERS_MAX_COUNT)
                 {
                     playerId -= 1;
                     AllPlayersInfo info = UIGlobal.allPlayerInfo[playerId];
@@ -257,7 +257,7 @@ namespace Game
             AllPlayersInfo info = UIGlobal.GetAllPlayersInfo(objId);
             if (info != null)
             {
-                info.DieTime.MaxCDTime =(uint) data.Byte1 ;
+                info.DieTime.MaxCDTime = data.Byte1;
                 info.DieTime.CurrCDTime = info.DieTime.MaxCDTime;
 
                 UIGlobal.GameRefreshFightingStatistics();
@@ -272,7 +272,7 @@ namespace Game
         void HandleActorLeave()
         {
             int playerId = netMessage.GetInt8(GameCommon.commMsgSize);
-            if (playerId > 0 && playerId <= maxConnectCount)
+            if (playerId > 0 && playerId <= UIGloble.PLAYERS_MAX_COUNT)
             {
                 AllPlayersInfo info = UIGlobal.GetAllPlayersInfo(playerId);
                 if (info != null)
@@ -313,7 +313,7 @@ namespace Game
         void HandleActorReLogon()
         {
             int playerId = netMessage.GetInt8(GameCommon.commMsgSize);
-            if (playerId > 0 && playerId <= maxConnectCount)
+            if (playerId > 0 && playerId <= UIGloble.PLAYERS_MAX_COUNT)
             {
                 AllPlayersInfo info = UIGlobal.GetAllPlayersInfo(playerId);
                 if (info != null)
@@ -354,7 +354,7 @@ namespace Game
         void HandleCopySurrenderStart()
         {
             int playerId = netMessage.GetInt8(GameCommon.commMsgSize) - 1;
-            if (playerId >= 0 && playerId < maxConnectCount && UIGlobal.allPlayerInfo[playerId] != null)
+            if (playerId >= 0 && playerId < UIGloble.PLAYERS_MAX_COUNT && UIGlobal.allPlayerInfo[playerId] != null)
             {
                 String heroNameface = UIGlobal.allPlayerInfo[playerId].HeroName + "(" + UIGlobal.allPlayerInfo[playerId].FaceName + ")";
                 String color;
@@ -551,7 +551,7 @@ namespace Game
         /// </summary>
         void HandleActorMapChat()
         {
-            byte isMyTeam = 0;
+            byte senderCamp = 0;
             int offset = 0 + GameCommon.commMsgSize;
             byte msgType = netMessage.GetInt8(offset++);
             string name = netMessage.GetDelphiStringByUTF8(offset);
@@ -565,18 +565,18 @@ namespace Game
             else if (msgType == (int)strType.mapWord)
             {
                 // A sender whose hero name matches no player keeps camp 0.
-                isMyTeam = 0;
+                senderCamp = 0;
                 for (int i = 0; i < UIGlobal.allPlayerInfo.Length; ++i)
                 {
                     if (UIGlobal.allPlayerInfo[i] != null && name == UIGlobal.allPlayerInfo[i].HeroName)
                     {
-                        isMyTeam = UIGlobal.allPlayerInfo[i].Camp;
+                        senderCamp = UIGlobal.allPlayerInfo[i].Camp;
                         break;
                     }
                 }
 
                 UIGlobal.UIRoomGlobal.ChatInfo.Add(UIService.TxtAddChannel(String.Format("{0}{1}:[-]",
-                    isMyTeam == GameGloble.ActorData.Camp ? "[08E103]" : "[F23530]", name) + String.Format("[FFFFFF]{0}[-]", msg), SCType.SC_MapWord));
+                    senderCamp == GameGloble.ActorData.Camp ? "[08E103]" : "[F23530]", name) + String.Format("[FFFFFF]{0}[-]", msg), SCType.SC_MapWord));
             }
             else if (msgType == (int)strType.mapWatch)
             {
@@ -616,32 +616,32 @@ namespace Game
                 TyHero pData = HeroList.FindHero(i);
                 if (pData == null)
                     continue;
-                UIRoomGlobal.TotalAllHeroList.Add((int)i);
-                if (UIRoomGlobal.FreeHeros[(int)i] == (byte)0 && UIRoomGlobal.BuyHeros[(int)i] == (byte)0)
+                UIRoomGlobal.TotalAllHeroList.Add(i);
+                if (UIRoomGlobal.FreeHeros[i] == 0 && UIRoomGlobal.BuyHeros[i] == 0)
                     continue;
-                if (UIRoomGlobal.ShutHeros[(int)i] == true)
+                if (UIRoomGlobal.ShutHeros[i] == true)
                     continue;
                 HeroBriefInfo info;
                 HeroInfo heroinfo;
-                if (UIPlayerGlobal.AllTYHeroList.TryGetValue((int)pData.ID, out info) && UIGlobal.AllTYHeroInfo.TryGetValue((int)pData.ID, out heroinfo))
+                if (UIPlayerGlobal.AllTYHeroList.TryGetValue(pData.ID, out info) && UIGlobal.AllTYHeroInfo.TryGetValue(pData.ID, out heroinfo))
                 {
                     // These flags are only ever set to true here, never cleared.
-                    if (UIRoomGlobal.FreeHeros[(int)i] != (byte)0)
+                    if (UIRoomGlobal.FreeHeros[i] != 0)
                     {
                         info.ISFree = true;
                     }
 
-                    if (UIRoomGlobal.BuyHeros[(int)i] != (byte)0)
+                    if (UIRoomGlobal.BuyHeros[i] != 0)
                     {
                         info.IsOwn = true;
                         heroinfo.IfHave = true;
-                        if (!UIPlayerGlobal.TheOwnHeroList.ContainsKey((int)pData.ID))
+                        if (!UIPlayerGlobal.TheOwnHeroList.ContainsKey(pData.ID))
                         {
                             UIPlayerGlobal.TheOwnHeroList.Add(info.HeroID, info);
                         }
                     }
                 }
-                UIRoomGlobal.AllHeroList.Add((int)pData.ID);
+                UIRoomGlobal.AllHeroList.Add(pData.ID);
             }
         }
 
@@ -651,8 +651,8 @@ namespace Game
         /// </summary>
         public void SendPlayerTalking(byte Channel, String Chat)
         {
-            Byte[] tember = System.Text.Encoding.UTF8.GetBytes(Chat);
-            int tmpLen = tember.Length;
+            Byte[] chatBytes = System.Text.Encoding.UTF8.GetBytes(Chat);
+            int tmpLen = chatBytes.Length;
             if (tmpLen > 200)
             {
                 tmpLen = 200;
@@ -661,7 +661,7 @@ namespace Game
             pktMessage.AddBytes(System.BitConverter.GetBytes((ushort)(tmpLen + 5)));
             pktMessage.AddBytes(System.BitConverter.GetBytes((ushort)20201));
             pktMessage.AddByte(Channel);
-            pktMessage.AddBytes(tember, tmpLen);
+            pktMessage.AddBytes(chatBytes, tmpLen);
             tcpClient.Send(pktMessage);
         }
 
@@ -984,11 +984,11 @@ namespace Game
             pktMessage.AddByte(SDKManager.GetChannel());
             pktMessage.AddDelphiStringByUTF8(ClientToken, 32);
             //发送At
-            byte[] test = System.Text.Encoding.UTF8.GetBytes(At);
+            byte[] token = System.Text.Encoding.UTF8.GetBytes(At);
 
             // The access token is sent as a 2-byte byte count followed by its UTF-8 bytes.
-            pktMessage.AddBytes(System.BitConverter.GetBytes((ushort)test.Length));
-            pktMessage.AddBytes(test, test.Length);
+            pktMessage.AddBytes(System.BitConverter.GetBytes((ushort)token.Length));
+            pktMessage.AddBytes(token, token.Length);
 
             ushort reallen = (ushort)pktMessage.Length;
             byte[] strlen = System.BitConverter.GetBytes(reallen);

@@ -32,7 +32,7 @@ namespace Game
 			int i = 0;
             while (i < PingServer.PackPerFrame) // 每帧限量处理消息
 			{
-				if (netMessage.Length < 4 || netMessage.Length < netMessage.msgSize())
+				if (netMessage.Length < GameCommon.commMsgSize || netMessage.Length < netMessage.msgSize())
 					break;
 				try
 				{
@@ -53,9 +53,9 @@ namespace Game
 						case (UInt16)CS.CSMessageType.MSG_HEART_BEAT_ACTION_S:
 							break;
 						case (UInt16)CS.CSMessageType.MSG_SERVER_NOTIFY_CLIENT_TCPVERIFYKEY:
-							if (netMessage.Length > maxConnectCount)
+							if (netMessage.Length > 10)
 							{
-								DynamicKey = (UInt16)((UInt16)netMessage.GetInt16(maxConnectCount) ^ (UInt16)GameGloble.MainActorID);
+								DynamicKey = (UInt16)((UInt16)netMessage.GetInt16(10) ^ (UInt16)GameGloble.MainActorID);
 							}
 							break;
 						case (UInt16)CS.CSMessageType.MSG_SERVER_SYC:
@@ -64,8 +64,8 @@ namespace Game
 							if(key==0)
 							{
 								AlreadySync = true;
-								UInt32 EstそTime = (UInt32)((Time.time*1000 - (UInt32)(lastSyncBeginTime^lastSyncKey))/2);
-								GameGloble.GameTime = (NowTick^(lastSyncKey^46)) + EstそTime;
+								UInt32 EstTime = (UInt32)((Time.time*1000 - (UInt32)(lastSyncBeginTime^lastSyncKey))/2);
+								GameGloble.GameTime = (NowTick^(lastSyncKey^46)) + EstTime;
 							}
 							else
 							{
