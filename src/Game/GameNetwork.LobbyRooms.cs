@@ -62,7 +62,7 @@ namespace Game
         // No payload: this client has left its room, so every seat is cleared.
         private void HandleLeaveRoom()
         {
-            for (int i = 0; i < maxConnectCount; i++)
+            for (int i = 0; i < UIGloble.PLAYERS_MAX_COUNT; i++)
             {
                 UIRoomGlobal.roomPlayers[i].HeroID = 0;
                 UIRoomGlobal.roomPlayers[i].Active = false;
@@ -78,7 +78,7 @@ namespace Game
         private void HandlePlayerLeaveRoom()
         {
             int posIndex = netMessage.GetInt8(GameCommon.commMsgSize) - 1;
-            if (posIndex >= 0 && posIndex < maxConnectCount)
+            if (posIndex >= 0 && posIndex < UIGloble.PLAYERS_MAX_COUNT)
             {
                 UIRoomGlobal.roomPlayers[posIndex].Active = false;
                 UIRoomGlobal.roomPlayers[posIndex].HeroID = 0;
