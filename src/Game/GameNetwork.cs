@@ -89,7 +89,7 @@ namespace Game
 		{
 			get
 			{
-				return this.isConnecting;
+				return this.isConnected;
 			}
 		}
 
@@ -116,7 +116,7 @@ namespace Game
         private object SyncTimeLocker = new object();
         //-----------
 
-        bool isConnecting;
+        bool isConnected;
         bool isLoaded;
 		private bool connectAgain;
         int connectCount;
@@ -335,7 +335,7 @@ namespace Game
         private void OnConnected()
         {
             this.netStatus = NetworkStatus.IsConnected;
-            this.isConnecting = true;
+            this.isConnected = true;
         }
 
         /// <summary>
@@ -350,7 +350,7 @@ namespace Game
         private void OnConnAgainEnd()
         {
             this.netStatus = NetworkStatus.IsConnAgainEnd;
-            this.isConnecting = true;
+            this.isConnected = true;
         }
 
         private void OnConnectFailed()
@@ -386,12 +386,12 @@ namespace Game
             }
             // The drop time is only recorded on the transition from connected, so repeated
             // disconnect events keep the first timestamp.
-            if (this.isConnecting)
+            if (this.isConnected)
             {
                 // Environment.TickCount wraps around, so compare it only by difference.
                 this.lastDisconnectTick = System.Environment.TickCount;
             }
-            this.isConnecting = false;
+            this.isConnected = false;
             UIGlobal.UIEnable = true;
         }
 

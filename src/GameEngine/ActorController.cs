@@ -373,7 +373,7 @@ public string mSaveAttackAction2 = string.Empty;
         protected Vector3 newPos = Vector3.zero;
         protected Vector3 dir = Vector3.zero;
         
-        protected int terranMask;
+        protected int terrainLayer;
         protected Ray ray = new Ray();
         protected RaycastHit hit = new RaycastHit();
 		
@@ -607,8 +607,8 @@ public string mSaveAttackAction2 = string.Empty;
             }
 
             PlayAnimation("stand");
-            // This holds a layer index, not a mask. GetTerrainPosition shifts it into a mask.
-            terranMask = LayerMask.NameToLayer("Terrain");
+            // GetTerrainPosition shifts the layer index into a mask.
+            terrainLayer = LayerMask.NameToLayer("Terrain");
             // Terrain probes always cast straight down; only the origin changes per call.
             ray.direction = new Vector3(0, -1, 0);
             // Starting with the target at the current spot keeps a Move action from walking
@@ -1229,7 +1229,7 @@ public string mSaveAttackAction2 = string.Empty;
             // The probe starts 50 above the point and reaches 500 down, so terrain from 50 above
             // to 450 below is found. With no hit, the point is returned unchanged.
             ray.origin = new Vector3(Position.x, Position.y + 50, Position.z);
-            if (Physics.Raycast(ray, out hit, 500, 1 << terranMask))
+            if (Physics.Raycast(ray, out hit, 500, 1 << terrainLayer))
             {
                 return hit.point;
             }
