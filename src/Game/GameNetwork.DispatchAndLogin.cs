@@ -1193,12 +1193,12 @@ namespace Game
 
 		private void HandlePlayerUserID()
 		{
-			GameGloble.PlayerInfo.UserID = netMessage.GetDelphiString(4);
+			GameGloble.PlayerInfo.UserID = netMessage.GetDelphiString(GameCommon.commMsgSize);
 		}
 
 		private void HandlePlayerQueueOrder()
 		{
-			UInt16 order = (UInt16)netMessage.GetInt16(4);
+			UInt16 order = (UInt16)netMessage.GetInt16(GameCommon.commMsgSize);
             if (UIGlobal.ShowingMessageBar == false)
             {
                 UIGlobal.GameShowmessageBarInfo(theMessageType.LineUp, string.Format(UIGlobal.GetMessageStr(30), order));

@@ -14,7 +14,7 @@ namespace Game
 	{
         private void HandlePlayerGetTitle()
         {
-            byte titleID = netMessage.GetInt8(4);
+            byte titleID = netMessage.GetInt8(GameCommon.commMsgSize);
             TyTitle title = DBATitle.FindItem(titleID);
             // The title ID is cast back to byte for the lookup; achievement rewards fall back to 0
             // when there is no achievement.
@@ -45,7 +45,7 @@ namespace Game
 
         private void HandlePlayerUsedTitle()
         {
-            byte titleID = netMessage.GetInt8(4);
+            byte titleID = netMessage.GetInt8(GameCommon.commMsgSize);
             UIAchievementGlobal.CurUseTitle = titleID;
             UIPlayerGlobal.UpdateUseTitle();
         }
@@ -160,7 +160,7 @@ namespace Game
 
         private void HandlePlayerSetInviterResult()
         {
-            byte result = netMessage.GetInt8(4);
+            byte result = netMessage.GetInt8(GameCommon.commMsgSize);
             if (result == 0)
                 UIGlobal.GameShowmessageBarInfo(theMessageType.Notice, UIGlobal.GetMessageStr(1080), null);
             else if (result == 1)
@@ -171,7 +171,7 @@ namespace Game
 
         private void HandlePlayerTakeInviteAward()
         {
-            byte type = netMessage.GetInt8(4);
+            byte type = netMessage.GetInt8(GameCommon.commMsgSize);
             if (type == 1)
                 UIPlayerGlobal.InviteGold = 0;
             else if (type == 2)
@@ -221,7 +221,7 @@ namespace Game
 
         private void HandleCompetitionSelectOrder()
         {
-            byte order = netMessage.GetInt8(4);
+            byte order = netMessage.GetInt8(GameCommon.commMsgSize);
             UIRoomGlobal.CompetitionStage = 1;
             UIRoomGlobal.GameCloseBanHeroScene();
             // Start is enabled only for a seated player whose 0-based position equals the 1-based
@@ -252,13 +252,13 @@ namespace Game
 
         private void HandleRequestChangeHero()
         {
-            byte nRequestButton = netMessage.GetInt8(4);
+            byte nRequestButton = netMessage.GetInt8(GameCommon.commMsgSize);
             UIRoomGlobal.GameUpdateChangeHeroScene(0, 1, nRequestButton);
         }
 
         private void HandleReplyChangeHero()
         {
-            bool agree = netMessage.GetInt8(4) > 0;
+            bool agree = netMessage.GetInt8(GameCommon.commMsgSize) > 0;
             // The scene takes 1 for an agreed reply and 2 for a refusal.
             int replyButton = agree ? 1 : 2;
 
