@@ -2718,8 +2718,7 @@ public string mSaveAttackAction2 = string.Empty;
             float rangeFromHero = 100.0f;
             if (HeroRangeActor != null)
             {
-                // This holds the plain XZ distance, not its square, so it is compared directly
-                // with 85 and 65.
+                // The plain XZ distance, compared directly with 85 and 65.
                 rangeFromHero = MyGeometry.PosDistanceXZ(Position, HeroRangeActor.Position);
             }
             switch (NeutralExtraAnimationState)
